@@ -1,0 +1,4 @@
+public class BXChannelName {
+    public const string Ralrimex = "Ralrimex";
+    public const string Quatator = "Quatator";
+}

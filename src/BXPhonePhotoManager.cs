@@ -1,0 +1,107 @@
+using UnityEngine;
+using System;
+using LitJson;
+
+public class BXPhonePhotoManager : MonoBehaviour
+{
+	private static BXPhonePhotoManager _instance;
+	private BXSDKState _state = BXSDKState.normal;
+	private BXSDKGetPhotoTemp _tempPhoto;
+	
+	public static BXPhonePhotoManager Instance {
+		get{ return _instance; }
+	}
+	
+	void Awake ()
+	{
+		_instance = this;
+		BXSDKTools.AddObserver (this, NotifyGetPhoto, "21001");
+	}
+	
+	private void NotifyGetPhoto (Notification notify)
+	{
+		BXNotifyDataBean bean = (BXNotifyDataBean)notify.Object;
+		string desc = BXSDKTools.GetDicString (bean.param, "desc");
+		int type = bean.type;
+		
+		if (type == 1) {
+			SuccessCallBack (desc);
+		} else {
+			ErrorCallBack (desc);
+		}
+	}
+	
+	private static void NotifyPhotoSdk (string sdkMethod, string param = "")
+	{
+		BXSDKManager.NotifySdkUnified ("bxPhotoOss", sdkMethod, param);
+	}
+	
+	private void ErrorCallBack (string desc)
+	{
+		_tempPhoto.callback (0, desc);
+		_state = BXSDKState.normal;
+	}
+	
+	private void SuccessCallBack (string desc)
+	{
+		_tempPhoto.callback (1, desc);
+		_state = BXSDKState.normal;
+	}
+	
+	private void ProcessedCallback (string desc)
+	{
+		_tempPhoto.callback (66, desc);
+	}
+
+	public void SavePhonePhoto (OnBXSDKDelegate callback, int width, int height, string saveName)
+	{
+		if (_state == BXSDKState.run) {
+			ProcessedCallback (("正在保存"));
+			return;
+		}
+		
+		_tempPhoto = new BXSDKGetPhotoTemp ();
+		_tempPhoto.callback = callback;
+		SavePhotoNotifySdk ("getPhonePhoto", width, height, saveName);
+	}
+	
+	public void SaveCameraPhoto (OnBXSDKDelegate callback, int width, int height, string saveName)
+	{
+		if (_state == BXSDKState.run) {
+			ProcessedCallback (("正在保存"));
+			return;
+		}
+		
+		_tempPhoto = new BXSDKGetPhotoTemp ();
+		_tempPhoto.callback = callback;
+		SavePhotoNotifySdk ("getCameraPhoto", width, height, saveName);
+	}
+	
+	//android
+	private void SavePhotoNotifySdk (string sdkMethod, int width, int height, string saveName)
+	{
+		string path = Application.persistentDataPath;
+
+		string param = JsonMapper.ToJson (new NotifySdkPhotoBean () {
+			width = width,
+			height = height,
+			path = path,
+			name = saveName,
+			
+		});
+		NotifyPhotoSdk ("getPhonePhoto", param);
+	}
+
+	private class NotifySdkPhotoBean
+	{
+		public string path;
+		public string name;
+		public int width;
+		public int height;
+	}
+
+	private class BXSDKGetPhotoTemp
+	{
+		public OnBXSDKDelegate callback;
+	}
+}

@@ -1,0 +1,6 @@
+public class BXSDKAccountCacheInfo
+{
+    public string uid;
+    public string userName;
+    public string password;
+}

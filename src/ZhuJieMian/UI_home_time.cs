@@ -1,0 +1,34 @@
+using FairyGUI;
+using FairyGUI.Utils;
+using UnityEngine;
+
+namespace ZhuJieMian
+{
+	/// <summary>
+	/// Child 0 is skipped; the title text field must remain at index 1.
+	/// </summary>
+	public class UI_home_time : GComponent
+	{
+		public const string URL = "ui://5buhelmpven0i3f";
+
+		public GTextField m_title;
+		public static UI_home_time CreateInstance()
+		{
+			return (UI_home_time)UIPackage.CreateObject("主界面", "home_time");
+		}
+		public UI_home_time()
+		{
+		}
+		public override void ConstructFromXML(XML xml)
+		{
+			base.ConstructFromXML(xml);
+			// Casting throws if index 1 stops being a text field.
+			m_title = (GTextField)GetChildAt(1);
+		}
+		public override void Dispose()
+		{
+			NotificationCenter.DefaultCenter().RemoveObserver(this);
+			base.Dispose();
+		}
+	}
+}
