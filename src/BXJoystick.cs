@@ -12,6 +12,12 @@ public class BXJoystick  {
 	public const int PLAYER_3 = 2;
 	public const int PLAYER_4 = 3;
 
+	// Key bits, as in BXJoyConst.
+	public enum JoyStick {
+		BE_A = BXJoyConst.KEY_A,
+		BE_IN = BXJoyConst.KEY_ENTER,
+	}
+
 	public static void initSdk(int playerNum){
 		BXJoystickManage.Instance.Init (playerNum);
 	}

@@ -2,14 +2,14 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-public class BXMonoUtil
+public static class BXMonoUtil
 {
-    public static T GetOrAddComponent<T>(Transform target)where T : Component
+    public static T GetOrAddComponent<T>(this Transform target)where T : Component
     {
         return GetOrAddComponent<T>(target.gameObject);
     }
 
-    public static T GetOrAddComponent<T>(GameObject target) where T : Component
+    public static T GetOrAddComponent<T>(this GameObject target) where T : Component
     {
         T t = target.GetComponent<T>();
         // Unity's overloaded == also treats a destroyed component as missing.

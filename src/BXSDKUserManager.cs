@@ -6,7 +6,6 @@ using ChannelEnum;
 using LitJson;
 using UnityEngine;
 using UnityEngine.Networking;
-using BXSDK;
 
 /// <summary>
 /// 用户信息

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using BestHTTP;
-using BXSDK;
 using ChannelEnum;
 using UnityEngine;
 using UnityEngine.Networking;

@@ -33,7 +33,7 @@ public class EveryDayManager : SingleBase<EveryDayManager>
             SingleBase<RedPackManager>.Instance().EveryDayOnce();
             SingleBase<UserDataManager>.Instance().EveryDayOnce();
         }
-        long value = BXDateUtil.ConvertDateTimeToLong(DateTime.Now);
+        BXDateUtil.ConvertDateTimeToLong(DateTime.Now);
         DataSave(_appData);
     }
     /// <summary>

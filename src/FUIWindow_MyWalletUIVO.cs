@@ -1,4 +1,3 @@
-using BXSDK;
 using FairyGUI;
 using HongBao;
 using System;
@@ -272,7 +271,7 @@ public class FUIWindow_MyWalletUIVO : FUIWindowBase
     {
         // Waits one second before opening the channel review screen.
         yield return new WaitForSeconds(1f);
-        BXSDK.BXSDK.OpenChannelComment();
+        BXSDK.OpenChannelComment();
         Statistics.OpenAppstoreComment(false);
     }
 

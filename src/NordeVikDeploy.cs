@@ -12,7 +12,7 @@ public enum BXSDKADState
 /// <summary>
 /// Starts at 1, so zero means unset. Later members count upward from 1.
 /// </summary>
-public enum JALSAVIOState
+public enum BXSDKState
 {
     normal = 1,
     order,

@@ -83,8 +83,8 @@ public class PropertyManager : SingleBase<PropertyManager>
 	/// <summary>
 	/// Returns the whole table for T, or null.
 	/// </summary>
-	public static IDictionary GetDic<T>() where T : class
+	public static Dictionary<int, T> GetDic<T>() where T : class
     {
-		return Instance().GetPrototypeDic<T>();
+		return (Dictionary<int, T>)Instance().GetPrototypeDic<T>();
     }
 }

@@ -404,7 +404,7 @@ public static class Statistics
         else
         {
             var id = SingleBase<FUIManager>.Instance().GetCurInterface();
-            if(id == FUIInterfaceId.InterfaceId_Invalid)
+            if(id == FUIInterfaceId.InterfaceId_Invaild)
             {
                 return;
             }

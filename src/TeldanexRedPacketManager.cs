@@ -93,6 +93,13 @@ public class TeldanexRedPacketManager : MonoBehaviour {
         public string platform;
     }
 
+    //请求结果
+    public enum EbenType
+    {
+        FAIL = 0,
+        SUCCESS = 1,
+    }
+
     //红包领取等类型
     public enum RedPacketType
     {

@@ -1,0 +1,7 @@
+/// <summary>
+/// Where resources are loaded from.
+/// </summary>
+public enum ResourceLoaderType
+{
+    TypeResources,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Which loaded resources a call covers.
+/// </summary>
+public enum ResourceScope
+{
+    All,
+}

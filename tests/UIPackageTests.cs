@@ -1,0 +1,77 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using FairyGUI;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The six package descriptions build every generated UI_* class with its casts holding.</summary>
+    public class UIPackageTests
+    {
+        static readonly string[] Packages = { "UI/AllGlobal", "UI/FengMian", "UI/ZhuJieMian", "UI/HongBao", "UI/Game", "UI/Chat" };
+
+        static UIPackageTests()
+        {
+            foreach (string p in Packages) UIPackage.AddPackage(p);
+            FairyGUIBinders.bindAll();
+        }
+
+        [Fact]
+        public void EveryRegisteredComponentBuilds()
+        {
+            Type[] views = typeof(FairyGUIBinders).Assembly.GetTypes()
+                .Where(t => typeof(GObject).IsAssignableFrom(t) && t.Name.StartsWith("UI_")).ToArray();
+            Assert.Equal(238, views.Length);
+            foreach (Type t in views)
+            {
+                MethodInfo create = t.GetMethod("CreateInstance", BindingFlags.Public | BindingFlags.Static);
+                Assert.True(create != null, t.FullName + " has no CreateInstance");
+                object obj;
+                try
+                {
+                    obj = create.Invoke(null, null);
+                }
+                catch (TargetInvocationException e)
+                {
+                    throw new Exception(t.FullName + ": " + e.InnerException.Message, e.InnerException);
+                }
+                Assert.IsType(t, obj);
+                ((GObject)obj).Dispose();
+            }
+        }
+
+        [Theory]
+        [InlineData("Chat", "Input_task_05")]
+        [InlineData("Chat", "Group_sign03")]
+        [InlineData("Chat", "Sign3")]
+        [InlineData("红包", "img_gbhongbao_title_6")]
+        [InlineData("主界面", "img_house_5")]
+        [InlineData("主界面", "img_teacher_4")]
+        public void ImageItemsHaveURLs(string pkg, string image)
+        {
+            Assert.StartsWith("ui://", UIPackage.GetItemURL(pkg, image));
+        }
+
+        [Fact]
+        public void MissingComponentIsAnError()
+        {
+            Assert.ThrowsAny<Exception>(() => UIPackage.CreateObject("Chat", "NoSuchItem"));
+        }
+
+        /// <summary>Chat bubbles: a wide character is the font size (30) wide, an ASCII one half, and
+        /// the 440-wide bubble text wraps after 14 wide characters.</summary>
+        [Fact]
+        public void ChatBubbleTextLaysOutInFixedWidthFont()
+        {
+            GTextField text = Chat.UI_TalkItemText.CreateInstance().m_text;
+            text.text = "你好abc";
+            Assert.Equal(1, text.textLines);
+            Assert.Equal(2 * 30 + 3 * 15, text.textWidth);
+            text.text = new string('字', 20);
+            Assert.Equal(2, text.textLines);
+            Assert.Equal(14 * 30, text.textWidth);
+            Assert.Equal(2 * 30 + 3, text.height);
+        }
+    }
+}
