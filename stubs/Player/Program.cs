@@ -29,6 +29,7 @@ static class Program
 
         fps = float.Parse(Setting("fps"), CultureInfo.InvariantCulture);
         speed = float.Parse(Setting("speed"), CultureInfo.InvariantCulture);
+        Host.Latency = float.Parse(Setting("latency"), CultureInfo.InvariantCulture);
         Host.ScreenWidth = int.Parse(Setting("width"));
         Host.ScreenHeight = int.Parse(Setting("height"));
         Host.PersistentDataPath = FromRepo(Setting("data"));

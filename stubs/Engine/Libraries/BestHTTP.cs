@@ -42,6 +42,7 @@ namespace BestHTTP
         public async void Send()
         {
             HTTPResponse response = null;
+            float due = UnityEngine.Time.time + Host.Latency;
             try
             {
                 // The URL is sent as the game wrote it: query values are not escaped again.
@@ -54,7 +55,7 @@ namespace BestHTTP
             {
                 Exception = e;
             }
-            if (callback != null) Host.Post(() => callback(this, response));
+            if (callback != null) Host.Post(() => callback(this, response), due);
         }
     }
 }

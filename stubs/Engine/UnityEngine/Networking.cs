@@ -12,10 +12,11 @@ namespace StandIn
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(15) };
         readonly Task task;
+        readonly float due = UnityEngine.Time.time + Host.Latency;
         public byte[] data;
         public long status;
         public string error;
-        public bool isDone => task.IsCompleted;
+        public bool isDone => task.IsCompleted && UnityEngine.Time.time >= due;
 
         public Fetch(string url) { task = Run(Host.MapUrl(url)); }
 
