@@ -96,7 +96,7 @@ static class Program
         switch (parts[0])
         {
             case "screen":
-                result = UIScreen.Print();
+                result = string.Concat(Host.Sprites().Select(name => "sprite " + name + "\n")) + UIScreen.Print();
                 break;
             case "click" when parts.Length > 1:
                 result = UIScreen.Click(command.Substring(6).Trim());

@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+
+namespace Tests
+{
+    /// <summary>
+    /// The game started through the player as a child process, with its own data folder and server
+    /// stand-in: commands go in, the printed screen comes out.
+    /// </summary>
+    public sealed class PlayerRun : IDisposable
+    {
+        public readonly string Data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        public string Output = "";
+
+        /// <summary>Runs the game with these commands, then quits; several calls are later starts of the same game.</summary>
+        public string Play(params string[] commands) => Play(new string[0], commands);
+
+        public string Play(string[] settings, params string[] commands)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("dotnet")
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+                StandardOutputEncoding = System.Text.Encoding.UTF8,
+            };
+            foreach (string arg in new[] { Path.Combine(AppContext.BaseDirectory, "Player.dll"), "--data", Data, "--speed", "10" }.Concat(settings))
+                start.ArgumentList.Add(arg);
+            using (Process player = Process.Start(start))
+            {
+                player.ErrorDataReceived += (s, e) => { };
+                player.BeginErrorReadLine();
+                player.StandardInput.WriteLine(string.Join("\n", commands.Append("quit")));
+                player.StandardInput.Close();
+                string output = player.StandardOutput.ReadToEnd();
+                if (!player.WaitForExit(180000)) player.Kill();
+                Output += output;
+                return output;
+            }
+        }
+
+        /// <summary>Writes a save into the game's PlayerPrefs before it starts.</summary>
+        public void Save(string key, string value)
+        {
+            string file = Path.Combine(Data, "PlayerPrefs.json");
+            Directory.CreateDirectory(Data);
+            JsonObject prefs = File.Exists(file) ? JsonNode.Parse(File.ReadAllText(file)).AsObject() : new JsonObject();
+            prefs[key] = value;
+            File.WriteAllText(file, prefs.ToJsonString());
+        }
+
+        /// <summary>The tutorial is done: the game starts on the chat screen.</summary>
+        public void SkipTutorial() => Save("TutorialSaveData", "{\"level\":8,\"money\":0}");
+
+        /// <summary>The screens printed by each `screen` command, in order.</summary>
+        public static List<string> Screens(string output) =>
+            output.Split("> screen\n").Skip(1).Select(s => ("\n" + s).Split("\n> ")[0].Trim('\n')).ToList();
+
+        public static string LastScreen(string output) => Screens(output).Last();
+
+        public void Dispose()
+        {
+            if (Directory.Exists(Data)) Directory.Delete(Data, true);
+        }
+    }
+}
