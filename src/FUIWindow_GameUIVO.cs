@@ -700,7 +700,7 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 			SingleMonoBase<CoroutineManger>.GetInstance().StartCoroutine(StartPlay(value));
 			yield return new WaitForSeconds(0.1f);
 		}
-		if (!_tutorial)
+		if (_tutorial)
 		{
 			_fui.m_Btn_home.visible = false;
 			_fui.m_Btn_tip.visible = false;
