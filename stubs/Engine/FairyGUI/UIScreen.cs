@@ -88,11 +88,7 @@ namespace StandIn
                     icon = l.url;
                     if (l.texture != null) icon = "tex:" + (l.texture.nativeTexture ? l.texture.nativeTexture.name : "?");
                     break;
-                case GButton b:
-                    if (b.GetChild("title") == null) text = b.title;
-                    if (b.GetChild("icon") == null) icon = b.icon;
-                    break;
-                case GLabel b:
+                case GTitled b:
                     if (b.GetChild("title") == null) text = b.title;
                     if (b.GetChild("icon") == null) icon = b.icon;
                     break;

@@ -38,7 +38,8 @@ namespace FairyGUI
         }
     }
 
-    public class GLabel : GComponent
+    /// <summary>A component whose title and icon go to its "title" and "icon" children.</summary>
+    public class GTitled : GComponent
     {
         internal string _title, _icon;
         public string title
@@ -54,22 +55,11 @@ namespace FairyGUI
         }
     }
 
-    public class GButton : GComponent
-    {
-        internal string _title, _icon;
-        internal bool _selected, checkMode;
+    public class GLabel : GTitled { }
 
-        public string title
-        {
-            get => _title;
-            set { _title = value; SetPart("title", value); }
-        }
-        public override string text { get => title; set => title = value; }
-        public override string icon
-        {
-            get => _icon;
-            set { _icon = value; SetPart("icon", value); }
-        }
+    public class GButton : GTitled
+    {
+        internal bool _selected, checkMode;
 
         /// <summary>Also turns the "button" controller to its down page, as FairyGUI does.</summary>
         public bool selected
