@@ -57,7 +57,7 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 
 	public override void InitOnAwake()
 	{
-		_fui.m_Btn_home.onClick.Add(delegate
+		_fui.m_Btn_home.onClick.Add(delegate ()
 		{
 			_gameOver = true;
 			if (Global.IsGameState(GameState.Battle))
@@ -241,7 +241,7 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 				// Records this blank's position in _wordItems so clicks can map back to
 				// _curSelect.
 				item._selectIndex = _wordItems.Count - 1;
-				item.onClick.Set(delegate
+				item.onClick.Set(delegate ()
 				{
 					OnClickRiddle(item);
 					SetCurIdiom();
@@ -427,7 +427,7 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 				uI_word_item_.m_word.text = _levelData.word[num];
 				uI_word_item_.SetSize(bgSize, bgSize);
 				uI_word_item_.m_word.SetScale(fontSize, fontSize);
-				uI_word_item_.onClick.Set(delegate
+				uI_word_item_.onClick.Set(delegate ()
 				{
 					_fui.m_guide.visible = false;
 					if (_wordItems[0].m_item.m_word.text != "")
@@ -682,7 +682,7 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 		for (int i = 0; i < temp.Count; i++)
 		{
 			// Solved cells get an empty click handler so they can no longer be cleared.
-			temp[i].onClick.Set(delegate
+			temp[i].onClick.Set(delegate ()
 			{
 			});
 			temp[i].m_item.t_succeed.Play();

@@ -10,10 +10,8 @@ namespace FairyGUI
         public object data;
     }
 
-    /// <summary>The context overloads of Add, Set and Remove are extension methods (below), so that a
-    /// parameterless anonymous method (<c>delegate { }</c>, which the game uses) binds to the plain
-    /// overload instead of being ambiguous. As in FairyGUI, Add skips a callback already added, and Call runs the
-    /// context callbacks before the plain ones.</summary>
+    /// <summary>As in FairyGUI, Add skips a callback already added, and Call runs the context callbacks
+    /// before the plain ones.</summary>
     public class EventListener
     {
         readonly object _owner;
@@ -28,14 +26,14 @@ namespace FairyGUI
             _callback0 += callback;
         }
 
-        internal void Add1(EventCallback1 callback)
+        public void Add(EventCallback1 callback)
         {
             _callback1 -= callback;
             _callback1 += callback;
         }
 
         public void Remove(EventCallback0 callback) => _callback0 -= callback;
-        internal void Remove1(EventCallback1 callback) => _callback1 -= callback;
+        public void Remove(EventCallback1 callback) => _callback1 -= callback;
 
         public void Set(EventCallback0 callback)
         {
@@ -43,10 +41,10 @@ namespace FairyGUI
             Add(callback);
         }
 
-        internal void Set1(EventCallback1 callback)
+        public void Set(EventCallback1 callback)
         {
             Clear();
-            Add1(callback);
+            Add(callback);
         }
 
         internal void Clear()
@@ -64,12 +62,5 @@ namespace FairyGUI
             cb1?.Invoke(new EventContext { sender = _owner, data = data });
             cb0?.Invoke();
         }
-    }
-
-    public static class EventListenerContextCallbacks
-    {
-        public static void Add(this EventListener listener, EventCallback1 callback) => listener.Add1(callback);
-        public static void Set(this EventListener listener, EventCallback1 callback) => listener.Set1(callback);
-        public static void Remove(this EventListener listener, EventCallback1 callback) => listener.Remove1(callback);
     }
 }
