@@ -158,8 +158,7 @@ public class FUIWindow_GMUIVO : FUIWindowBase
     }
     
     /// <summary>
-    /// Shows the last used command, starts key polling and then closes at once through OnClose,
-    /// which also clears _onUpdate.
+    /// Shows the last used command and starts key polling.
     /// </summary>
     public override void ReStart()
     {
@@ -172,7 +171,6 @@ public class FUIWindow_GMUIVO : FUIWindowBase
         _fui.m_input.onFocusIn.Add(InPut);
         _fui.m_input.onChanged.Add(InPutChange);
         SingleMonoBase<CoroutineManger>.GetInstance().StartCoroutine(Update());
-        OnClose();
     }
 
     private void EditorUI()
@@ -297,7 +295,7 @@ public class FUIWindow_GMUIVO : FUIWindowBase
             {
                 int level = ints[0];
                 UserDataManager.User.level = (level);
-                FUIManager.ShowIF(FUIInterfaceId.Battle);
+                UIUtils.MainToBattle();
             }
             else if (strs[0] == ("gold"))
             {
