@@ -53,6 +53,23 @@ namespace Tests
             File.WriteAllText(file, prefs.ToJsonString());
         }
 
+        /// <summary>
+        /// Player settings for servers whose settings are stubs/Servers/servers.json with these online
+        /// parameters set (a JSON object) and, if given, another CDN folder.
+        /// </summary>
+        public string[] Servers(string parameters, string cdn = null)
+        {
+            string repo = StandIn.Host.FindRepo();
+            string source = Path.Combine(repo, "stubs", "Servers", "servers.json");
+            JsonObject settings = JsonNode.Parse(File.ReadAllText(source), null, new System.Text.Json.JsonDocumentOptions { CommentHandling = System.Text.Json.JsonCommentHandling.Skip }).AsObject();
+            foreach (var p in JsonNode.Parse(parameters).AsObject().ToList()) settings["params"][p.Key] = p.Value.DeepClone();
+            settings["cdn"] = cdn ?? Path.Combine(repo, "stubs", "Servers", settings["cdn"].ToString());
+            string file = Path.Combine(Data, "servers-" + Guid.NewGuid().ToString("N") + ".json");
+            Directory.CreateDirectory(Data);
+            File.WriteAllText(file, settings.ToJsonString());
+            return new[] { "--servers", file };
+        }
+
         /// <summary>The tutorial is done: the game starts on the chat screen.</summary>
         public void SkipTutorial() => Save("TutorialSaveData", "{\"level\":8,\"money\":0}");
 

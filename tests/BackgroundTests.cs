@@ -1,0 +1,68 @@
+using System.IO;
+using Xunit;
+
+namespace Tests
+{
+    public class BackgroundTests
+    {
+        [Fact]
+        public void J36_window_changes_show_and_hide_ads_the_red_packet_popup_counts_to_an_interstitial_and_its_video_is_watched()
+        {
+            using PlayerRun game = new PlayerRun();
+            game.SkipTutorial();
+            string output = game.Play(game.Servers("{\"WINDOW_SHOW_INSTER_AD_COUNT\": 1}"),
+                "wait 6", "# the chat screen shows a banner",
+                "click ChatMain/group/2", "wait 2", "# a group hides it",
+                "click ChatUI/TalkField/list/1/Hongbao/click", "wait 2",
+                "click GuoguanhongbaoUI/com/btn_open", "wait 3", "screen");
+
+            Assert.Matches(@"bxTeldanexAd\.showBanner[\s\S]*click ChatMain/group/2\n[\s\S]*bxTeldanexAd\.hideBanner", output);
+            Assert.Matches(@"popup_redpacket[\s\S]*bxTeldanexAd\.showInsertionAd", output);
+            Assert.Matches(@"bxTeldanexAd\.showRewardVideo[\s\S]*video_success[\s\S]*open_redpacket_success", output);
+            Assert.Contains("GongxiHuodeUI/com/Text_sl", PlayerRun.LastScreen(output));
+        }
+
+        [Fact]
+        public void J37_online_parameters_and_the_red_packet_account_load_at_start_and_a_changed_parameter_steers_the_next_start()
+        {
+            using PlayerRun game = new PlayerRun();
+            game.SkipTutorial();
+            string first = PlayerRun.LastScreen(game.Play("wait 8", "screen"));
+            Assert.Contains("ChatMain/btn_tixian", first);
+            Assert.Contains("\"世界频道\"", first);
+            Assert.Contains("\"redPack_accountkey\":\"100001\"", File.ReadAllText(Path.Combine(game.Data, "PlayerPrefs.json")).Replace(" ", ""));
+
+            string next = PlayerRun.LastScreen(game.Play(game.Servers("{\"OPEN_REDPACKET\": 0}"), "wait 8", "screen"));
+            Assert.StartsWith("ChatMain", next);
+            Assert.DoesNotContain("ChatMain/btn_tixian", next);
+        }
+
+        [Fact]
+        public void J39_statistics_events_reach_the_three_statistics_sdks()
+        {
+            using PlayerRun game = new PlayerRun();
+            string output = game.Play("wait 8");
+
+            Assert.Contains("[sdk] bxUmeng.Event {\"eventID\":\"in_logo\"", output);
+            Assert.Contains("[sdk] bxBaiduStatistics.Event {\"eventID\":\"in_cover\"", output);
+            Assert.Contains("[talkingdata] loadmainres_finish", output);
+            Assert.Contains("[sdk] bxUmeng.Event {\"eventID\":\"click_home_btn\"", output);
+        }
+
+        [Fact]
+        public void The_update_check_downloads_a_newer_lua_hotfix_from_the_cdn_and_runs_it()
+        {
+            using PlayerRun game = new PlayerRun();
+            string cdn = Path.Combine(game.Data, "cdn", "hotupdate", "1.0.0", "official");
+            Directory.CreateDirectory(Path.Combine(cdn, "Version"));
+            Directory.CreateDirectory(Path.Combine(cdn, "fishhotfix"));
+            File.WriteAllText(Path.Combine(cdn, "Version", "update.txt"), "HotFix.lua.txt:1:1\n");
+            File.WriteAllText(Path.Combine(cdn, "fishhotfix", "HotFix.lua.txt"), "print('hotfix ran: ' .. 6 * 7)\n");
+
+            string output = game.Play(game.Servers("{}", Path.Combine(game.Data, "cdn")), "wait 8");
+
+            Assert.True(File.Exists(Path.Combine(game.Data, "fishhotfix", "HotFix.lua.txt")));
+            Assert.Contains("hotfix ran: 42", output);
+        }
+    }
+}
