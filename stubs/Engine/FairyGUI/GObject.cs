@@ -129,6 +129,7 @@ namespace FairyGUI
         internal readonly List<GObject> _children = new List<GObject>();
         internal readonly List<Controller> _controllers = new List<Controller>();
         internal readonly List<Transition> _transitions = new List<Transition>();
+        internal string _played;
         internal ScrollPane _scrollPane;
 
         public ScrollPane scrollPane => _scrollPane;

@@ -11,11 +11,12 @@ namespace StandIn
     /// <summary>
     /// A path names objects from GRoot joined by '/': a child by its name (a child of GRoot by its
     /// package item name), an unnamed child or one whose name an earlier sibling already has by
-    /// its index, and a list item always by its index in the list.
+    /// its index, and a list item always by its index in the list; "TEXT" in quotes names the
+    /// first shown child that shows that text.
     /// </summary>
     public static class UIScreen
     {
-        /// <summary>One line per shown object: path, kind, "text", icon, controller pages.</summary>
+        /// <summary>One line per shown object: path, kind, "text", icon, controller pages, the transition it last played.</summary>
         public static string Print()
         {
             StringBuilder sb = new StringBuilder();
@@ -105,6 +106,7 @@ namespace StandIn
             if (o is GComponent c)
                 foreach (Controller k in c._controllers)
                     if (k.name != "button") sb.Append(' ').Append(k.name).Append('=').Append(k.selectedIndex);
+            if (o is GComponent { _played: not null } played) sb.Append(" played=").Append(played._played);
             return sb.ToString();
         }
 
@@ -138,6 +140,8 @@ namespace StandIn
             return segments;
         }
 
+        static bool Shows(GObject o, string text) => o.shown && (o.text == text || o is GComponent c && c._children.Exists(k => Shows(k, text)));
+
         /// <summary>The object at path if it is shown and touchable all the way up to GRoot.</summary>
         static GObject Find(string path, out string error)
         {
@@ -147,6 +151,7 @@ namespace StandIn
                 GComponent com = o as GComponent;
                 int index = com == null ? -1 : Segments(com).IndexOf(seg);
                 if (index < 0 && com != null && int.TryParse(seg, out int n) && n >= 0 && n < com.numChildren) index = n;
+                if (index < 0 && com != null && seg.Length > 2 && seg[0] == '"' && seg[^1] == '"') index = com._children.FindIndex(c => Shows(c, seg[1..^1]));
                 if (index < 0)
                 {
                     error = "no object at " + path;

@@ -128,7 +128,13 @@ namespace FairyGUI
 
         public GObject AddItemFromPool()
         {
-            if (_pool.TryGetValue(defaultItem, out Queue<GObject> q) && q.Count > 0) return AddChild(q.Dequeue());
+            // As FairyGUI's GetFromPool, an item taken from the pool is shown again.
+            if (_pool.TryGetValue(defaultItem, out Queue<GObject> q) && q.Count > 0)
+            {
+                GObject item = q.Dequeue();
+                item.visible = true;
+                return AddChild(item);
+            }
             return AddChild(UIPackage.CreateObjectFromURL(defaultItem));
         }
 
@@ -234,6 +240,7 @@ namespace FairyGUI
         void Start(PlayCompleteCallback onComplete)
         {
             Stop(true);
+            _owner._played = name;
             _onComplete = onComplete;
             _playing = true;
             _left = duration;
