@@ -8,6 +8,7 @@ using Xunit;
 
 namespace Tests
 {
+    [Collection("Game statics")]
     public class ConsoleTests
     {
         [Fact]

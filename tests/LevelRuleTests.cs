@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>The rules the level and home jobs rest on, called directly: the idiom check of the board and what unlocks next.</summary>
-    [Collection("FairyGUI packages")]
+    [Collection("Game statics")]
     public class LevelRuleTests
     {
         const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;

@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>The six package descriptions build every generated UI_* class with its casts holding.</summary>
-    [Collection("FairyGUI packages")]
+    [Collection("Game statics")]
     public class UIPackageTests
     {
         static readonly string[] Packages = { "UI/AllGlobal", "UI/FengMian", "UI/ZhuJieMian", "UI/HongBao", "UI/Game", "UI/Chat" };
