@@ -30,7 +30,7 @@ public class FUIWindow_ChatMainVO : FUIWindowBase
 
         _fui.m_btn_tixian.onClick.Add(() =>
         {
-            FUIPopupManager.Show(FUIWindowId.GetMoneyListUI, null);
+            FUIPopupManager.Show(FUIWindowId.MyWalletUI, null);
             Statistics.ClickBtn(Statistics.ClickHomeBtnType.msg_ui_tixian);
 
         });

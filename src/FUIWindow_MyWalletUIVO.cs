@@ -243,6 +243,7 @@ public class FUIWindow_MyWalletUIVO : FUIWindowBase
             if (type == 1)
             {
                 NotificationCenter.DefaultCenter().PostNotification("redpack_NOTIF_REFRESH_USER");
+                NotificationCenter.DefaultCenter().PostNotification("UI_SET_RAD_ALLMONEY");
                 // Checked again because the selection may have been cleared while the request was
                 // in flight.
                 if (_selectItem != null)
@@ -250,14 +251,14 @@ public class FUIWindow_MyWalletUIVO : FUIWindowBase
                     Statistics.TixianSucceed(_selectItem.Po.money);
                     _selectItem.SubNum();
                     _selectItem.RefreshUI();
+                    SingleBase<RedPackManager>.Instance().PushUIWithdrawMonty(_selectItem.Po.money);
+                    SingleBase<RedPackManager>.Instance().FirstTiXian();
                     // When the option becomes locked after use, the selection is cleared so it
                     // cannot be withdrawn again.
                     if (_selectItem.isLock)
                     {
                         SetSelect(null);
                     }
-                    SingleBase<RedPackManager>.Instance().PushUIWithdrawMonty(_selectItem.Po.money);
-                    SingleBase<RedPackManager>.Instance().FirstTiXian();
                 }
             }
         });
