@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.Json.Nodes;
 using Xunit;
 
 namespace Tests
@@ -10,7 +11,7 @@ namespace Tests
         {
             using PlayerRun game = new PlayerRun();
             game.SkipTutorial();
-            string output = game.Play(game.Servers("{\"WINDOW_SHOW_INSTER_AD_COUNT\": 1}"),
+            string output = game.Play(game.Servers("{\"params\": {\"WINDOW_SHOW_INSTER_AD_COUNT\": 1}}"),
                 "wait 6", "# the chat screen shows a banner",
                 "click ChatMain/group/2", "wait 2", "# a group hides it",
                 "click ChatUI/TalkField/list/1/Hongbao/click", "wait 2",
@@ -32,7 +33,7 @@ namespace Tests
             Assert.Contains("\"世界频道\"", first);
             Assert.Contains("\"redPack_accountkey\":\"100001\"", File.ReadAllText(Path.Combine(game.Data, "PlayerPrefs.json")).Replace(" ", ""));
 
-            string next = PlayerRun.LastScreen(game.Play(game.Servers("{\"OPEN_REDPACKET\": 0}"), "wait 8", "screen"));
+            string next = PlayerRun.LastScreen(game.Play(game.Servers("{\"params\": {\"OPEN_REDPACKET\": 0}}"), "wait 8", "screen"));
             Assert.StartsWith("ChatMain", next);
             Assert.DoesNotContain("ChatMain/btn_tixian", next);
         }
@@ -59,7 +60,7 @@ namespace Tests
             File.WriteAllText(Path.Combine(cdn, "Version", "update.txt"), "HotFix.lua.txt:1:1\n");
             File.WriteAllText(Path.Combine(cdn, "fishhotfix", "HotFix.lua.txt"), "print('hotfix ran: ' .. 6 * 7)\n");
 
-            string output = game.Play(game.Servers("{}", Path.Combine(game.Data, "cdn")), "wait 8");
+            string output = game.Play(game.Servers(new JsonObject { ["cdn"] = Path.Combine(game.Data, "cdn") }.ToJsonString()), "wait 8");
 
             Assert.True(File.Exists(Path.Combine(game.Data, "fishhotfix", "HotFix.lua.txt")));
             Assert.Contains("hotfix ran: 42", output);

@@ -59,6 +59,8 @@ namespace Tests
             string data = Host.PersistentDataPath;
             Host.PersistentDataPath = Path.Combine(Path.GetTempPath(), "console-test-" + Guid.NewGuid().ToString("N"));
             PropertyManager.Instance().propertyData = BXExcelUtil.DeserializeClass<PropertyData>(((TextAsset)Resources.Load("Data/Prototype/prototype")).bytes);
+            // A new player's saves, whatever other tests left in the user data.
+            typeof(SingleBase<UserDataManager>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             // The battle screen is not built here: the interface asked for is only recorded.
             FUIManager.Instance().AutoChangeSceneDelegate = id => true;
             FUIWindow_GMUIVO console = new FUIWindow_GMUIVO();

@@ -54,16 +54,18 @@ namespace Tests
         }
 
         /// <summary>
-        /// Player settings for servers whose settings are stubs/Servers/servers.json with these online
-        /// parameters set (a JSON object) and, if given, another CDN folder.
+        /// Player settings for servers set as stubs/Servers/servers.json with a patch over it (a JSON
+        /// object: an object value is merged key by key, any other replaces).
         /// </summary>
-        public string[] Servers(string parameters, string cdn = null)
+        public string[] Servers(string patch)
         {
-            string repo = StandIn.Host.FindRepo();
-            string source = Path.Combine(repo, "stubs", "Servers", "servers.json");
+            string source = Path.Combine(StandIn.Host.FindRepo(), "stubs", "Servers", "servers.json");
             JsonObject settings = JsonNode.Parse(File.ReadAllText(source), null, new System.Text.Json.JsonDocumentOptions { CommentHandling = System.Text.Json.JsonCommentHandling.Skip }).AsObject();
-            foreach (var p in JsonNode.Parse(parameters).AsObject().ToList()) settings["params"][p.Key] = p.Value.DeepClone();
-            settings["cdn"] = cdn ?? Path.Combine(repo, "stubs", "Servers", settings["cdn"].ToString());
+            settings["cdn"] = Path.Combine(Path.GetDirectoryName(source), settings["cdn"].ToString());
+            foreach (var p in JsonNode.Parse(patch).AsObject().ToList())
+                if (p.Value is JsonObject o && settings[p.Key] is JsonObject into)
+                    foreach (var q in o.ToList()) into[q.Key] = q.Value.DeepClone();
+                else settings[p.Key] = p.Value.DeepClone();
             string file = Path.Combine(Data, "servers-" + Guid.NewGuid().ToString("N") + ".json");
             Directory.CreateDirectory(Data);
             File.WriteAllText(file, settings.ToJsonString());

@@ -19,18 +19,8 @@ namespace Tests
         /// The servers' settings with a level red packet of 0.5 yuan (so one packet covers the 0.3 yuan
         /// withdrawal) and these online parameters over the stand-in's own.
         /// </summary>
-        static string[] Servers(PlayerRun game, params (string key, int value)[] onlineParams)
-        {
-            string file = Path.Combine(Host.FindRepo(), "stubs", "Servers", "servers.json");
-            JsonNode s = JsonNode.Parse(File.ReadAllText(file), null, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip });
-            s["redAmount"]["3"] = new JsonArray(5000, 5000);
-            s["cdn"] = Path.Combine(Path.GetDirectoryName(file), "cdn");
-            foreach ((string key, int value) in onlineParams) s["params"][key] = value;
-            string path = Path.Combine(game.Data, "servers.json");
-            Directory.CreateDirectory(game.Data);
-            File.WriteAllText(path, s.ToJsonString());
-            return new[] { "--servers", path };
-        }
+        static string[] Servers(PlayerRun game, string onlineParams = "{}") =>
+            game.Servers("{\"redAmount\": {\"3\": [5000, 5000]}, \"params\": " + onlineParams + "}");
 
         /// <summary>Commands from single ones and runs of them.</summary>
         static string[] Steps(params object[] parts) => parts.SelectMany(p => p as string[] ?? new[] { (string)p }).ToArray();
@@ -59,7 +49,7 @@ namespace Tests
             using PlayerRun game = new PlayerRun();
             game.SkipTutorial();
             game.Save("UserData", "{\"level\":5,\"gameTipCount\":7}");
-            string[] settings = Servers(game, ("LEVEL_REDPACK_POPUP", 4), ("LEVEL_REDPACK_POPUP_LOOP", 1));
+            string[] settings = Servers(game, "{\"LEVEL_REDPACK_POPUP\": 4, \"LEVEL_REDPACK_POPUP_LOOP\": 1}");
             string output = game.Play(settings, Steps(ToLevel, SolveLevel(4),
                 "click GuoguanhongbaoUI/com/btn_close", "wait 2", "screen", "click GuoguanhongbaoUI/com/btn_close", "wait 2", "screen",
                 SolveLevel(3), OpenRedPacket, "screen", ToMessages, "screen"));
@@ -155,6 +145,7 @@ namespace Tests
     }
 
     /// <summary>The rules the level red packet and the wallet rest on, called on the game's classes.</summary>
+    [Collection("Game statics")]
     public class WalletRulesTests
     {
         [Fact]
