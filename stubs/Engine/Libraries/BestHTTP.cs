@@ -39,10 +39,15 @@ namespace BestHTTP
 
         public void AddField(string fieldName, string value, Encoding e) => fields.Add(new KeyValuePair<string, string>(fieldName, value));
 
-        public async void Send()
+        public void Send()
+        {
+            float due = UnityEngine.Time.time + Host.Latency;
+            Host.Awaits(SendAsync(due), due);
+        }
+
+        async System.Threading.Tasks.Task SendAsync(float due)
         {
             HTTPResponse response = null;
-            float due = UnityEngine.Time.time + Host.Latency;
             try
             {
                 // The URL is sent as the game wrote it: query values are not escaped again.

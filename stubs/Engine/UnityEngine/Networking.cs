@@ -18,7 +18,11 @@ namespace StandIn
         public string error;
         public bool isDone => task.IsCompleted && UnityEngine.Time.time >= due;
 
-        public Fetch(string url) { task = Run(Host.MapUrl(url)); }
+        public Fetch(string url)
+        {
+            task = Run(Host.MapUrl(url));
+            Host.Awaits(task, due);
+        }
 
         async Task Run(string url)
         {
