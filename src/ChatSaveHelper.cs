@@ -120,7 +120,7 @@ public class ChatSaveHelper {
         int level = Main().level;
         Main().level++;
         Main_SetGetted();
-        Statistics.TaskStart(level);
+        Statistics.TaskFinish(level);
     }
 
     /**对系统聊天进行初始化
