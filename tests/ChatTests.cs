@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using StandIn;
+using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -187,22 +188,39 @@ namespace Tests
 
     /// <summary>
     /// The chat rules the jobs rest on, called directly: saved chats and their trimming, unread marks and
-    /// the video gate of World. The game's tables are loaded from the built assets; the save lives in a
-    /// data folder of this class.
+    /// the video gate of World. Each test starts from the built tables, an empty saved chat and a data
+    /// folder of its own.
     /// </summary>
-    public class ChatRuleTests
+    [Collection("Game statics")]
+    public class ChatRuleTests : IDisposable
     {
+        const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+        static readonly PropertyData Tables = BXExcelUtil.DeserializeClass<PropertyData>(((TextAsset)Resources.Load("Data/Prototype/prototype")).bytes);
+        static readonly ConstantsInfoStatic Constants = new ConstantsInfoStatic { chatAccessVideo = 2, chatMessageCapacity = 4 };
+        readonly string data = Host.PersistentDataPath;
+
         static ChatRuleTests()
         {
-            Host.PersistentDataPath = Path.Combine(Path.GetTempPath(), "chat-rules-" + Guid.NewGuid().ToString("N"));
-            string tables = Path.Combine(Host.ResourcesPath, "Data", "Prototype", "prototype.bytes");
-            PropertyManager.Instance().propertyData = BXExcelUtil.DeserializeClass<PropertyData>(File.ReadAllBytes(tables));
-            new ConstantsInfoStatic { chatAccessVideo = 2, chatMessageCapacity = 4 }.Init();
-            UserDataManager.Instance().Init();
+            PropertyManager.Instance().propertyData = Tables;
+            Constants.Init();
             ChatConfigHelper.InitConfig();
             // ChatManager.Init also starts the senders, which need the online parameters: only its groups are made here.
-            var groups = (List<ChatGroupDetails>)typeof(ChatManager).GetField("m_Groups", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ChatManager.Instance());
+            var groups = (List<ChatGroupDetails>)typeof(ChatManager).GetField("m_Groups", Private).GetValue(ChatManager.Instance());
             for (int i = 0; i < 5; i++) groups.Add(new ChatGroupDetails(ChatMsgHelper.GroupPoAt(i)));
+        }
+
+        public ChatRuleTests()
+        {
+            Host.PersistentDataPath = Path.Combine(Path.GetTempPath(), "chat-rules-" + Guid.NewGuid().ToString("N"));
+            PropertyManager.Instance().propertyData = Tables;
+            Constants.Init();
+            typeof(UserDataManager).GetField("_chatSaveData", Private).SetValue(UserDataManager.Instance(), new ChatSaveData());
+        }
+
+        public void Dispose()
+        {
+            if (Directory.Exists(Host.PersistentDataPath)) Directory.Delete(Host.PersistentDataPath, true);
+            Host.PersistentDataPath = data;
         }
 
         static ChatGroupDetails Emptied(GroupType type)
@@ -244,7 +262,6 @@ namespace Tests
         [Fact]
         public void A_new_family_save_greets_then_keeps_the_welfare_packet_claim_and_the_players_emoji_across_a_reload()
         {
-            UserDataManager.GetChatData().mine = null;
             ChatGroupDetails family = Emptied(GroupType.Family);
             ChatSaveHelper.Family_Init();
             Assert.Equal(-1, ChatSaveHelper.Family_LastTimeFuli());
@@ -295,7 +312,6 @@ namespace Tests
         [Fact]
         public void World_input_opens_after_the_configured_videos_and_the_count_stops_at_zero()
         {
-            UserDataManager.GetChatData().access = null;
             Assert.Equal(2, ChatSaveHelper.Access_Video());
             Assert.False(ChatSaveHelper.Access_CanInput());
             ChatSaveHelper.Access_WatchSucceed();
@@ -306,7 +322,6 @@ namespace Tests
             Assert.Equal(0, ChatSaveHelper.Access_Video());
 
             ChatGroupDetails world = Emptied(GroupType.World);
-            UserDataManager.GetChatData().world = new ChatSaveChat();
             ChatInputHelper.SendText(GroupType.World, "你好");
             Assert.Equal("你好", (ChatGroupHelper.LatestChat(world).msg as ChatMessageText).text);
             Assert.Equal(new[] { 0 }, UserDataManager.GetChatData().world.chats);
