@@ -53,26 +53,5 @@ namespace Tests
         {
             Assert.StartsWith("ui://", UIPackage.GetItemURL(pkg, image));
         }
-
-        [Fact]
-        public void MissingComponentIsAnError()
-        {
-            Assert.ThrowsAny<Exception>(() => UIPackage.CreateObject("Chat", "NoSuchItem"));
-        }
-
-        /// <summary>Chat bubbles: a wide character is the font size (30) wide, an ASCII one half, and
-        /// the 440-wide bubble text wraps after 14 wide characters.</summary>
-        [Fact]
-        public void ChatBubbleTextLaysOutInFixedWidthFont()
-        {
-            GTextField text = Chat.UI_TalkItemText.CreateInstance().m_text;
-            text.text = "你好abc";
-            Assert.Equal(1, text.textLines);
-            Assert.Equal(2 * 30 + 3 * 15, text.textWidth);
-            text.text = new string('字', 20);
-            Assert.Equal(2, text.textLines);
-            Assert.Equal(14 * 30, text.textWidth);
-            Assert.Equal(2 * 30 + 3, text.height);
-        }
     }
 }

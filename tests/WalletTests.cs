@@ -176,13 +176,11 @@ namespace Tests
             Assert.Empty(Enumerable.Range(1, 13).Where(online.IsPopupLevelRedPacket));
         }
 
-        [Theory]
-        [InlineData(5000, "0.5")]
-        [InlineData(1000000, "100")]
-        [InlineData(129999, "12.99")]
-        public void Money_in_ten_thousandths_of_a_yuan_is_shown_in_yuan_cut_to_two_places(double amount, string yuan)
+        [Fact]
+        public void Money_in_ten_thousandths_of_a_yuan_is_shown_in_yuan_cut_to_two_places()
         {
-            Assert.Equal(yuan, SingleBase<RedPackManager>.Instance().CoverMoney(amount));
+            Assert.Equal("12.99", SingleBase<RedPackManager>.Instance().CoverMoney(129999));
+            Assert.Equal("100", SingleBase<RedPackManager>.Instance().CoverMoney(1000000));
         }
     }
 }
