@@ -14,10 +14,6 @@ namespace Tests
     /// <summary>The chat jobs (J16-J21, J24, J25) played through the player after the tutorial.</summary>
     public class ChatTests
     {
-        /// <summary>The saved chat (PlayerPrefs "ChatSaveData") as JSON.</summary>
-        static JsonNode SavedChat(PlayerRun game) =>
-            JsonNode.Parse(JsonNode.Parse(File.ReadAllText(Path.Combine(game.Data, "PlayerPrefs.json")))["ChatSaveData"].GetValue<string>());
-
         [Fact]
         public void J16_messages_lists_the_groups_with_heads_last_message_unread_marks_and_family_countdown_and_opens_one()
         {
@@ -58,7 +54,7 @@ namespace Tests
             Assert.Matches("GongxiHuodeUI/com/Text_sl  text \"0\\.\\d+元\"", screens[2]);
             Assert.Contains("list/3/Hongbao/text2  text \"已领取\"", screens[3]);
             Assert.Contains("list/6/Link/desc  text \"这几个成语怎么填？\"", screens[3]);
-            Assert.Equal(7, (int)SavedChat(game)["main"]["id"]);
+            Assert.Equal(7, (int)game.Saved("ChatSaveData")["main"]["id"]);
         }
 
         [Fact]
@@ -79,7 +75,7 @@ namespace Tests
             Assert.Contains("ChatUI/Title/title  text \"成语小课堂\"", screens[2]);
             Assert.Contains("list/7/Emoji  loader tex:emoji_3", screens[2]);
             Assert.Contains("list/9/Hongbao/text2  text \"学霸红包\"", screens[2]);
-            Assert.Equal(2, (int)SavedChat(game)["main"]["level"]);
+            Assert.Equal(2, (int)game.Saved("ChatSaveData")["main"]["level"]);
             Assert.Contains("[sdk] bxUmeng.finishLevel task_1", output);
         }
 
@@ -102,7 +98,7 @@ namespace Tests
             Assert.Contains("GuoguanhongbaoUI/com/title_text  text \"福利官的红包\"", screens[2]);
             Assert.Matches("GongxiHuodeUI/com/Text_sl  text \"0\\.\\d+元\"", screens[3]);
             Assert.Contains("list/1/Hongbao/text2  text \"已领取\"", screens[3]);
-            JsonNode saved = SavedChat(game);
+            JsonNode saved = game.Saved("ChatSaveData");
             Assert.Equal("[1]", saved["world"]["getted"].ToJsonString());
             Assert.Equal("[1]", saved["mine"]["chat"]["getted"].ToJsonString());
         }
@@ -182,7 +178,7 @@ namespace Tests
             Assert.Single(Regex.Matches(output, "bxTeldanexAd.showRewardVideo"));
             Assert.Contains("not visible: ChatUI/TalkField/list/0/System/btn_normal", output);
             Assert.DoesNotContain("ChatMain/group/3/red", screens[3]);
-            Assert.All(SavedChat(game)["system"]["data"].AsArray(), notice => Assert.True((bool)notice["getted"]));
+            Assert.All(game.Saved("ChatSaveData")["system"]["data"].AsArray(), notice => Assert.True((bool)notice["getted"]));
         }
     }
 

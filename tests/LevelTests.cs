@@ -29,9 +29,6 @@ namespace Tests
 
         static string[] Then(string[] start, params string[] more) => start.Concat(more).ToArray();
 
-        static JsonNode Saved(PlayerRun game, string key) =>
-            JsonNode.Parse(JsonNode.Parse(File.ReadAllText(Path.Combine(game.Data, "PlayerPrefs.json")))[key].GetValue<string>());
-
         [Fact]
         public void J15_the_bottom_bar_switches_between_Messages_and_Home()
         {
@@ -70,7 +67,7 @@ namespace Tests
             Assert.DoesNotContain("GameUI/topicMap/30/item  com played=succeed", screens[2]);
             Assert.Contains("jiesuan/Text_guanka  text \"1\"", screens[3]);
             Assert.Contains("jiesuan/list_chengyu/1/title  text \"心花怒放\"", screens[3]);
-            Assert.Equal(2, (int)Saved(game, "UserData")["level"]);
+            Assert.Equal(2, (int)game.Saved("UserData")["level"]);
 
             // The next start opens the saved level from Home.
             string again = PlayerRun.LastScreen(game.Play(Then(ToLevel, "screen")));
@@ -87,7 +84,7 @@ namespace Tests
             Assert.Contains("GameUI/topicMap/13/item/word  text \"兔\"", bulb);
             Assert.Contains("GameUI/Btn_tip/Img_video  image", bulb);
             Assert.DoesNotContain("showRewardVideo", game.Output);
-            Assert.Equal(0, (int)Saved(game, "UserData")["gameTipCount"]);
+            Assert.Equal(0, (int)game.Saved("UserData")["gameTipCount"]);
 
             string output = game.Play(Then(ToLevel, "click GameUI/Btn_tip", "wait 1", "screen"));
             Assert.Contains("[sdk] bxTeldanexAd.showRewardVideo", output);
@@ -150,7 +147,7 @@ namespace Tests
             Assert.Contains("HomeUI/Img_school/loader  loader ui://5buhelmpimg00", screens[0]);
             Assert.DoesNotContain("HomeUI/btn_build", screens[1]);
             Assert.Contains("HomeUI/Img_school/loader  loader ui://5buhelmpimg01", screens[1]);
-            Assert.Equal("[1,2]", Saved(game, "GameDataRecord")["HouseIds"].ToJsonString());
+            Assert.Equal("[1,2]", game.Saved("GameDataRecord")["HouseIds"].ToJsonString());
         }
 
         [Fact]
@@ -165,7 +162,7 @@ namespace Tests
             Assert.DoesNotContain("Tanc_Get", screens[1]);
             Assert.DoesNotContain("HomeUI/btn_jiazhang", screens[1]);
             Assert.Contains("HomeUI/List_teacher/0/Img_effect", screens[1]);
-            Assert.Equal("[1]", Saved(game, "GameDataRecord")["TeacherIds"].ToJsonString());
+            Assert.Equal("[1]", game.Saved("GameDataRecord")["TeacherIds"].ToJsonString());
         }
 
         [Fact]

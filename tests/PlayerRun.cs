@@ -53,6 +53,10 @@ namespace Tests
             File.WriteAllText(file, prefs.ToJsonString());
         }
 
+        /// <summary>A save the game wrote into its PlayerPrefs, as JSON.</summary>
+        public JsonNode Saved(string key) =>
+            JsonNode.Parse(JsonNode.Parse(File.ReadAllText(Path.Combine(Data, "PlayerPrefs.json")))[key].GetValue<string>());
+
         /// <summary>
         /// Player settings for servers set as stubs/Servers/servers.json with a patch over it (a JSON
         /// object: an object value is merged key by key, any other replaces).
