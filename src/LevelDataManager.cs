@@ -37,9 +37,9 @@ public class LevelDataManager : SingleBase<LevelDataManager>
 
         LevelData tmpData = GetJsomData<LevelData>(_path, name);
 
-        if (sort)
+        if (sort && tmpData != null)
         {
-            // Shuffles only the answer order; a missing file gives null here and this line throws.
+            // Shuffles only the answer order; a missing file gives null to the caller.
             tmpData.answer = RandomSortList(tmpData.answer);
         }
 

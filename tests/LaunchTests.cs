@@ -1,5 +1,9 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -57,6 +61,24 @@ namespace Tests
             Assert.Contains("btn_tixian/title  text \"" + money + "元\"", screens[5]);
             Assert.DoesNotContain("ChatUI", screens[5]);
             Assert.Contains("\\u0022level\\u0022:8", File.ReadAllText(Path.Combine(game.Data, "PlayerPrefs.json")));
+            // On the next start the servers still hold that money.
+            Assert.Contains("btn_tixian/title  text \"" + money + "元\"", PlayerRun.LastScreen(game.Play("wait 6", "screen")));
+        }
+
+        [Fact]
+        public void J1_a_new_player_whose_update_check_cannot_reach_the_cdn_still_reaches_the_tutorial_chat()
+        {
+            using PlayerRun game = new PlayerRun();
+            TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+            closed.Start();
+            closed.Stop();
+            JsonNode settings = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "player.json")));
+            settings["hostMap"]["cdn.example"] = "http://127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port;
+            string file = Path.Combine(game.Data, "player.json");
+            Directory.CreateDirectory(game.Data);
+            File.WriteAllText(file, settings.ToJsonString());
+
+            Assert.StartsWith("ChatUI", PlayerRun.LastScreen(game.Play(new[] { "--settings", file }, "wait 8", "screen")));
         }
     }
 }

@@ -153,7 +153,7 @@ namespace Tests
         {
             string settings = Path.Combine(Path.GetTempPath(), "wallet-rules-" + Guid.NewGuid().ToString("N") + ".json");
             File.WriteAllText(settings, "{\"params\":{\"melbeTroTestMode\":0,\"LEVEL_REDPACK_POPUP\":5,\"LEVEL_REDPACK_POPUP_LOOP\":3}}");
-            using GameServers servers = new GameServers(settings);
+            using GameServers servers = new GameServers(settings, Path.ChangeExtension(settings, ".accounts.json"));
             File.Delete(settings);
             string local = "http://127.0.0.1:" + servers.Start(0);
             Host.HostMap["www.game-server.example:8081"] = local;

@@ -35,7 +35,7 @@ static class Program
         Host.PersistentDataPath = FromRepo(Setting("data"));
         Directory.CreateDirectory(Host.PersistentDataPath);
 
-        using GameServers servers = new GameServers(FromRepo(Setting("servers")));
+        using GameServers servers = new GameServers(FromRepo(Setting("servers")), Path.Combine(Host.PersistentDataPath, "servers-accounts.json"));
         int port = servers.Start(int.Parse(Setting("port")));
         foreach (KeyValuePair<string, JsonNode> host in settings["hostMap"].AsObject())
             Host.HostMap[host.Key] = host.Value.ToString().Replace("{port}", port.ToString());

@@ -23,7 +23,7 @@ namespace Servers
         // Hosts of the game's URLs; the player's host map leads them back here.
         const string RedHost = "https://red.rewards.example/";
         const string HeadUrl = "https://cdn.example/idiom_redpacket/head.png";
-        static readonly JsonSerializerOptions Json = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+        static readonly JsonSerializerOptions Json = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping, IncludeFields = true };
 
         class Account
         {
@@ -36,16 +36,23 @@ namespace Servers
             public List<JsonObject> records = new List<JsonObject>();
         }
 
+        // What the servers keep between starts: the accounts and the counters that number accounts and records.
+        class Saved
+        {
+            public Dictionary<string, Account> accounts = new Dictionary<string, Account>();
+            public int nextAccount = 100000, nextPacket, nextTx;
+        }
+
         readonly JsonObject _params, _redAmount;
         readonly JsonArray _withdraw, _clockIn;
-        readonly string _cdn;
+        readonly string _cdn, _savePath;
         readonly long _started = Now();
-        readonly Dictionary<string, Account> _accounts = new Dictionary<string, Account>();
+        readonly Saved _saved;
         readonly object _lock = new object();
-        int _nextAccount = 100000, _nextPacket, _nextTx;
         TcpListener _listener;
 
-        public GameServers(string settingsPath)
+        /// <param name="savePath">The file the accounts are kept in (the player's data folder).</param>
+        public GameServers(string settingsPath, string savePath)
         {
             var options = new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true };
             var s = JsonNode.Parse(File.ReadAllText(settingsPath), null, options).AsObject();
@@ -55,6 +62,8 @@ namespace Servers
             _withdraw = s["withdraw"] as JsonArray ?? new JsonArray();
             _clockIn = s["clockIn"] as JsonArray ?? new JsonArray();
             _cdn = Path.GetFullPath(Path.Combine(dir, s["cdn"]?.ToString() ?? "cdn"));
+            _savePath = savePath;
+            _saved = File.Exists(savePath) ? JsonSerializer.Deserialize<Saved>(File.ReadAllText(savePath), Json) : new Saved();
         }
 
         public int Start(int port)
@@ -218,6 +227,7 @@ namespace Servers
                 {
                     var request = JsonNode.Parse(Aes(content, false));
                     answer = Method(Str(request, "method"), request["params"] as JsonObject ?? new JsonObject());
+                    File.WriteAllText(_savePath, JsonSerializer.Serialize(_saved, Json));
                 }
             }
             catch (Exception) { answer = Refuse(201, "请求错误"); }
@@ -228,7 +238,7 @@ namespace Servers
         {
             if (method == "200") return Login(p);
             if (method == "106") return Ok(_clockIn.DeepClone());
-            if (!_accounts.TryGetValue(Str(p, "account"), out Account a)) return Refuse(201, "账号不存在");
+            if (!_saved.accounts.TryGetValue(Str(p, "account"), out Account a)) return Refuse(201, "账号不存在");
             NewDay(a);
             switch (method)
             {
@@ -245,11 +255,11 @@ namespace Servers
         // 200: find the account, or make a new one when it is empty or unknown.
         JsonNode Login(JsonObject p)
         {
-            if (!_accounts.TryGetValue(Str(p, "account"), out Account a))
+            if (!_saved.accounts.TryGetValue(Str(p, "account"), out Account a))
             {
-                _nextAccount++;
-                a = new Account { id = _nextAccount.ToString(), uid = _nextAccount };
-                _accounts[a.id] = a;
+                _saved.nextAccount++;
+                a = new Account { id = _saved.nextAccount.ToString(), uid = _saved.nextAccount };
+                _saved.accounts[a.id] = a;
             }
             NewDay(a);
             a.imei = Str(p, "imei");
@@ -287,7 +297,7 @@ namespace Servers
             return Ok(new JsonObject
             {
                 ["redamount"] = red.ToString(), ["amount"] = before.ToString(), ["after"] = a.amount,
-                ["redpacketid"] = ++_nextPacket, ["userinfo"] = User(a),
+                ["redpacketid"] = ++_saved.nextPacket, ["userinfo"] = User(a),
             });
         }
 
@@ -304,11 +314,11 @@ namespace Servers
             a.usedToday[id] = a.usedToday.GetValueOrDefault(id) + 1;
             var record = new JsonObject
             {
-                ["txid"] = ++_nextTx, ["tagname"] = Str(option, "tagname"), ["amount"] = money.ToString(), ["unionid"] = a.unionid,
-                ["order_status"] = "SUCCESS", ["order_no"] = "TX" + Now() + _nextTx, ["memo"] = "", ["createtime"] = Now(),
+                ["txid"] = ++_saved.nextTx, ["tagname"] = Str(option, "tagname"), ["amount"] = money.ToString(), ["unionid"] = a.unionid,
+                ["order_status"] = "SUCCESS", ["order_no"] = "TX" + Now() + _saved.nextTx, ["memo"] = "", ["createtime"] = Now(),
             };
             a.records.Add(record);
-            return Ok(new JsonObject { ["amount"] = a.amount.ToString(), ["txid"] = _nextTx });
+            return Ok(new JsonObject { ["amount"] = a.amount.ToString(), ["txid"] = _saved.nextTx });
         }
 
         JsonObject User(Account a)

@@ -101,7 +101,8 @@ namespace UnityEngine.Networking
                 if (!handled)
                 {
                     handled = true;
-                    if (fetch.error == null) downloadHandler?.Receive(fetch.data);
+                    // The answer's body, whatever its status, as Unity hands it on.
+                    if (fetch.data != null) downloadHandler?.Receive(fetch.data);
                 }
                 return true;
             }
@@ -123,13 +124,15 @@ namespace UnityEngine.Networking
     public class DownloadHandlerFile : DownloadHandler
     {
         readonly string path;
-        public DownloadHandlerFile(string path) { this.path = path; }
-
-        internal override void Receive(byte[] body)
+        // Unity creates the file when the handler is made.
+        public DownloadHandlerFile(string path)
         {
+            this.path = path;
             Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllBytes(path, body);
+            File.WriteAllBytes(path, new byte[0]);
         }
+
+        internal override void Receive(byte[] body) => File.WriteAllBytes(path, body);
     }
 
     public class DownloadHandlerTexture : DownloadHandler
