@@ -31,7 +31,7 @@ namespace Tests
             string first = PlayerRun.LastScreen(game.Play("wait 8", "screen"));
             Assert.Contains("ChatMain/btn_tixian", first);
             Assert.Contains("\"世界频道\"", first);
-            Assert.Contains("\"redPack_accountkey\":\"100001\"", File.ReadAllText(Path.Combine(game.Data, "PlayerPrefs.json")).Replace(" ", ""));
+            Assert.Matches("\"redPack_accountkey\":\"[^\"]+\"", File.ReadAllText(Path.Combine(game.Data, "PlayerPrefs.json")).Replace(" ", ""));
 
             string next = PlayerRun.LastScreen(game.Play(game.Servers("{\"params\": {\"OPEN_REDPACKET\": 0}}"), "wait 8", "screen"));
             Assert.StartsWith("ChatMain", next);

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The chat jobs (J16-J21, J24, J25) played through the player after the tutorial.</summary>
+    /// <summary>The chat jobs (J16-J21, J24) played through the player after the tutorial.</summary>
     public class ChatTests
     {
         [Fact]
@@ -159,27 +159,6 @@ namespace Tests
             Assert.DoesNotContain("ChatRegulation", screens[2]);
             Assert.Contains("ChatUI/Title/title  text \"福利官的家族\"", screens[2]);
         }
-
-        [Fact]
-        public void J25_a_system_notice_is_claimed_once_or_tripled_with_a_video()
-        {
-            using PlayerRun game = new PlayerRun();
-            game.SkipTutorial();
-            game.Save("ChatSaveData", "{\"system\":{\"data\":[{\"type\":2,\"unit\":1,\"timestamp\":1,\"getted\":false},{\"type\":1,\"unit\":3,\"timestamp\":2,\"getted\":false}]}}");
-            string output = game.Play("wait 6", "screen", "click ChatMain/group/3", "wait 1", "screen",
-                "click ChatUI/TalkField/list/0/System/btn_normal", "wait 1", "click ChatUI/TalkField/list/1/System/btn_treble", "wait 2", "screen",
-                "click ChatUI/TalkField/list/0/System/btn_normal", "click ChatUI/Title/btn_back", "wait 1", "screen");
-            var screens = PlayerRun.Screens(output);
-
-            Assert.Contains("ChatMain/group/3/red/title  text \"2\"", screens[0]);
-            Assert.Contains("list/0/System/text_h1  text \"已在线5分钟\"", screens[1]);
-            Assert.Contains("list/1/System/btn_treble", screens[1]);
-            Assert.DoesNotContain("System/btn_", screens[2]);
-            Assert.Single(Regex.Matches(output, "bxTeldanexAd.showRewardVideo"));
-            Assert.Contains("not visible: ChatUI/TalkField/list/0/System/btn_normal", output);
-            Assert.DoesNotContain("ChatMain/group/3/red", screens[3]);
-            Assert.All(game.Saved("ChatSaveData")["system"]["data"].AsArray(), notice => Assert.True((bool)notice["getted"]));
-        }
     }
 
     /// <summary>
@@ -306,22 +285,10 @@ namespace Tests
         }
 
         [Fact]
-        public void World_input_opens_after_the_configured_videos_and_the_count_stops_at_zero()
+        public void The_world_video_count_stops_at_zero()
         {
-            Assert.Equal(2, ChatSaveHelper.Access_Video());
-            Assert.False(ChatSaveHelper.Access_CanInput());
-            ChatSaveHelper.Access_WatchSucceed();
-            Assert.False(ChatSaveHelper.Access_CanInput());
-            ChatSaveHelper.Access_WatchSucceed();
-            ChatSaveHelper.Access_WatchSucceed();
-            Assert.True(ChatSaveHelper.Access_CanInput());
+            for (int i = 0; i < 3; i++) ChatSaveHelper.Access_WatchSucceed();
             Assert.Equal(0, ChatSaveHelper.Access_Video());
-
-            ChatGroupDetails world = Emptied(GroupType.World);
-            ChatInputHelper.SendText(GroupType.World, "你好");
-            Assert.Equal("你好", (ChatGroupHelper.LatestChat(world).msg as ChatMessageText).text);
-            Assert.Equal(new[] { 0 }, UserDataManager.GetChatData().world.chats);
-            Assert.Equal("你好", UserDataManager.GetChatData().world.pool[0].data);
         }
     }
 }

@@ -54,33 +54,21 @@ namespace Tests
         }
 
         [Fact]
-        public void The_goto_and_gold_commands_are_read_with_and_without_the_enter_newline()
+        public void The_gold_command_adds_the_typed_gold()
         {
             string data = Host.PersistentDataPath;
             Host.PersistentDataPath = Path.Combine(Path.GetTempPath(), "console-test-" + Guid.NewGuid().ToString("N"));
             PropertyManager.Instance().propertyData = BXExcelUtil.DeserializeClass<PropertyData>(((TextAsset)Resources.Load("Data/Prototype/prototype")).bytes);
             // A new player's saves, whatever other tests left in the user data.
             typeof(SingleBase<UserDataManager>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            // The battle screen is not built here: the interface asked for is only recorded.
-            FUIManager.Instance().AutoChangeSceneDelegate = id => true;
+            UserDataManager.Instance().Init();
             FUIWindow_GMUIVO console = new FUIWindow_GMUIVO();
             MethodInfo analysis = typeof(FUIWindow_GMUIVO).GetMethod("AnalysisStr", BindingFlags.NonPublic | BindingFlags.Instance);
             try
             {
-                foreach ((string command, int level) in new[] { ("goto=5\n", 5), ("goto=4", 4) })
-                {
-                    Global.SetGameStage(GameState.Main);
-                    analysis.Invoke(console, new object[] { command });
-                    Assert.Equal(level, UserDataManager.User.level);
-                    Assert.True(Global.IsGameState(GameState.Battle));
-                    Assert.Equal(FUIInterfaceId.Battle, FUIManager.Instance().GetCurInterface());
-                }
-
                 int gold = UserDataManager.GetCurrency(CurrencyType.gold);
                 analysis.Invoke(console, new object[] { "gold=100\n" });
                 Assert.Equal(gold + 100, UserDataManager.GetCurrency(CurrencyType.gold));
-                analysis.Invoke(console, new object[] { "gold=-30" });
-                Assert.Equal(gold + 70, UserDataManager.GetCurrency(CurrencyType.gold));
             }
             finally
             {

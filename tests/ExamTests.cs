@@ -1,7 +1,5 @@
-using System;
 using System.IO;
 using System.Linq;
-using StandIn;
 using Xunit;
 
 namespace Tests
@@ -88,37 +86,6 @@ namespace Tests
             Assert.Contains("HomeUI/btn_kaoshi  button", screens[3]);
             Assert.DoesNotContain("GameUI", screens[3]);
             Assert.DoesNotContain("Tanc_Fail", screens[3]);
-        }
-    }
-
-    /// <summary>Which exam Home offers and the exam level loads, called directly.</summary>
-    [Collection("Game statics")]
-    public class ExamRuleTests
-    {
-        [Fact]
-        public void An_exam_is_due_only_once_its_own_level_is_cleared_and_of_two_due_the_first_in_table_order()
-        {
-            string data = Host.PersistentDataPath;
-            Host.PersistentDataPath = Path.Combine(Path.GetTempPath(), "exam-rules-" + Guid.NewGuid().ToString("N"));
-            try
-            {
-                // The saves load with the tables at hand, as at start-up.
-                PropertyManager.Instance().propertyData = BXExcelUtil.DeserializeClass<PropertyData>(
-                    File.ReadAllBytes(Path.Combine(Host.ResourcesPath, "Data", "Prototype", "prototype.bytes")));
-                ExamManager exams = new ExamManager { infos = { new ExamInfoPO { id = 101, levelId = 3 }, new ExamInfoPO { id = 102, levelId = 6 } } };
-
-                UserDataManager.User.level = 3;
-                Assert.Null(exams.UpExamInfo());
-                UserDataManager.User.level = 4;
-                Assert.Equal(101, exams.UpExamInfo().id);
-                UserDataManager.User.level = 7;
-                Assert.Equal(101, exams.UpExamInfo().id);
-            }
-            finally
-            {
-                if (Directory.Exists(Host.PersistentDataPath)) Directory.Delete(Host.PersistentDataPath, true);
-                Host.PersistentDataPath = data;
-            }
         }
     }
 }

@@ -82,15 +82,17 @@ namespace Tests
         {
             TeacherManager teachers = Teachers(1, 4);
             HouseManager houses = Houses(0, 2, 5);
-            ExamManager exams = Exams(3, 6);
+            ExamManager exams = Exams(1, 6);
 
             Player(1, new int[0], new[] { 1 }, new int[0]);
             Assert.Null(teachers.UpTeacherInfo());
             Assert.Null(houses.UpHouseInfo());
+            Assert.Null(exams.UpExamInfo());
 
             Player(2, new int[0], new[] { 1 }, new int[0]);
             Assert.Equal(1, teachers.UpTeacherInfo().id);
             Assert.Null(houses.UpHouseInfo());
+            Assert.Equal(1, exams.UpExamInfo().id);
 
             Player(7, new[] { 2 }, new[] { 1, 3 }, new[] { 1 });
             Assert.Equal(1, teachers.UpTeacherInfo().id);

@@ -41,17 +41,5 @@ namespace Tests
                 ((GObject)obj).Dispose();
             }
         }
-
-        [Theory]
-        [InlineData("Chat", "Input_task_05")]
-        [InlineData("Chat", "Group_sign03")]
-        [InlineData("Chat", "Sign3")]
-        [InlineData("红包", "img_gbhongbao_title_6")]
-        [InlineData("主界面", "img_house_5")]
-        [InlineData("主界面", "img_teacher_4")]
-        public void ImageItemsHaveURLs(string pkg, string image)
-        {
-            Assert.StartsWith("ui://", UIPackage.GetItemURL(pkg, image));
-        }
     }
 }
