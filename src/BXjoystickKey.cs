@@ -225,9 +225,9 @@ public class BXjoystickKey {
 	
 	private void UpdateAixsKey(Vector2 axis){
 		
-		// Only exact ±1 counts as a direction; other nonzero values neither press nor release.
-		// Negative y maps to up. Centring releases all four, including a held physical D-pad
-		// button, since both share the hold bits.
+		// Only exact ±1 counts as a direction; any other value releases it. Negative y maps to
+		// up. Centring releases all four, including a held physical D-pad button, since both
+		// share the hold bits.
 		if (axis == Vector2.zero) {
 			UpdateAixsUp(KEYCODE_DPAD_UP,BXJoyConst.KEY_PAD_UP);
 			UpdateAixsUp(KEYCODE_DPAD_DOWN,BXJoyConst.KEY_PAD_DOWN);
@@ -236,12 +236,20 @@ public class BXjoystickKey {
 		} else {
 			if(axis.x == -1)
 				UpdateAixsDown(KEYCODE_DPAD_LEFT,BXJoyConst.KEY_PAD_LEFT);
+			else
+				UpdateAixsUp(KEYCODE_DPAD_LEFT,BXJoyConst.KEY_PAD_LEFT);
 			if(axis.x == 1)
 				UpdateAixsDown(KEYCODE_DPAD_RIGHT,BXJoyConst.KEY_PAD_RIGHT);
+			else
+				UpdateAixsUp(KEYCODE_DPAD_RIGHT,BXJoyConst.KEY_PAD_RIGHT);
 			if(axis.y == -1)
 				UpdateAixsDown(KEYCODE_DPAD_UP,BXJoyConst.KEY_PAD_UP);
+			else
+				UpdateAixsUp(KEYCODE_DPAD_UP,BXJoyConst.KEY_PAD_UP);
 			if(axis.y == 1 )
 				UpdateAixsDown(KEYCODE_DPAD_DOWN,BXJoyConst.KEY_PAD_DOWN);
+			else
+				UpdateAixsUp(KEYCODE_DPAD_DOWN,BXJoyConst.KEY_PAD_DOWN);
 		}
 	}
 	

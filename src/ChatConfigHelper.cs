@@ -168,6 +168,8 @@ public class ChatConfigHelper {
 	static void LoopInit() {
 		// Assumes message ids run from 1 to the row count with no gaps.
 		int configCount = PropertyManager.GetDic<ChatMsgPO>().Count;
+		Family_Hongbao_List.Clear();
+		Family_Text_List.Clear();
 		Main_Left = configCount;
 		Main_Right = 1;
 		int leftText = configCount;

@@ -395,13 +395,13 @@ public class ChatMsgHelper {
     public static ChatMessage FamilyGetChatMessage(int id) {
         ChatMessage chat = CommonGetChatMessage(id);
         ChatMsgPO po = MsgPoAt(id);
-        // Both the welfare user and the Shifu user show as the welfare user; every other speaker
+        // The welfare user and the Shifu user keep their own names and heads; every other speaker
         // shows as the player.
         if (po.user == sFuli) {
             chat.user = sFuli;
         }
         else if (po.user == sShifu) {
-            chat.user = sFuli;
+            chat.user = sShifu;
         }
         else {
             chat.user = sRole;

@@ -157,6 +157,7 @@ public class FUIEventManager : SingleBase<FUIEventManager>
             }
         }
 
+        btn.onClick.Remove(ClickButtonEvent);
         _btnRegistWindowBase.Remove(btn);
     }
 
@@ -186,8 +187,8 @@ public class FUIEventManager : SingleBase<FUIEventManager>
 
     private void ButtonEvent(GObject sender)
     {
-        // Indexer throws KeyNotFoundException for a sender that was never registered or was
-        // already released.
+        // Indexer throws KeyNotFoundException for a sender that was never registered; a released
+        // button no longer calls here.
         FUIEventCallBack back = _btnRegistWindowBase[sender];
         CallEvent(back);
     }

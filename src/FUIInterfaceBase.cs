@@ -193,10 +193,10 @@ public class FUIInterfaceBase
             int winId = _po.windowIds[i];
             if (winId != 0)
             {
-                // GetWindowById returns null for a window not yet created, and the next line would
-                // then throw.
+                // GetWindowById returns null for a window not yet created or already disposed,
+                // which is passed over.
                 FUIWindowBase window = SingleBase<FUIManager>.Instance().GetWindowById<FUIWindowBase>((FUIWindowId)winId);
-                if (window.WindowPO.focus != 0 && window.IsShow())
+                if (window != null && window.WindowPO.focus != 0 && window.IsShow())
                 {
                     window.UpdateJoystick();
                     return true;

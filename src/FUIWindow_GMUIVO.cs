@@ -13,6 +13,7 @@ using ZhuJieMian;
 public class FUIWindow_GMUIVO : FUIWindowBase
 {
     public static bool _onUpdate = false;
+    private Coroutine _update;
 
     int _saveLevel = 1;
     int _editorLevel = 1;
@@ -170,7 +171,7 @@ public class FUIWindow_GMUIVO : FUIWindowBase
         }
         _fui.m_input.onFocusIn.Add(InPut);
         _fui.m_input.onChanged.Add(InPutChange);
-        SingleMonoBase<CoroutineManger>.GetInstance().StartCoroutine(Update());
+        _update = SingleMonoBase<CoroutineManger>.GetInstance().StartCoroutine(Update());
     }
 
     private void EditorUI()
@@ -238,7 +239,7 @@ public class FUIWindow_GMUIVO : FUIWindowBase
     void OnClose()
     {
         _onUpdate = false;
-        SingleMonoBase<CoroutineManger>.GetInstance().StopCoroutine(Update());
+        SingleMonoBase<CoroutineManger>.GetInstance().StopCoroutine(_update);
         FUIPopupManager.Close(this);
     }
 

@@ -251,6 +251,10 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 			{
 				item.m_item.m_word.text = _levelData.word[j];
 				item.m_item.t_noraml.Play();
+				// A fixed cell drops the click handler it may keep from a blank of an earlier level.
+				item.onClick.Set(delegate ()
+				{
+				});
 			}
 			for (int i = 0; i < _levelData.idiom.Count; i++)
 			{

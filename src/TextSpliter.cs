@@ -43,8 +43,8 @@ public class TextSpliter
 
     public List<string> Split(string text, GTextField textField, bool raw = false)
     {
-        // Encoding first makes the measured text and the parsed text the same string, so the line
-        // character counts line up.
+        // The measured text is encoded for the HTML of the measuring field; the parse reads the
+        // text itself, whose characters are the ones the line character counts count.
         string renderText = XMLUtils.EncodeString(text);
 
         // The measuring field copies the format, auto-size and max width of the target so its line
@@ -64,7 +64,7 @@ public class TextSpliter
             split.Add(i.charCount);
         }
 
-        return Parse(renderText, split, raw);
+        return Parse(text, split, raw);
     }
 
     /// <summary>
@@ -90,10 +90,17 @@ public class TextSpliter
             {
                 buffer = new StringBuilder();
             }
-            // An escaped '[' is kept as text, but it is not added to the per-character lists, so
-            // line offsets after it can shift.
+            // An escaped '[' is kept as text, without its backslash, and added to the
+            // per-character lists with the text before it.
             if (pos1 > 0 && _text[pos1 - 1] == '\\')
             {
+                string esc = _text.Substring(pos, pos1 - pos - 1) + "[";
+                for (int i = 0; i < esc.Length; i++)
+                {
+                    chars.Add(esc[i] + "");
+                    tags.Add(tag);
+                    attrs.Add(attr);
+                }
                 buffer.Append(_text, pos, pos1 - pos - 1);
                 buffer.Append('[');
                 pos = pos1 + 1;
@@ -121,6 +128,12 @@ public class TextSpliter
             // "[]" is kept literally and does not change the open tag.
             if (pos2 == pos + 1)
             {
+                for (int i = 0; i < 2; i++)
+                {
+                    chars.Add(_text[pos + i] + "");
+                    tags.Add(tag);
+                    attrs.Add(attr);
+                }
                 buffer.Append(_text, pos, 2);
                 pos = pos2 + 1;
                 continue;
@@ -144,6 +157,12 @@ public class TextSpliter
 
             if (!handlers.Contains(tag))
             {
+                for (int i = pos; i <= pos2; i++)
+                {
+                    chars.Add(_text[i] + "");
+                    tags.Add(tag);
+                    attrs.Add(attr);
+                }
                 buffer.Append(_text, pos, pos2 - pos + 1);
             }
 

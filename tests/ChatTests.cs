@@ -254,6 +254,28 @@ namespace Tests
             Assert.Equal(3, (family.chats[2].msg as ChatMessageEmoji).id);
             Assert.True(ChatSaveHelper.Family_LastTimeFuli() > 0);
             Assert.Equal(0, ChatGroupHelper.Red(family));
+            // A family row of the master (here row 1) keeps the master as its speaker.
+            Assert.Equal(ChatMsgHelper.sShifu, ChatMsgHelper.FamilyGetChatMessage(1).user);
+        }
+
+        [Fact]
+        public void A_reused_head_block_and_text_row_show_their_new_group_and_text_alone()
+        {
+            foreach (string p in new[] { "UI/AllGlobal", "UI/Chat" }) FairyGUI.UIPackage.AddPackage(p);
+            FairyGUIBinders.bindAll();
+            Chat.UI_HeadIcons heads = Chat.UI_HeadIcons.CreateInstance();
+            heads.SetHeads(new List<string> { "5", "3", "4" });
+            heads.SetHeads(new List<string> { "3", "4" });
+            Assert.Null(heads.m_h3.texture);
+            heads.SetHeads(new List<string>());
+            Assert.Null(heads.m_h1.texture);
+
+            Chat.UI_TalkItem row = Chat.UI_TalkItem.CreateInstance();
+            ChatMessage Text(string text) => new ChatMessage { inputType = ChatInputType.Input, type = ChatType.Text, user = ChatMsgHelper.sRole, msg = ChatMsgHelper.ChatTextFromInput(text) };
+            row.SetChat(Text("好的"), 0);
+            row.SetChat(Text(string.Concat(Enumerable.Repeat("成语接龙", 8))), 0);
+            Assert.True(row.m_Text.m_text.asTextField.textLines > 1);
+            Assert.True(row.m_Text.m_bg.width > row.m_Text.m_text.width);
         }
 
         [Fact]

@@ -80,5 +80,17 @@ namespace Tests
 
             Assert.StartsWith("ChatUI", PlayerRun.LastScreen(game.Play(new[] { "--settings", file }, "wait 8", "screen")));
         }
+
+        [Fact]
+        public void The_left_stick_lets_go_of_a_direction_it_moves_away_from()
+        {
+            BXjoystickKey stick = new BXjoystickKey();
+            stick.SetLeftAxis(-1, 0);
+            stick.SetLeftAxis(1, 0);
+            Assert.False(stick.IsKeyHold(BXJoyConst.KEY_PAD_LEFT));
+            Assert.True(stick.IsKeyHold(BXJoyConst.KEY_PAD_RIGHT));
+            stick.SetLeftAxis(0.1f, 0);
+            Assert.False(stick.IsKeyHold(BXJoyConst.KEY_PAD_RIGHT));
+        }
     }
 }

@@ -30,8 +30,8 @@ namespace Chat
 		}
 
 		/// <summary>
-		/// Heads past the ninth are ignored; slots beyond the count are not cleared and keep
-		/// textures from earlier calls.
+		/// Heads past the ninth are ignored; slots beyond the count are emptied, so a reused block
+		/// shows no heads of an earlier group.
 		/// </summary>
 		public void SetHeads( List<string> heads )
 		{
@@ -45,6 +45,7 @@ namespace Chat
 				m_head.texture = GetHead( heads[ 0 ] );
 				return;
 			}
+			m_h1.texture = m_h2.texture = m_h3.texture = m_h4.texture = m_h5.texture = m_h6.texture = m_h7.texture = m_h8.texture = m_h9.texture = null;
 			if( count > 0 )
 			{
 				m_h1.texture = GetHead( heads[ 0 ] );

@@ -170,8 +170,8 @@ namespace Chat
 			this.height = ( textY + textHeight + addMargenText );
 
 			text.align = AlignType.Left;
-			// Single-line text shrinks the bubble to fit its width; multi-line keeps the layout
-			// width and always aligns left.
+			// Single-line text shrinks the bubble to fit its width; multi-line gives it the text
+			// field's width and always aligns left.
 			if ( text.textLines < 2 )
 			{
 				// Abs is needed because flipping sets a negative scaleX, which would otherwise
@@ -181,6 +181,10 @@ namespace Chat
 				{
 					text.align = AlignType.Right;
 				}
+			}
+			else
+			{
+				icon.width = ( addAlignTextLeft + text.width + addAlignTextRight ) / Mathf.Abs( icon.scaleX );
 			}
 		}
 		
