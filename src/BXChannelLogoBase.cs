@@ -141,6 +141,7 @@ public class BXChannelLogoBase : MonoBehaviour
 
         if(_index>= _info.data.Count)
         {
+            _curLogo = null;
             InGame();
             return;
         }

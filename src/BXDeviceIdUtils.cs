@@ -7,13 +7,13 @@ public class BXDeviceIdUtils  {
 	{
         if (DeviceId.Equals(""))
         {
-            AndroidJavaObject deviceClass = new AndroidJavaObject("com.quatator.plugin.tools.DeviceIdUtil");
+            using AndroidJavaObject deviceClass = new AndroidJavaObject("com.quatator.plugin.tools.DeviceIdUtil");
             if (deviceClass == null)
             {
                 Debug.LogError("NotchSupport null");
             }
-            AndroidJavaClass jc1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject activity = jc1.GetStatic<AndroidJavaObject>("currentActivity");
+            using AndroidJavaClass jc1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using AndroidJavaObject activity = jc1.GetStatic<AndroidJavaObject>("currentActivity");
 
             DeviceId = deviceClass.Call<string>("getDeviceOnlyId", activity);
         }
@@ -22,13 +22,13 @@ public class BXDeviceIdUtils  {
 
     public static string GetPhoneModel()
     {
-        AndroidJavaObject deviceClass = new AndroidJavaObject("com.quatator.plugin.tools.DeviceIdUtil");
+        using AndroidJavaObject deviceClass = new AndroidJavaObject("com.quatator.plugin.tools.DeviceIdUtil");
         if (deviceClass == null)
         {
             Debug.LogError("NotchSupport null");
         }
-        AndroidJavaClass jc1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject activity = jc1.GetStatic<AndroidJavaObject>("currentActivity");
+        using AndroidJavaClass jc1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        using AndroidJavaObject activity = jc1.GetStatic<AndroidJavaObject>("currentActivity");
         return deviceClass.Call<string>("getPhoneModel", activity);
     }
 }

@@ -69,7 +69,7 @@ public class BXHttpUtils
 	}
 
 	/// <summary>
-	/// Adds "?" only when url has none, and a null table returns an empty string rather than url.
+	/// Adds "?" only when url has none, and a null table returns url as it is.
 	/// For example, "host/p" with channel=c and code=x gives "host/p?channel=c&amp;code=x". Pair
 	/// order follows Hashtable enumeration, not insertion order.
 	/// </summary>
@@ -78,7 +78,7 @@ public class BXHttpUtils
 		StringBuilder stringBuilder = new StringBuilder();
 		if (hash == null)
 		{
-			return stringBuilder.ToString();
+			return url;
 		}
 		stringBuilder.Append(url);
 		if (url.IndexOf('?') == -1)

@@ -12,7 +12,7 @@ public class BXMD5Util
         
         try
         {
-            MD5 md5 = new MD5CryptoServiceProvider();
+            using MD5 md5 = new MD5CryptoServiceProvider();
             Byte[] datasSource = Encoding.UTF8.GetBytes(source);
             Byte[] datasHash = md5.ComputeHash(datasSource);
             // 32 hex digits without dashes.

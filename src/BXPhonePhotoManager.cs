@@ -48,32 +48,34 @@ public class BXPhonePhotoManager : MonoBehaviour
 		_state = BXSDKState.normal;
 	}
 	
-	private void ProcessedCallback (string desc)
+	private void ProcessedCallback (OnBXSDKDelegate callback, string desc)
 	{
-		_tempPhoto.callback (66, desc);
+		callback (66, desc);
 	}
 
 	public void SavePhonePhoto (OnBXSDKDelegate callback, int width, int height, string saveName)
 	{
 		if (_state == BXSDKState.run) {
-			ProcessedCallback (("正在保存"));
+			ProcessedCallback (callback, ("正在保存"));
 			return;
 		}
 		
 		_tempPhoto = new BXSDKGetPhotoTemp ();
 		_tempPhoto.callback = callback;
+		_state = BXSDKState.run;
 		SavePhotoNotifySdk ("getPhonePhoto", width, height, saveName);
 	}
 	
 	public void SaveCameraPhoto (OnBXSDKDelegate callback, int width, int height, string saveName)
 	{
 		if (_state == BXSDKState.run) {
-			ProcessedCallback (("正在保存"));
+			ProcessedCallback (callback, ("正在保存"));
 			return;
 		}
 		
 		_tempPhoto = new BXSDKGetPhotoTemp ();
 		_tempPhoto.callback = callback;
+		_state = BXSDKState.run;
 		SavePhotoNotifySdk ("getCameraPhoto", width, height, saveName);
 	}
 	
@@ -89,7 +91,7 @@ public class BXPhonePhotoManager : MonoBehaviour
 			name = saveName,
 			
 		});
-		NotifyPhotoSdk ("getPhonePhoto", param);
+		NotifyPhotoSdk (sdkMethod, param);
 	}
 
 	private class NotifySdkPhotoBean

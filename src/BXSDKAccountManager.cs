@@ -22,10 +22,9 @@ public class BXSDKAccountManager : MonoBehaviour
 
     public BXSDKAccountCacheInfo UserCacheInf { get { return _userCacheInf; } }
 
-    private void UserProcessedCallback(String desc)
+    private void UserProcessedCallback(OnBXSDKAccountDelegate callback, String desc)
     {
-        _delegate(66, desc, null);
-        _state = BXSDKState.normal;
+        callback(66, desc, null);
     }
     private class BXSDKAccountRegisterRq
     {
@@ -89,7 +88,7 @@ public class BXSDKAccountManager : MonoBehaviour
     {
         if (_state != BXSDKState.normal)
         {
-            UserProcessedCallback("注册中，请等待!");
+            UserProcessedCallback(callback, "注册中，请等待!");
             return;
         }
 
@@ -102,7 +101,7 @@ public class BXSDKAccountManager : MonoBehaviour
     {
         if (_state != BXSDKState.normal)
         {
-            UserProcessedCallback("登录中，请等待!");
+            UserProcessedCallback(callback, "登录中，请等待!");
             return;
         }
 
@@ -122,7 +121,7 @@ public class BXSDKAccountManager : MonoBehaviour
         rq.password = password;
         rq.repassword = repassword;
         string rqJsonData = JsonMapper.ToJson(rq);
-        string url = "http://accounts.example:8080/gm/statistics_account/api_register?data=" + rqJsonData;
+        string url = "http://accounts.example:8080/gm/statistics_account/api_register?data=" + Uri.EscapeDataString(rqJsonData);
 
         OnRequestFinishedDelegate callbackFunction = (HTTPRequest request, HTTPResponse response) =>
         {
@@ -180,7 +179,7 @@ public class BXSDKAccountManager : MonoBehaviour
         rq.password = password;
 
         string rqJsonData = JsonMapper.ToJson(rq);
-        string url = "http://accounts.example:8080/gm/statistics_account/api_login?data=" + rqJsonData;
+        string url = "http://accounts.example:8080/gm/statistics_account/api_login?data=" + Uri.EscapeDataString(rqJsonData);
         OnRequestFinishedDelegate callbackFunction = (HTTPRequest request, HTTPResponse response) =>
         {
             if (request == null || response == null)
@@ -228,6 +227,7 @@ public class BXSDKAccountManager : MonoBehaviour
     public void ClearCacheInf()
     {
         PlayerPrefs.SetString(BX_ACCOUNT_CACHE_KEY, "");
+        _userCacheInf = null;
     }
 
     private BXSDKAccountCacheInfo GetCacheInf()

@@ -21,9 +21,9 @@ using LitJson;
       GiftCallBack(0, desc);
     }
 
-    private void GiftProcessed(string desc)
+    private void GiftProcessed(OnBXSDKGiftCodeDelegate callback, string desc)
     {
-      GiftCallBack(66, desc);
+      callback(66, desc, null);
     }
 
     private void GiftSuccessCallback(string desc, List<BXSDKCodeGift> awards)
@@ -41,16 +41,16 @@ using LitJson;
     {
       if (_state != BXSDKState.normal)
       {
-        GiftProcessed("正在查询~");
+        GiftProcessed(callback, "正在查询~");
         return;
       }
+      _callback = callback;
       if (code == null || code.Equals("") || code.Length < 5 || code.Length > 100)
       {
         GiftFailCallback("输入的礼包码不正常！");
         return;
       }
       _state = BXSDKState.check;
-      _callback = callback;
 
       BXUserInfo info = BXSDKUserManager.Instance.SdkUserInf;
       if (info == null)
@@ -100,7 +100,7 @@ using LitJson;
       rq1.uid = info.uid;
       rq1.code = code;
       string jsonStr = JsonMapper.ToJson(rq1);
-      string url = "http://accounts.example:8080/gm/statistics_exchange/api_reward?data=" + jsonStr;
+      string url = "http://accounts.example:8080/gm/statistics_exchange/api_reward?data=" + Uri.EscapeDataString(jsonStr);
       BXHttpUtils.getInstance().UrlGet(url, callbackFunction);
     }
 

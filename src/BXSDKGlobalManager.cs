@@ -38,10 +38,11 @@ public class BXSDKGlobalManager : MonoBehaviour {
 	
 	private void NotifyAlertDialog(Notification notify){
 		BXNotifyDataBean bean = notify.Object as BXNotifyDataBean;
-		// The dialog result is the bean's type. Clearing the callback afterwards lets AlertDialog
-		// accept the next request.
-		_alertDialogDel(bean.type , "");
+		// The dialog result is the bean's type. Clearing the callback first lets AlertDialog
+		// accept the next request, also one made by the callback.
+		OnBXSDKDelegate del = _alertDialogDel;
 		_alertDialogDel = null;
+		del(bean.type , "");
 
 	}
 		

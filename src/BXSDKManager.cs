@@ -274,7 +274,7 @@ public class BXSDKManager : MonoBehaviour
 		AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity").CallStatic("showExit", new object[]
 		{
-			""
+			msg
 		});
 	}
 
@@ -315,8 +315,9 @@ public class BXSDKManager : MonoBehaviour
 		bxhandlerNotifyBean.methodName = sdkMethod;
 		bxhandlerNotifyBean.methodParam = param;
 		string data = JsonMapper.ToJson(bxhandlerNotifyBean);
-		AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity").CallStatic("notifySdkUnified", new object[]
+		using AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		using AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+		androidJavaObject.CallStatic("notifySdkUnified", new object[]
 		{
 			data
 		});

@@ -138,9 +138,9 @@ public class BXSDKUserManager : MonoBehaviour
         _state = BXSDKState.normal;
     }
 
-    void UserProcessedCallback(string desc)
+    void UserProcessedCallback(OnBXSDKLoginDelegate callback, string desc)
     {
-        _temp.callback(CALLBACK_CODE.processed, desc, null);
+        callback(CALLBACK_CODE.processed, desc, null);
     }
 
     /// <summary>
@@ -153,7 +153,7 @@ public class BXSDKUserManager : MonoBehaviour
         //  防止 反复点击登录 
         if (_state != BXSDKState.normal)
         {
-            UserProcessedCallback("登录中，请等待!");
+            UserProcessedCallback(callback, "登录中，请等待!");
             return;
         }
 
@@ -170,7 +170,7 @@ public class BXSDKUserManager : MonoBehaviour
             return;
         }
 
-        callback(CALLBACK_CODE.fail, "无注册服务器", null);
+        UserErrorCallBack("无注册服务器");
     }
 
     public void CreateNotNetUser(string imei)

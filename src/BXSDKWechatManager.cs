@@ -73,6 +73,11 @@ public class BXSDKWechatManager : MonoBehaviour
 		// replaced by the returned openid, and param then holds only nickName and headphoto.
 		this.TeldanexWxLogin(BXSDKUserManager.Instance.SdkUserInf.uid, delegate(int type, string desc, WxParameterResponse resp)
 		{
+			// A reply after Update has timed the login out finds no login in progress and is dropped.
+			if (this._state != BXSDKState.login)
+			{
+				return;
+			}
 			if (type == 1)
 			{
 				BXSDKUserManager.Instance.SdkUserInf.uid = resp.openid;
@@ -110,11 +115,11 @@ public class BXSDKWechatManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Code 66 goes to the callback stored by the login already in progress, and no state changes.
+	/// Code 66 goes to the caller of the refused login, and no state changes.
 	/// </summary>
-	private void UserProcessedCallback(string desc)
+	private void UserProcessedCallback(OnBXSDKLoginDelegate callback, string desc)
 	{
-		this._temp.callback(66, desc, null);
+		callback(66, desc, null);
 	}
 
 	/// <summary>
@@ -160,7 +165,7 @@ public class BXSDKWechatManager : MonoBehaviour
 		// callback.
 		if (this._state != BXSDKState.normal)
 		{
-			this.UserProcessedCallback("登录中，请等待!");
+			this.UserProcessedCallback(callback, "登录中，请等待!");
 			return;
 		}
 		this._state = BXSDKState.login;

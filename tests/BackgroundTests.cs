@@ -1,5 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text.Json.Nodes;
+using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -64,6 +67,39 @@ namespace Tests
 
             Assert.True(File.Exists(Path.Combine(game.Data, "fishhotfix", "HotFix.lua.txt")));
             Assert.Contains("hotfix ran: 42", output);
+        }
+    }
+
+    /// <summary>The SDK managers that BXSDKManager adds at start, called directly as the BXSDK facade calls them.</summary>
+    [Collection("Game statics")]
+    public class SdkCallTests
+    {
+        [Fact]
+        public void A_short_gift_code_fails_to_its_caller_the_camera_is_asked_for_and_a_dialog_may_open_from_a_dialog_result()
+        {
+            List<string> sdk = new List<string>();
+            Action<string> print = StandIn.Device.Print;
+            StandIn.Device.Print = sdk.Add;
+            GameObject go = new GameObject("SdkCallTests");
+            try
+            {
+                int gift = -1, again = -1;
+                go.AddComponent<BXSDKGiftManager>().GetCodeGift((type, desc, gifts) => gift = type, "abc");
+                go.AddComponent<BXPhonePhotoManager>().SaveCameraPhoto((type, desc) => { }, 200, 200, "head");
+                BXSDKGlobalManager global = go.AddComponent<BXSDKGlobalManager>();
+                global.AlertDialog((type, desc) => global.AlertDialog((t, d) => again = t, "sure?", "yes", "no"), "quit?", "yes", "no");
+                BXSDKTools.PostNotification("22001", new BXNotifyDataBean { id = "22001", type = 1 });
+                BXSDKTools.PostNotification("22001", new BXNotifyDataBean { id = "22001", type = 0 });
+
+                Assert.Equal(0, gift);
+                Assert.Contains(sdk, line => line.StartsWith("[sdk] bxPhotoOss.getCameraPhoto "));
+                Assert.Equal(0, again);
+            }
+            finally
+            {
+                StandIn.Device.Print = print;
+                UnityEngine.Object.Destroy(go);
+            }
         }
     }
 }

@@ -109,7 +109,7 @@ namespace StandIn
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         internal readonly string className;
 
@@ -120,6 +120,8 @@ namespace UnityEngine
         public void CallStatic(string methodName, params object[] args) => StandIn.Device.Call(className, methodName, args);
 
         public ReturnType Call<ReturnType>(string methodName, params object[] args) => (ReturnType)StandIn.Device.Call(className, methodName, args);
+
+        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
