@@ -93,12 +93,18 @@ public class FUIWindow_GuoguanhongbaoUIVO : FUIWindowBase
         }
         RefreshOLParam();
         // During the tutorial both close buttons are hidden, so the player can only leave by
-        // opening the envelope.
+        // opening the envelope; outside it they are shown again and the guide hidden.
         if (TutorialUtils.IsTutorial())
         {
             _fui.m_btn_close_banner.visible = false;
             _fui.m_com.m_btn_close.visible = false;
             _fui.m_com.m_guide.visible = true;
+        }
+        else
+        {
+            _fui.m_btn_close_banner.visible = true;
+            _fui.m_com.m_btn_close.visible = true;
+            _fui.m_com.m_guide.visible = false;
         }
     }
 
@@ -147,8 +153,7 @@ public class FUIWindow_GuoguanhongbaoUIVO : FUIWindowBase
         }, Statistics.CoverRedPacketType(_type));
     }
     /// <summary>
-    /// Stays level unless a new-player envelope is opened; once switched it is never reset on this
-    /// instance.
+    /// Level unless a new-player envelope is opened; set again at each opening.
     /// </summary>
     TeldanexRedPacketManager.RedPacketType sendtype = TeldanexRedPacketManager.RedPacketType.level;
     int stage = 1;
@@ -158,6 +163,8 @@ public class FUIWindow_GuoguanhongbaoUIVO : FUIWindowBase
         Statistics.ClickOpenRedPacket(_type);
         if (_type == RedPackManager.GameRedPacket.newPeople)
             sendtype = TeldanexRedPacketManager.RedPacketType.newPeople;
+        else
+            sendtype = TeldanexRedPacketManager.RedPacketType.level;
         TeldanexRedPacketManager.Instance.OpenRedPacket(sendtype, 1, stage, (type, desc, respon) =>
         {
             UIUtils.HideWait();

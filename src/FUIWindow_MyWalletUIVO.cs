@@ -167,7 +167,12 @@ public class FUIWindow_MyWalletUIVO : FUIWindowBase
             // param is optional here; a non-Action param gives a null close action.
             _closeAction = param as Action;
         }
+        else
+        {
+            _closeAction = null;
+        }
         _fui.m_com.m_touxiang.m_head.m_loader.url = "";
+        url = "";
         _fui.m_com.m_list.RemoveChildren();
         RefreshList();
         NotifRefreshUser();

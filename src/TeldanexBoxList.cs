@@ -64,7 +64,16 @@ public class TeldanexBoxList : MonoBehaviour
             callback(0);
             return;
         }
-        TeldanexBoxListResp jsonObj = JsonMapper.ToObject<TeldanexBoxListResp>(BXBase64Util.Base64Decode(response.DataAsText));
+        TeldanexBoxListResp jsonObj;
+        try
+        {
+            jsonObj = JsonMapper.ToObject<TeldanexBoxListResp>(BXBase64Util.Base64Decode(response.DataAsText));
+        }
+        catch
+        {
+            callback(0);
+            return;
+        }
         resp.code = jsonObj.code;
         resp.adverts = jsonObj.adverts;
         callback(1);
@@ -72,6 +81,10 @@ public class TeldanexBoxList : MonoBehaviour
     
     public List<TeldanexBoxListData> GetMoreGameListData() {
         List<TeldanexBoxListData> datalist = new List<TeldanexBoxListData>();
+        if (resp.adverts == null || resp.adverts.icon == null)
+        {
+            return datalist;
+        }
         for (int i = 0; i < resp.adverts.icon.Length; i++)
         {
             TeldanexBoxListData gamerow = resp.adverts.icon[i];

@@ -486,6 +486,7 @@ public class TeldanexRedPacketManager : MonoBehaviour {
         _temp.callback(0, desc, null);
         _state = BXSDKState.normal;
         _temp.callback = null;
+        _isStartWaitSdkReturn = false;
     }
 
     /// <summary>
@@ -505,11 +506,11 @@ public class TeldanexRedPacketManager : MonoBehaviour {
     /// 用户操作无效 统一回调
     /// </summary>
     /// <param name="desc"></param>
-    private void UserProcessedCallback(string desc)
+    private void UserProcessedCallback(OnBXSDKLoginDelegate callback, string desc)
     {
-        // Code 66 means a login is already running; the state and the pending callback are left
-        // untouched.
-        _temp.callback(66, desc, null);
+        // Code 66 means a login is already running; it goes to the new caller, and the state and
+        // the pending callback are left untouched.
+        callback(66, desc, null);
     }
 
     #endregion 应用SDK中 静态方法
@@ -523,10 +524,10 @@ public class TeldanexRedPacketManager : MonoBehaviour {
         {
             return;
         }
-        if (focus)
+        if (!focus)
         {
-            // Pause time is recorded only while a WeChat login is in progress, so returning from
-            // the auth screen starts the 15-second timeout checked in Update.
+            // The time of the return is recorded only while a WeChat login is in progress, so
+            // returning from the auth screen starts the 15-second timeout checked in Update.
             _pauseTime = System.DateTime.Now.Ticks;
             _isStartWaitSdkReturn = true;
         }
@@ -565,10 +566,10 @@ public class TeldanexRedPacketManager : MonoBehaviour {
     public void WechatAuth(OnBXSDKLoginDelegate callback)
     {
         // Only one WeChat login may run at a time; a second request is answered with code 66
-        // through the pending callback.
+        // through its own callback.
         if (_state != BXSDKState.normal)
         {
-            UserProcessedCallback("登录中，请等待!");
+            UserProcessedCallback(callback, "登录中，请等待!");
             return;
         }
         _state = BXSDKState.login;  //设置在登陆状态

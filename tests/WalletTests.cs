@@ -148,14 +148,21 @@ namespace Tests
     [Collection("Game statics")]
     public class WalletRulesTests
     {
+        /// <summary>The servers' stand-in with these online parameters on a free port; local is its address.</summary>
+        static GameServers StartServers(string onlineParams, out string local)
+        {
+            string settings = Path.Combine(Path.GetTempPath(), "wallet-rules-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(settings, "{\"params\":" + onlineParams + "}");
+            GameServers servers = new GameServers(settings, Path.ChangeExtension(settings, ".accounts.json"));
+            File.Delete(settings);
+            local = "http://127.0.0.1:" + servers.Start(0);
+            return servers;
+        }
+
         [Fact]
         public void The_level_red_packet_pops_from_the_start_level_the_online_parameters_name_at_each_loop_while_red_packets_are_on()
         {
-            string settings = Path.Combine(Path.GetTempPath(), "wallet-rules-" + Guid.NewGuid().ToString("N") + ".json");
-            File.WriteAllText(settings, "{\"params\":{\"melbeTroTestMode\":0,\"LEVEL_REDPACK_POPUP\":5,\"LEVEL_REDPACK_POPUP_LOOP\":3}}");
-            using GameServers servers = new GameServers(settings, Path.ChangeExtension(settings, ".accounts.json"));
-            File.Delete(settings);
-            string local = "http://127.0.0.1:" + servers.Start(0);
+            using GameServers servers = StartServers("{\"melbeTroTestMode\":0,\"LEVEL_REDPACK_POPUP\":5,\"LEVEL_REDPACK_POPUP_LOOP\":3}", out string local);
             Host.HostMap["www.game-server.example:8081"] = local;
             Host.HostMap["sdk.game-server.example"] = local;
             new GameObject("TeldanexManager").AddComponent<TeldanexManager>();
@@ -174,6 +181,31 @@ namespace Tests
             Assert.Equal(new[] { 6, 9, 12 }, Enumerable.Range(1, 13).Where(online.IsPopupLevelRedPacket));
             BXGameConfigManager.Config.param["REDPACKET"] = "false";
             Assert.Empty(Enumerable.Range(1, 13).Where(online.IsPopupLevelRedPacket));
+        }
+
+        [Fact]
+        public void A_wechat_login_asked_for_again_tells_the_new_caller_to_wait_and_its_timeout_starts_when_the_player_is_back()
+        {
+            using GameServers servers = StartServers("{}", out string local);
+            Host.HostMap["red.rewards.example"] = local;
+            BXGameConfig config = BXGameConfigManager.Config;
+            BXGameConfigManager.Config = new BXGameConfig { param = new Dictionary<string, string> { { "REDPACKET", "true" } } };
+            TeldanexRedPacketManager manager = new GameObject("TeldanexRedPacketManager").AddComponent<TeldanexRedPacketManager>();
+            Host.Step(0.1f);
+            List<string> answers = new List<string>();
+            manager.WechatAuth((type, desc, info) => answers.Add("first " + type + " " + desc));
+            manager.WechatAuth((type, desc, info) => answers.Add("second " + type));
+            Host.Step(0.1f);
+            // The player stays 15 seconds on WeChat's screen before the answer comes.
+            Host.Pause(true);
+            Thread.Sleep(15100);
+            Host.Pause(false);
+            Host.Step(0.1f);
+            BXSDKTools.PostNotification("1001", new BXNotifyDataBean { id = "1001", type = 0, param = new Dictionary<string, string> { { "desc", "取消" } } });
+            UnityEngine.Object.Destroy(manager.gameObject);
+            BXGameConfigManager.Config = config;
+
+            Assert.Equal(new[] { "second 66", "first 0 取消" }, answers);
         }
 
         [Fact]

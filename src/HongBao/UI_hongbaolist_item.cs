@@ -83,6 +83,10 @@ namespace HongBao
             {
                 this.m_loader.visible = true;
             }
+            // A reused item starts unlocked; RefreshUI locks it again when its count is used up.
+            this.isLock = false;
+            this.touchable = true;
+            this.grayed = false;
             UnSelect();
             RefreshUI();
         }
