@@ -105,6 +105,7 @@ public class BXSDKWechatManager : MonoBehaviour
 		this._temp.callback(0, desc, null);
 		this._state = BXSDKState.normal;
 		this._temp.callback = null;
+		this._isStartWaitSdkReturn = false;
 	}
 
 	private void UserSuccessCallback(string desc, BXUserInfo info)
@@ -124,7 +125,7 @@ public class BXSDKWechatManager : MonoBehaviour
 
 	/// <summary>
 	/// true means the app is going to the background, as when the auth screen opens. The timeout is
-	/// measured from that moment.
+	/// measured from the return, false.
 	/// </summary>
 	private void OnApplicationPause(bool focus)
 	{
@@ -132,7 +133,7 @@ public class BXSDKWechatManager : MonoBehaviour
 		{
 			return;
 		}
-		if (focus)
+		if (!focus)
 		{
 			this._pauseTime = DateTime.Now.Ticks;
 			this._isStartWaitSdkReturn = true;
