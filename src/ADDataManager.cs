@@ -386,16 +386,12 @@ public static class ADDataManager {
         }
         Statistics.VideoClick(name);
         IsPlayVideo = true;
-        // Installed once. Later calls keep the first callback, so the VideoPlay event reports the
-        // first caller's point name.
-        if (TeldanexAdManagr.GetInstance().callVideoPlay == null)
+        // Set on each call, so the VideoPlay event reports this caller's point name.
+        TeldanexAdManagr.GetInstance().callVideoPlay = () =>
         {
-            TeldanexAdManagr.GetInstance().callVideoPlay = () =>
-            {
-                TeldanexRedPacketManager.Instance.SyncVideoState(3);
-                Statistics.VideoPlay(name);
-            };
-        }
+            TeldanexRedPacketManager.Instance.SyncVideoState(3);
+            Statistics.VideoPlay(name);
+        };
         TeldanexRedPacketManager.Instance.SyncVideoState(1);
         int adTypeIndex = VivoLoopAdUtils.Instance.GetAdSdkIndex(VivoLoopAdUtils.AdType.awardVideo);
         TeldanexAdManagr.GetInstance().ShowRewardVideo("111", (type, desc) =>

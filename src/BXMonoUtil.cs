@@ -53,16 +53,16 @@ public static class BXMonoUtil
 
         //left -> right
         float dis = Vector3.Distance(left, right);
-        Gizmos.DrawCube(new Vector3(left.x + dis / 2, left.y - widthTemp / 2, left.y), new Vector3(dis, widthTemp, widthTemp));
+        Gizmos.DrawCube(new Vector3(left.x + dis / 2, left.y - widthTemp / 2, left.z), new Vector3(dis, widthTemp, widthTemp));
 
         dis = Vector3.Distance(left, topleft);
-        Gizmos.DrawCube(new Vector3(left.x - widthTemp / 2, left.y + dis/2, left.y), new Vector3(widthTemp, dis, widthTemp));
+        Gizmos.DrawCube(new Vector3(left.x - widthTemp / 2, left.y + dis/2, left.z), new Vector3(widthTemp, dis, widthTemp));
 
         dis = Vector3.Distance(right, topright);
-        Gizmos.DrawCube(new Vector3(right.x + widthTemp / 2, right.y + dis / 2, right.y), new Vector3(widthTemp, dis, widthTemp));
+        Gizmos.DrawCube(new Vector3(right.x + widthTemp / 2, right.y + dis / 2, right.z), new Vector3(widthTemp, dis, widthTemp));
 
         dis = Vector3.Distance(topleft, topright);
-        Gizmos.DrawCube(new Vector3(topleft.x + dis / 2, topleft.y - widthTemp / 2, topleft.y), new Vector3(dis, widthTemp, widthTemp));
+        Gizmos.DrawCube(new Vector3(topleft.x + dis / 2, topleft.y - widthTemp / 2, topleft.z), new Vector3(dis, widthTemp, widthTemp));
     }
 
     public static void IgnoreLayerCollision(string layerName1, string layerName2, bool isIgnore)

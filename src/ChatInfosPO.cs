@@ -58,6 +58,6 @@ public class ChatInfosPO
 	public T GetPrototypeValue<T>(long id) where T : class
 	{
 		var dic = GetPrototypeDic<T>();
-		return dic[id] as T;
+		return (int)id == id ? dic[(int)id] as T : null;
 	}
 }

@@ -47,6 +47,7 @@ public class DownloaderManager : SingleMonoBase<DownloaderManager>
         succeCallBack = success;
         failCallBack = fail;
         ISNEW = newTxt;
+        IsDownFail = false;
         if (File.Exists(localTxtPath))
         {
             List<string> newTxtStrs = new List<string>();
@@ -55,8 +56,9 @@ public class DownloaderManager : SingleMonoBase<DownloaderManager>
             using (UnityWebRequest downloader = UnityWebRequest.Get(urlTxtPath))
             {
                 yield return downloader.SendWebRequest();
-                if (downloader.isNetworkError)
+                if (downloader.isNetworkError || downloader.isHttpError)
                 {
+                    IsDownFail = true;
                     Debug.LogError(downloader.error);
                     if (failCallBack != null)
                     {
@@ -292,7 +294,7 @@ public class DownloaderManager : SingleMonoBase<DownloaderManager>
         using (UnityWebRequest downloader = UnityWebRequest.Get(url))
         {
             downloader.downloadHandler = new DownloadHandlerFile(path);
-            yield return downloader.SendWebRequest();
+            downloader.SendWebRequest();
             while (!downloader.isDone)
             {
                 UIUtils.NotifProgress(downloader.downloadProgress * 100, "资源更新");

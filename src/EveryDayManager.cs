@@ -33,6 +33,10 @@ public class EveryDayManager : SingleBase<EveryDayManager>
             SingleBase<RedPackManager>.Instance().EveryDayOnce();
             SingleBase<UserDataManager>.Instance().EveryDayOnce();
         }
+        else
+        {
+            _appData.openAppEveryDayCount = _appData.openAppEveryDayCount + 1;
+        }
         BXDateUtil.ConvertDateTimeToLong(DateTime.Now);
         DataSave(_appData);
     }

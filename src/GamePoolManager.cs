@@ -40,8 +40,8 @@ public class GamePoolManager : SingleBase<GamePoolManager>
     public void AddPoolObjcet(PoolType type, int resId, int count = 1)
     {
         var memory = SingleBase<ResPrefabManager>.Instance().GetToMemory(resId);
-        // memory is not checked for null here, unlike the async path.
-        if (!_pools[type].IsCreatePool(memory.transform))
+        // A prefab that fails to load is skipped, as on the async path.
+        if (memory != null && !_pools[type].IsCreatePool(memory.transform))
             AddPool(_pools[type], memory, count);
     }
 
@@ -75,7 +75,8 @@ public class GamePoolManager : SingleBase<GamePoolManager>
     public Transform Spawn(int resId, Transform parent)
     {
         var form = Spawn(resId);
-        form.SetParent(parent);
+        if (form != null)
+            form.SetParent(parent);
         return form;
     }
     
@@ -97,6 +98,11 @@ public class GamePoolManager : SingleBase<GamePoolManager>
         {
             SingleMonoBase<CoroutineManger>.GetInstance().StartCoroutine(SingleBase<ResPrefabManager>.Instance().GetAsyncToMemory(info.id, (org =>
             {
+                if (org == null)
+                {
+                    action(null);
+                    return;
+                }
                 form = GameObject.Instantiate(org.transform);
                 var resId2 = form.GetOrAddComponent<ResPrefabId>();
                 resId2.resId = resId;
@@ -133,7 +139,12 @@ public class GamePoolManager : SingleBase<GamePoolManager>
         Transform form;
         if (pt == PoolType.other)
         {
-            form = GameObject.Instantiate( SingleBase<ResPrefabManager>.Instance().GetToMemory(info.id).transform);
+            GameObject memory = SingleBase<ResPrefabManager>.Instance().GetToMemory(info.id);
+            if (memory == null)
+            {
+                return null;
+            }
+            form = GameObject.Instantiate(memory.transform);
         }
         else
         {

@@ -148,9 +148,8 @@ public class NotificationCenter
         if (!dictionary.TryGetValue(name, out notificationHandler))
         {
             dictionary.Add(name, handler);
+            addNotificationHandler(name, handler);
         }
-
-        addNotificationHandler(name, handler);
     }
 
 
@@ -260,8 +259,10 @@ public class NotificationCenter
             return;
 
         Notification notify = new Notification(name, obj, userInfo);
-        // Indexed loop over the live list, so handlers may add or remove observers during dispatch
-        // without an enumeration exception. The count is re-read each step.
+        // Indexed loop over a copy of the list, so handlers may add or remove observers during
+        // dispatch: every handler listed at the post runs once, and one added meanwhile waits for
+        // the next post.
+        list = new List<NotificationHandler>(list);
         for (int i = 0; i < list.Count; ++i)
         {
             var handler = list[i];

@@ -477,9 +477,8 @@ public class OnlineParamManager : SingleBase<OnlineParamManager>
         }
         try
         {
-            // float.Parse uses the current culture, so the decimal separator depends on the device
-            // locale.
-            return float.Parse(str);
+            // The online values use a dot as the decimal separator, whatever the device locale.
+            return float.Parse(str, System.Globalization.CultureInfo.InvariantCulture);
         }
         catch (Exception)
         {

@@ -114,6 +114,6 @@ public class PropertyData
 	public T GetPrototypeValue<T>(long id) where T : class
 	{
 		var dic = GetPrototypeDic<T>();
-		return dic[id] as T;
+		return (int)id == id ? dic[(int)id] as T : null;
 	}
 }

@@ -121,7 +121,7 @@ public class RandomMgr
         for (int j = 0; j < pros.Length; j++)
         {
             tmpSum = tmpSum + pros[j];
-            if (rnd <= tmpSum)
+            if (rnd <= tmpSum && pros[j] > 0)
             {
                 return j;
             }

@@ -116,10 +116,12 @@ public class ResPrefabManager : SingleBase<ResPrefabManager>
     public IEnumerator GetAsyncToMemory(int resId, Action<GameObject> action, Vector3 pos, Quaternion rotation)
     {
         ResPrefabInfoPO infoPO = PropertyManager.GetValue<ResPrefabInfoPO>(resId);
-        // A missing entry is logged, but the next line still dereferences infoPO and throws.
+        // A missing entry is logged and passes null to the action.
         if (infoPO == null)
         {
             Debug.LogError("GetToMemory InfPO NUll|" + resId);
+            action(null);
+            yield break;
         }
         String memName = infoPO.bundleName;
         String path = infoPO.path + infoPO.prefabName;

@@ -39,11 +39,12 @@ public class TimeUtil: MonoBehaviour
     }
 
     /// <summary>
-    /// Builds the Unix epoch as a local DateTime and adds the seconds. For example, 86400 gives
-    /// local midnight of 2 Jan 1970 plus the zone offset. The result's Kind is Local.
+    /// Adds the seconds to the Unix epoch in UTC and turns the result into local time with the
+    /// zone offset of that moment. For example, 86400 gives midnight UTC of 2 Jan 1970 plus the
+    /// zone offset. The result's Kind is Local.
     /// </summary>
     public static DateTime UnixTimeToDateTime(long timestamp) {
-        return TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970,1,1)).AddSeconds(timestamp);
+        return new DateTime(1970,1,1,0,0,0,DateTimeKind.Utc).AddSeconds(timestamp).ToLocalTime();
     }
 
     /// <summary>

@@ -48,6 +48,6 @@ public class UIWindowInfoPO
 	public T GetPrototypeValue<T>(long id) where T : class
 	{
 		var dic = GetPrototypeDic<T>();
-		return dic[id] as T;
+		return (int)id == id ? dic[(int)id] as T : null;
 	}
 }

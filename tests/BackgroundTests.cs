@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Text.Json.Nodes;
 using UnityEngine;
+using Servers;
+using StandIn;
 using Xunit;
 
 namespace Tests
@@ -99,6 +103,52 @@ namespace Tests
             {
                 StandIn.Device.Print = print;
                 UnityEngine.Object.Destroy(go);
+            }
+        }
+    }
+
+    /// <summary>The update check called directly against a CDN of the servers' stand-in: each check ends in one callback.</summary>
+    [Collection("Game statics")]
+    public class UpdateCheckTests
+    {
+        static string Check(string cdn)
+        {
+            DownloaderManager.cdnPath = cdn;
+            DownloaderManager.cdnFieldName = "/";
+            string calls = "";
+            SingleMonoBase<DownloaderManager>.GetInstance().StartCoroutine(DownloaderManager.UpdateByTxt(() => calls += "success ", () => calls += "fail "));
+            for (int i = 0; i < 50; i++) Host.Step(0.1f);
+            return calls.Trim();
+        }
+
+        [Fact]
+        public void A_check_reports_success_or_failure_once_and_a_version_list_that_cannot_be_fetched_is_a_failure()
+        {
+            string data = Path.Combine(Path.GetTempPath(), "update-check-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(data, "cdn", "Version"));
+            File.WriteAllText(Path.Combine(data, "cdn", "Version", "update.txt"), "");
+            File.WriteAllText(Path.Combine(data, "servers.json"), "{\"cdn\": \"cdn\"}");
+            string local = DownloaderManager.localTxtPath;
+            DownloaderManager.localTxtPath = Path.Combine(data, "Version", "update.txt");
+            TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+            closed.Start();
+            closed.Stop();
+            try
+            {
+                using GameServers servers = new GameServers(Path.Combine(data, "servers.json"), Path.Combine(data, "accounts.json"));
+                string cdn = "http://127.0.0.1:" + servers.Start(0) + "/idiom_redpacket";
+
+                Assert.Equal("fail", Check(cdn + "/none"));
+                // The retry, with nothing to download.
+                Assert.Equal("success", Check(cdn));
+                // The device keeps its list; the CDN cannot be reached, then answers 404.
+                Assert.Equal("fail", Check("http://127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port));
+                Assert.Equal("fail", Check(cdn + "/none"));
+            }
+            finally
+            {
+                DownloaderManager.localTxtPath = local;
+                Directory.Delete(data, true);
             }
         }
     }

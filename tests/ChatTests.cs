@@ -162,8 +162,8 @@ namespace Tests
     }
 
     /// <summary>
-    /// The chat rules the jobs rest on, called directly: saved chats and their trimming, unread marks and
-    /// the video gate of World. Each test starts from the built tables, an empty saved chat and a data
+    /// The chat rules the jobs rest on, called directly: saved chats and their trimming, unread marks,
+    /// the video gate of World, and the tables, notifications, times, picks and pools under them. Each test starts from the built tables, an empty saved chat and a data
     /// folder of its own.
     /// </summary>
     [Collection("Game statics")]
@@ -311,6 +311,85 @@ namespace Tests
         {
             for (int i = 0; i < 3; i++) ChatSaveHelper.Access_WatchSucceed();
             Assert.Equal(0, ChatSaveHelper.Access_Video());
+        }
+
+        [Fact]
+        public void A_table_row_is_found_by_a_long_id_as_by_an_int_id()
+        {
+            Assert.Equal(1, PropertyManager.GetValue<HeroInfoPO>(1L).id);
+            Assert.NotNull(Tables.ChatInfosPO.GetPrototypeValue<ChatMsgPO>((long)Tables.ChatInfosPO.ChatMsgPODic.Keys.First()));
+            Assert.NotNull(Tables.LevelInfosPO.GetPrototypeValue<LevelInfoPO>((long)Tables.LevelInfosPO.LevelInfoPODic.Keys.First()));
+            Assert.NotNull(Tables.ResourceInfosPO.GetPrototypeValue<ResPrefabInfoPO>(101L));
+            Assert.NotNull(Tables.UIWindowInfoPO.GetPrototypeValue<UIWindowPO>((long)Tables.UIWindowInfoPO.UIWindowPODic.Keys.First()));
+        }
+
+        [Fact]
+        public void A_prefab_that_cannot_be_loaded_is_left_out_of_the_pools_and_spawns_as_null()
+        {
+            Tables.ResourceInfosPO.ResPrefabInfoPODic[9001] = new ResPrefabInfoPO { id = 9001, path = "Prefab/", prefabName = "none", pooltype = (int)PoolType.other };
+            try
+            {
+                ResourceManagerCenter.GetInstance().Init(ResourceLoaderType.TypeResources);
+                for (var create = GamePoolManager.Instance().Create(); create.MoveNext();) { }
+                GamePoolManager.Instance().AddPoolObjcet(PoolType.effect, 9001);
+                bool called = false;
+                Transform spawned = null;
+                GamePoolManager.Instance().SpawnAsync(9001, form => { called = true; spawned = form; });
+                for (int i = 0; i < 10; i++) Host.Step(0.1f);
+                Assert.True(called);
+                Assert.Null(spawned);
+            }
+            finally
+            {
+                Tables.ResourceInfosPO.ResPrefabInfoPODic.Remove(9001);
+            }
+        }
+
+        [Fact]
+        public void A_notification_reaches_each_handler_once_and_none_after_its_observer_is_removed()
+        {
+            NotificationCenter center = new NotificationCenter();
+            object chat = new object(), other = new object();
+            List<string> got = new List<string>();
+            center.AddObserver(chat, n => got.Add("chat"), "CHAT_UPDATE_MESSAGE");
+            center.AddObserver(chat, n => got.Add("chat again"), "CHAT_UPDATE_MESSAGE");
+            center.PostNotification("CHAT_UPDATE_MESSAGE");
+            center.RemoveObserver(chat);
+            center.PostNotification("CHAT_UPDATE_MESSAGE");
+            Assert.Equal(new[] { "chat" }, got);
+
+            // A handler that removes its own observer while the post is dispatched.
+            got.Clear();
+            center.AddObserver(chat, n => { got.Add("chat"); center.RemoveObserver(chat); }, "CHAT_UPDATE_MESSAGE");
+            center.AddObserver(other, n => got.Add("other"), "CHAT_UPDATE_MESSAGE");
+            center.PostNotification("CHAT_UPDATE_MESSAGE");
+            Assert.Equal(new[] { "chat", "other" }, got);
+        }
+
+        [Fact]
+        public void A_message_time_is_shown_in_the_zone_offset_of_its_own_date()
+        {
+            string zone = Environment.GetEnvironmentVariable("TZ");
+            try
+            {
+                Environment.SetEnvironmentVariable("TZ", "Europe/Berlin");
+                TimeZoneInfo.ClearCachedData();
+                // 09:46:40 UTC on 3 July 2024 is 11:46:40 summer time in Berlin.
+                Assert.Equal("2024-07-03 11:46:40", TimeUtil.UnixTimeYYYYMMDDHHMMSS(1720000000));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", zone);
+                TimeZoneInfo.ClearCachedData();
+            }
+        }
+
+        [Fact]
+        public void Picks_without_repeat_never_return_an_index_twice()
+        {
+            UnityEngine.Random.InitState(1);
+            for (int i = 0; i < 1000; i++)
+                Assert.Equal(new[] { 0, 1, 2 }, RandomMgr.GetByPros(new[] { 1f, 1f, 1f }, 3).OrderBy(x => x));
         }
     }
 }
