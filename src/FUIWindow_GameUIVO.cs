@@ -320,49 +320,48 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 		{
 			return true;
 		}
-		int num = 1;
-		List<UI_word_item> list = new List<UI_word_item>();
+		int chainLength = 1;
+		List<UI_word_item> others = new List<UI_word_item>();
 		for (int i = 0; i < start; i++)
 		{
-			list.Add(idiomList[i]);
+			others.Add(idiomList[i]);
 		}
-		int num2 = start;
-		UI_word_item uI_word_item = idiomList[start];
+		int lastIndex = start;
+		UI_word_item lastItem = idiomList[start];
 		int j;
 		for (j = 1; j < keys.Length; j++)
 		{
-			for (int k = num2 + 1; k < idiomList.Count; k++)
+			for (int k = lastIndex + 1; k < idiomList.Count; k++)
 			{
 				if (idiomList[k]._text == keys[j].ToString())
 				{
-					bool flag = false;
 					// For a row, x must differ by 1 with the same y; for a column, y differs by 1
 					// with the same x.
-					flag = ((!isRow) ? (Mathf.Abs(uI_word_item._pos.y - idiomList[k]._pos.y) == 1 && uI_word_item._pos.x == idiomList[k]._pos.x) : (Mathf.Abs(uI_word_item._pos.x - idiomList[k]._pos.x) == 1 && uI_word_item._pos.y == idiomList[k]._pos.y));
-					if (flag)
+					bool adjacent = ((!isRow) ? (Mathf.Abs(lastItem._pos.y - idiomList[k]._pos.y) == 1 && lastItem._pos.x == idiomList[k]._pos.x) : (Mathf.Abs(lastItem._pos.x - idiomList[k]._pos.x) == 1 && lastItem._pos.y == idiomList[k]._pos.y));
+					if (adjacent)
 					{
-						num++;
-                        uI_word_item = idiomList[k];
-                        num2 = k;
+						chainLength++;
+                        lastItem = idiomList[k];
+                        lastIndex = k;
                         break;
                     }
-                    list.Add(idiomList[k]);
+                    others.Add(idiomList[k]);
                 }
                 else
                 {
-                    list.Add(idiomList[k]);
+                    others.Add(idiomList[k]);
                 }
             }
         }
-        for (int i = num2 + 1; i < idiomList.Count; i++)
+        for (int i = lastIndex + 1; i < idiomList.Count; i++)
         {
-            list.Add(idiomList[i]);
+            others.Add(idiomList[i]);
         }
-        if (num == Global.IDIOM_WORD_NUM)
+        if (chainLength == Global.IDIOM_WORD_NUM)
         {
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < others.Count; i++)
             {
-                idiomList.Remove(list[i]);
+                idiomList.Remove(others[i]);
             }
             return true;
         }
@@ -412,26 +411,26 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 		ItemSize(_levelData.answer.Count, out bgSize, out fontSize);
 		for (int i = 0; i < _levelData.answer.Count; i++)
 		{
-			UI_word_item_6 uI_word_item_ = _fui.m_answerList.AddItemFromPool() as UI_word_item_6;
-			int num = _levelData.answer[i];
-			if (_levelData.word.Count > num)
+			UI_word_item_6 tile = _fui.m_answerList.AddItemFromPool() as UI_word_item_6;
+			int wordIndex = _levelData.answer[i];
+			if (_levelData.word.Count > wordIndex)
 			{
-				uI_word_item_._text = _levelData.word[num];
-				uI_word_item_.m_word.text = _levelData.word[num];
-				_answerItems.Add(uI_word_item_);
+				tile._text = _levelData.word[wordIndex];
+				tile.m_word.text = _levelData.word[wordIndex];
+				_answerItems.Add(tile);
 			}
-			uI_word_item_.SetSize(bgSize, bgSize);
-			uI_word_item_.m_word.SetScale(fontSize, fontSize);
+			tile.SetSize(bgSize, bgSize);
+			tile.m_word.SetScale(fontSize, fontSize);
 			if (_tutorial && i == 0)
 			{
 				// In the tutorial the guide's tile mirrors the first answer; its click hides the
 				// real first list tile and fills _wordItems[0].
-				uI_word_item_ = _fui.m_guide.m_word;
-				uI_word_item_._text = _levelData.word[num];
-				uI_word_item_.m_word.text = _levelData.word[num];
-				uI_word_item_.SetSize(bgSize, bgSize);
-				uI_word_item_.m_word.SetScale(fontSize, fontSize);
-				uI_word_item_.onClick.Set(delegate ()
+				tile = _fui.m_guide.m_word;
+				tile._text = _levelData.word[wordIndex];
+				tile.m_word.text = _levelData.word[wordIndex];
+				tile.SetSize(bgSize, bgSize);
+				tile.m_word.SetScale(fontSize, fontSize);
+				tile.onClick.Set(delegate ()
 				{
 					_fui.m_guide.visible = false;
 					if (_wordItems[0].m_item.m_word.text != "")
@@ -440,9 +439,9 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 					}
 					AudioManager.PlaySound(SoundId.battle_write_sound, 0);
 
-                    UI_word_item_6 uI_word_item = (UI_word_item_6)_fui.m_answerList.GetChildAt(0);
-					uI_word_item.visible = false;
-					SelectWordState(uI_word_item._text);
+                    UI_word_item_6 firstTile = (UI_word_item_6)_fui.m_answerList.GetChildAt(0);
+					firstTile.visible = false;
+					SelectWordState(firstTile._text);
 				});
 			}
 		}
@@ -482,9 +481,9 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 		}
 		AudioManager.PlaySound(SoundId.battle_write_sound, 0);
 
-		UI_word_item_6 uI_word_item_ = (UI_word_item_6)context.data;
-		uI_word_item_.visible = false;
-		SelectWordState(uI_word_item_._text);
+		UI_word_item_6 tile = (UI_word_item_6)context.data;
+		tile.visible = false;
+		SelectWordState(tile._text);
 	}
 
 	private void SelectWordState(string text)
@@ -628,46 +627,46 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 	private bool CheckIdiom()
 	{
 		bool result = true;
-		List<string> list = new List<string>();
+		List<string> solved = new List<string>();
 		foreach (string key in _idiomItems.Keys)
 		{
-			int num = 0;
-			int num2 = 0;
-			List<UI_word_item> list2 = _idiomItems[key];
-			for (int i = 0; i < list2.Count; i++)
+			int filled = 0;
+			int correct = 0;
+			List<UI_word_item> cells = _idiomItems[key];
+			for (int i = 0; i < cells.Count; i++)
 			{
-				if (list2[i].m_item.m_word.text != "")
+				if (cells[i].m_item.m_word.text != "")
 				{
-					num++;
-					if (list2[i].m_item.m_word.text == list2[i]._text)
+					filled++;
+					if (cells[i].m_item.m_word.text == cells[i]._text)
 					{
-						num2++;
+						correct++;
 					}
 				}
 			}
 			// All cells correct means solved: it is removed and played. All filled with any wrong
 			// cell plays the error effect and makes the result false.
-			if (num2 == list2.Count)
+			if (correct == cells.Count)
 			{
-				list.Add(key);
-				SingleMonoBase<CoroutineManger>.GetInstance().StartCoroutine(SuccessPlay(list2));
+				solved.Add(key);
+				SingleMonoBase<CoroutineManger>.GetInstance().StartCoroutine(SuccessPlay(cells));
 			}
-			else if (num == list2.Count)
+			else if (filled == cells.Count)
 			{
 				result = false;
-				SingleMonoBase<CoroutineManger>.GetInstance().StartCoroutine(FailPlay(list2));
+				SingleMonoBase<CoroutineManger>.GetInstance().StartCoroutine(FailPlay(cells));
 			}
 		}
-		for (int j = 0; j < list.Count; j++)
+		for (int j = 0; j < solved.Count; j++)
 		{
-			_idiomItems.Remove(list[j]);
+			_idiomItems.Remove(solved[j]);
 		}
 		if (_idiomItems.Count <= 0)
 		{
 			SingleMonoBase<CoroutineManger>.GetInstance().StartCoroutine(GameWin());
 		}
 		// True if nothing wrong was found or at least one idiom was solved this call.
-		return result || list.Count > 0;
+		return result || solved.Count > 0;
 	}
 
 	private IEnumerator FailPlay(List<UI_word_item> temp)
