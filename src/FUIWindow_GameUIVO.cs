@@ -710,7 +710,7 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 		}
 		else
 		{
-			yield return new WaitForSeconds(0.1f * (float)_levelData.idiom.Count);
+			yield return new WaitForSeconds(0.1f * _levelData.idiom.Count);
 			_fui.m_Btn_home.enabled = true;
 		}
 	}
@@ -785,7 +785,7 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 			{
 				// Extra bulb chance uses the online percentage: a roll in 0..100 at or below it
 				// grants one.
-				if (BXRandomUtil.Range(0f, 100f) <= (float)SingleBase<OnlineParamManager>.Instance().GameTipVideoExtraAward())
+				if (BXRandomUtil.Range(0f, 100f) <= SingleBase<OnlineParamManager>.Instance().GameTipVideoExtraAward())
 				{
 					UIUtils.ShowAutoTip("额外获得了一个小灯泡!");
 					UserDataManager.User.gameTipCount++;

@@ -206,7 +206,7 @@ public class FUIWindow_GuoguanhongbaoUIVO : FUIWindowBase
         UIPackage.AddPackage("UI/HongBao");
         UI_GuoguanhongbaoUI window = UI_GuoguanhongbaoUI.CreateInstance();
         GRoot.inst.AddChild(window);
-        FUIWindow_GuoguanhongbaoUIVO _this = new FUIWindow_GuoguanhongbaoUIVO() as FUIWindow_GuoguanhongbaoUIVO;
+        FUIWindow_GuoguanhongbaoUIVO _this = new FUIWindow_GuoguanhongbaoUIVO();
         _this.SetWindow(window);
         return _this;
     }

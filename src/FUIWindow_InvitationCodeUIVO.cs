@@ -35,7 +35,7 @@ public class FUIWindow_InvitationCodeUIVO : FUIWindowBase
         UI_InvitationCodeUI window = UI_InvitationCodeUI.CreateInstance();
         GRoot.inst.AddChild(window);
 
-        FUIWindow_InvitationCodeUIVO _this = new FUIWindow_InvitationCodeUIVO() as FUIWindow_InvitationCodeUIVO;
+        FUIWindow_InvitationCodeUIVO _this = new FUIWindow_InvitationCodeUIVO();
         _this.SetWindow(window);
         return _this;
     }

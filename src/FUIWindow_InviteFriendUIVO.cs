@@ -39,7 +39,7 @@ public class FUIWindow_InviteFriendUIVO : FUIWindowBase
         UI_InviteFriendUI window = UI_InviteFriendUI.CreateInstance();
         GRoot.inst.AddChild(window);
 
-        FUIWindow_InviteFriendUIVO _this = new FUIWindow_InviteFriendUIVO() as FUIWindow_InviteFriendUIVO;
+        FUIWindow_InviteFriendUIVO _this = new FUIWindow_InviteFriendUIVO();
         _this.SetWindow(window);
         return _this;
     }

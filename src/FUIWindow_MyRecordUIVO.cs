@@ -52,7 +52,7 @@ public class FUIWindow_MyRecordUIVO : FUIWindowBase
         UI_MyRecordUI window = UI_MyRecordUI.CreateInstance();
         GRoot.inst.AddChild(window);
 
-        FUIWindow_MyRecordUIVO _this = new FUIWindow_MyRecordUIVO() as FUIWindow_MyRecordUIVO;
+        FUIWindow_MyRecordUIVO _this = new FUIWindow_MyRecordUIVO();
         _this.SetWindow(window);
         return _this;
     }

@@ -287,7 +287,7 @@ public class FUIWindow_MyWalletUIVO : FUIWindowBase
         UI_MyWalletUI window = UI_MyWalletUI.CreateInstance(); 
         GRoot.inst.AddChild(window);
 
-        FUIWindow_MyWalletUIVO _this = new FUIWindow_MyWalletUIVO() as FUIWindow_MyWalletUIVO;
+        FUIWindow_MyWalletUIVO _this = new FUIWindow_MyWalletUIVO();
         _this.SetWindow(window);
         return _this;
     }

@@ -12,10 +12,10 @@ public class FUIWindow_Tanc_ExplainVO : FUIWindowBase
 
 	public override void InitOnAwake()
 	{
-		_fui.m_com.m_Btn_close.onClick.Add((EventCallback0) this.OnClose);
+		_fui.m_com.m_Btn_close.onClick.Add(this.OnClose);
 		
 		_fui.m_com.m_Btn_share.visible = false;
-		_fui.m_com.m_Btn_share.onClick.Add((EventCallback0) this.OnShare);
+		_fui.m_com.m_Btn_share.onClick.Add(this.OnShare);
 
 		
 	}

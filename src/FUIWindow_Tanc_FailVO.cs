@@ -19,8 +19,8 @@ public class FUIWindow_Tanc_FailVO : FUIWindowBase
             m_wrapper = new GoWrapper();
 		}
 
-		_fui.m_com.m_Btn_Home.onClick.Add((EventCallback0) this.OnClose);
-		_fui.m_com.m_Btn_again.onClick.Add((EventCallback0) this.ExamAgain);
+		_fui.m_com.m_Btn_Home.onClick.Add(this.OnClose);
+		_fui.m_com.m_Btn_again.onClick.Add(this.ExamAgain);
 	}
 
 	public override void ReStart ()

@@ -11,10 +11,10 @@ public class FUIWindow_Tanc_OverVO : FUIWindowBase
 	protected  ZhuJieMian.UI_Tanc_Over _fui;
 	public override void InitOnAwake()
 	{
-		_fui.m_Btn_home.onClick.Add((EventCallback0) this.OnClose);
+		_fui.m_Btn_home.onClick.Add(this.OnClose);
 
 		_fui.m_Btn_share.visible = false;
-		_fui.m_Btn_share.onClick.Add((EventCallback0) this.OnShare);	
+		_fui.m_Btn_share.onClick.Add(this.OnShare);	
 	}
 
 		

@@ -12,7 +12,7 @@ public class FUIWindow_Tanc_TextVO : FUIWindowBase
 	public override void InitOnAwake()
 	{
 	
-        _fui.m_com.m_Btn_close.onClick.Add((EventCallback0) this.OnClose);
+        _fui.m_com.m_Btn_close.onClick.Add(this.OnClose);
 		_fui.m_com.m_btn_sure.onClick.Add(SureExam);
 
 	}

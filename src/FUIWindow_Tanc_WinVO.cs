@@ -11,10 +11,10 @@ public class FUIWindow_Tanc_WinVO : FUIWindowBase
 	protected  ZhuJieMian.UI_Tanc_Win _fui;
 	public override void InitOnAwake()
 	{
-		_fui.m_Btn_home.onClick.Add((EventCallback0) this.OnClose);//返回首页
+		_fui.m_Btn_home.onClick.Add(this.OnClose);//返回首页
 
 		_fui.m_Btn_share.visible = false;
-		_fui.m_Btn_share.onClick.Add((EventCallback0) this.OnShare);//分享
+		_fui.m_Btn_share.onClick.Add(this.OnShare);//分享
 
 		
 	}

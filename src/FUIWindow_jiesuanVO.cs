@@ -13,7 +13,7 @@ public class FUIWindow_jiesuanVO : FUIWindowBase
 	public override void InitOnAwake()
 	{
      
-        _fui.m_Btn_home.onClick.Add((EventCallback0) this.OnClose);
+        _fui.m_Btn_home.onClick.Add(this.OnClose);
         _fui.m_btn_dati.onClick.Add(() => {UIUtils.OverToBattle();});
 	}
 
