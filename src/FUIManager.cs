@@ -243,9 +243,7 @@ public class FUIManager : FUIManagerBase<FUIManager>
             return null;
         }
 
-        FUIWindowBase window = CreateWindow(id, childIndex, param);
-
-        return window;
+        return CreateWindow(id, childIndex, param);
     }
 
     public void HideWindow(FUIWindowId id)
@@ -304,8 +302,7 @@ public class FUIManager : FUIManagerBase<FUIManager>
     {
         System.Reflection.Assembly myAssembly = System.Reflection.Assembly.GetExecutingAssembly();
         string typeName = "FUIWindow_" + poName + "VO";
-        System.Type myType = myAssembly.GetType(typeName);
-        return myType;
+        return myAssembly.GetType(typeName);
     }
 
     private void InitWindow(FUIWindowBase window, int childIndex)

@@ -82,7 +82,6 @@ public class FUIPopupManager : SingleBase<FUIPopupManager>
         // Only the topmost focusable, visible popup receives input each frame.
         for (int i = _popupStack.Count - 1; i >= 0; i--)
         {
-            var id = _popupStack[i].Id;
             var win = _popupStack[i];
             if (win.WindowPO.focus == 0)  //0~不可聚焦，1～可聚焦
             {
@@ -107,7 +106,6 @@ public class FUIPopupManager : SingleBase<FUIPopupManager>
         // input.
         for (int i = _popupStack.Count - 1; i >= 0; i--)
         {
-            var id = _popupStack[i].Id;
             var win = _popupStack[i];
             if (win.WindowPO.focus == 0)  //0~不可聚焦，1～可聚焦
             {

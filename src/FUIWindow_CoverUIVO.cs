@@ -101,8 +101,7 @@ public class FUIWindow_CoverUIVO : FUIWindowBase
 				break;
 			}
 			yield return new WaitForSeconds(0.1f);
-			int num = count;
-			count = num + 1;
+			count++;
 			if (count >= 15)
 			{
 				break;
@@ -152,7 +151,7 @@ public class FUIWindow_CoverUIVO : FUIWindowBase
 
 	private void VersionNormal()
 	{
-		FishHotFix_Inlet instance = SingleMonoBase<FishHotFix_Inlet>.GetInstance();
+		SingleMonoBase<FishHotFix_Inlet>.GetInstance();
 		Loding();
 	}
 
@@ -174,8 +173,7 @@ public class FUIWindow_CoverUIVO : FUIWindowBase
 		}
 		if (arrayList.Count > 1)
 		{
-			string text = (string)arrayList[1];
-			_fui.m_text.text = text;
+			_fui.m_text.text = (string)arrayList[1];
 		}
 	}
 

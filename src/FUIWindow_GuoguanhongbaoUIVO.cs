@@ -173,8 +173,7 @@ public class FUIWindow_GuoguanhongbaoUIVO : FUIWindowBase
                 SingleBase<RedPackManager>.Instance().UpdateMoney();
                 // redamount is parsed as a whole number, so a decimal or empty string throws here
                 // before any success handling runs.
-                int money = int.Parse(respon.redamount);
-                _money = money;
+                _money = int.Parse(respon.redamount);
                 _redPacketId = respon.redpacketid;
                 NotificationCenter.DefaultCenter().PostNotification("UI_SET_RAD_ALLMONEY");
                 // The window closes before the details popup and success callback, so openSuccess

@@ -178,7 +178,7 @@ public class UIUtils
         {
             return;
         }
-        FUIWindow_AutoCloseTipUIVO window = (FUIWindow_AutoCloseTipUIVO)SingleBase<FUIPopupManager>.Instance().CustomCreateWindow(FUIWindowId.AutoCloseTipUI, tip);
+        SingleBase<FUIPopupManager>.Instance().CustomCreateWindow(FUIWindowId.AutoCloseTipUI, tip);
     }
 
     public static void ShowWait()
