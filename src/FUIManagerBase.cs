@@ -141,7 +141,7 @@ public class FUIManagerBase<T> : SingleBase<T> where T : FUIManagerBase<T>, new(
     public static void DebugInterfaceLog(FUIInterfaceId typeId, string content)
     {
         // Id 0 marks an undefined interface and gets its own message.
-        if ((int)typeId == 0)
+        if (typeId == FUIInterfaceId.InterfaceId_Invaild)
         {
             Debug.Log("未定义Interface!" + typeId + "|" + content);
             return;
@@ -151,7 +151,7 @@ public class FUIManagerBase<T> : SingleBase<T> where T : FUIManagerBase<T>, new(
 
     public static void DebugWindowLog(FUIWindowId id, string content)
     {
-        if ((int)id == 0)
+        if (id == FUIWindowId.WindowId_Invaild)
         {
             Debug.Log("未定义Interface!" + id + "|" + content);
             return;

@@ -105,7 +105,7 @@ public class FUIWindow_ChatMainVO : FUIWindowBase
         _fui.m_group.RemoveChildrenToPool();
         redTimeTexts.Clear();
         // Checks GroupType values 0 to 4, and only groups that have at least one chat get a row.
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < (int)GroupType.Count; i++)
         {
             ChatGroupDetails group = SingleBase<ChatManager>.Instance().GetGroup((GroupType)i);
             if (group.chats.Count > 0)
