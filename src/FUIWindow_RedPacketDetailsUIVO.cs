@@ -15,9 +15,9 @@ public class FUIWindow_RedPacketDetailsUIVO : FUIWindowBase
         var ui = UI_RedPacketDetailsUI.CreateInstance();
         // The view is added to GRoot before SetWindow wraps it.
         GRoot.inst.AddChild(ui);
-        FUIWindow_RedPacketDetailsUIVO m = new FUIWindow_RedPacketDetailsUIVO();
-        m.SetWindow(ui);
-        return m;
+        FUIWindow_RedPacketDetailsUIVO window = new FUIWindow_RedPacketDetailsUIVO();
+        window.SetWindow(ui);
+        return window;
     }
 
     /// <summary>

@@ -14,9 +14,9 @@ public class FUIWindow_RedPacketUIVO : FUIWindowBase
         UIPackage.AddPackage("UI/HongBao");
         var ui = UI_RedPacketUI.CreateInstance();
         GRoot.inst.AddChild(ui);
-        FUIWindow_RedPacketUIVO m = new FUIWindow_RedPacketUIVO();
-        m.SetWindow(ui);
-        return m;
+        FUIWindow_RedPacketUIVO window = new FUIWindow_RedPacketUIVO();
+        window.SetWindow(ui);
+        return window;
     }
 
     /// <summary>

@@ -31,29 +31,29 @@ public class FUIWindow_Tanc_ExplainVO : FUIWindowBase
 
 		// The explain list must already hold at least two items; the first shows the meaning, the
 		// second the source.
-		ZhuJieMian.UI_Com_Idiom_Explain l1 = _fui.m_com.m_exp_list.GetChildAt(0) as ZhuJieMian.UI_Com_Idiom_Explain;
-		ZhuJieMian.UI_Com_Idiom_Explain l2 = _fui.m_com.m_exp_list.GetChildAt(1) as ZhuJieMian.UI_Com_Idiom_Explain;
+		ZhuJieMian.UI_Com_Idiom_Explain meaningItem = _fui.m_com.m_exp_list.GetChildAt(0) as ZhuJieMian.UI_Com_Idiom_Explain;
+		ZhuJieMian.UI_Com_Idiom_Explain sourceItem = _fui.m_com.m_exp_list.GetChildAt(1) as ZhuJieMian.UI_Com_Idiom_Explain;
 		// Defaults are written first so a missing or empty field still shows a placeholder instead
 		// of stale text from a previous idiom.
-		l1.m_title.text = "释义";
-		l1.m_Text_wz_2.text =  "未找到定义！";
-		l2.m_title.text = "出处";
-		l2.m_Text_wz_2.text = "未找到定义！";
+		meaningItem.m_title.text = "释义";
+		meaningItem.m_Text_wz_2.text =  "未找到定义！";
+		sourceItem.m_title.text = "出处";
+		sourceItem.m_Text_wz_2.text = "未找到定义！";
 
 		// The param is used directly as a key into the idiom table.
-		var jd = LevelDataManager.IdiomJObj[(string)this.param];
-		IdiomData idiomData = JsonUtility.FromJson<IdiomData>(jd.ToString());
+		var idiomJson = LevelDataManager.IdiomJObj[(string)this.param];
+		IdiomData idiomData = JsonUtility.FromJson<IdiomData>(idiomJson.ToString());
 		if(idiomData != null )
 		{
 			_fui.m_com.m_Com_title.m_pinyin.text = idiomData.pron;
 			// Only a non-empty field replaces the placeholder; an empty string keeps it.
 			if(idiomData.expl!="")
 			{
-				l1.m_Text_wz_2.text = idiomData.expl;
+				meaningItem.m_Text_wz_2.text = idiomData.expl;
 			}
 			if(idiomData.source!="")
 			{
-				l2.m_Text_wz_2.text = idiomData.source;
+				sourceItem.m_Text_wz_2.text = idiomData.source;
 			}
 
 		}

@@ -27,13 +27,13 @@ public class FUIWindow_Tanc_OverVO : FUIWindowBase
 			return;
 		}
 			
-		// The param must be a string list; any other type makes l null and the loop throws.
-		List<string> l = this.param as List<string>;
+		// The param must be a string list; any other type makes idioms null and the loop throws.
+		List<string> idioms = this.param as List<string>;
 
-		for(int i = 0;i<l.Count;i++)
+		for(int i = 0;i<idioms.Count;i++)
 		{
 			ZhuJieMian.UI_jiesuan_list com_list = _fui.m_list_chengyu.AddItemFromPool() as ZhuJieMian.UI_jiesuan_list;
-			com_list.m_title.text = l[i];
+			com_list.m_title.text = idioms[i];
 		}
 
         // This runs on every restart, so the handler is added again each time the popup is shown.

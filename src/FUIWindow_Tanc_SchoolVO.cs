@@ -25,18 +25,18 @@ public class FUIWindow_Tanc_SchoolVO : FUIWindowBase
 		List<HouseInfoPO> houseInfos = SingleBase<HouseManager>.Instance().infos;
 		for(int i = 0; i < houseInfos.Count; i++)
 		{
-			ZhuJieMian.UI_list_study_1 list = _fui.m_com.m_List_xf.AddItemFromPool() as ZhuJieMian.UI_list_study_1;
-			list.m_Text_list_name.text = houseInfos[i].name;
+			ZhuJieMian.UI_list_study_1 row = _fui.m_com.m_List_xf.AddItemFromPool() as ZhuJieMian.UI_list_study_1;
+			row.m_Text_list_name.text = houseInfos[i].name;
 			bool isOver = UserDataManager.IsOverHouseList(houseInfos[i].id);
 			// All three state markers are reset first because pooled rows keep the markers of
 			// their previous use.
-			list.m_List_State_finish.visible = false;
-			list.m_List_State_next.visible = false;
-			list.m_List_State_later.visible = false;
+			row.m_List_State_finish.visible = false;
+			row.m_List_State_next.visible = false;
+			row.m_List_State_later.visible = false;
 			if(isOver)
 			{
-				list.m_List_State_finish.visible = true;
-				list.m_Text_list_hint.text = "已完成";
+				row.m_List_State_finish.visible = true;
+				row.m_Text_list_hint.text = "已完成";
 			}
 			else
 			{
@@ -45,14 +45,14 @@ public class FUIWindow_Tanc_SchoolVO : FUIWindowBase
 				HouseInfoPO next = SingleBase<HouseManager>.Instance().NextHouseInfo();
 				if(next != null && next.levelId == houseInfos[i].levelId)
 				{
-					list.m_List_State_next.visible = true;
+					row.m_List_State_next.visible = true;
 				}
 				else
 				{
-					list.m_List_State_later.visible = true;
+					row.m_List_State_later.visible = true;
 				}
 				// Unfinished rows name the level to clear, for example level 12 gives "完成第12关".
-				list.m_Text_list_hint.text = "完成第" + houseInfos[i].levelId + "关";
+				row.m_Text_list_hint.text = "完成第" + houseInfos[i].levelId + "关";
 			}
 		}
 		

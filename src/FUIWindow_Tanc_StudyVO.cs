@@ -24,17 +24,17 @@ public class FUIWindow_Tanc_StudyVO : FUIWindowBase
 		List<HeroInfoPO> rolesInfos = SingleBase<HeroManager>.Instance().infos;
 		for(int i = 0; i < rolesInfos.Count; i++)
 		{
-			ZhuJieMian.UI_list_study_1 list = _fui.m_com.m_List_qx.AddItemFromPool() as ZhuJieMian.UI_list_study_1;
-			list.m_Text_list_name.text = rolesInfos[i].name;
+			ZhuJieMian.UI_list_study_1 row = _fui.m_com.m_List_qx.AddItemFromPool() as ZhuJieMian.UI_list_study_1;
+			row.m_Text_list_name.text = rolesInfos[i].name;
 			bool isOver = UserDataManager.IsOverHeroList(rolesInfos[i].id);
 			// Pooled rows keep old markers, so all three states are hidden before one is chosen.
-			list.m_List_State_finish.visible = false;
-			list.m_List_State_next.visible = false;
-			list.m_List_State_later.visible = false;
+			row.m_List_State_finish.visible = false;
+			row.m_List_State_next.visible = false;
+			row.m_List_State_later.visible = false;
 			if(isOver)
 			{
-				list.m_List_State_finish.visible = true;
-				list.m_Text_list_hint.text = "已完成";
+				row.m_List_State_finish.visible = true;
+				row.m_Text_list_hint.text = "已完成";
 			}
 			else
 			{
@@ -43,14 +43,14 @@ public class FUIWindow_Tanc_StudyVO : FUIWindowBase
 				ExamInfoPO next = SingleBase<ExamManager>.Instance().NextExamInfo();
 				if(next != null && next.levelId == rolesInfos[i].levelId)
 				{
-					list.m_List_State_next.visible = true;
+					row.m_List_State_next.visible = true;
 				}
 				else
 				{
-					list.m_List_State_later.visible = true;
+					row.m_List_State_later.visible = true;
 				}
 				// Unfinished heroes need both the level cleared and its exam passed.
-				list.m_Text_list_hint.text = "完成第" + rolesInfos[i].levelId + "关并通过考试";
+				row.m_Text_list_hint.text = "完成第" + rolesInfos[i].levelId + "关并通过考试";
 			}
 		}
 		

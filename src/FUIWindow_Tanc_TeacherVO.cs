@@ -23,9 +23,9 @@ public class FUIWindow_Tanc_TeacherVO : FUIWindowBase
 		List<TeacherInfoPO> teacherInfos = SingleBase<TeacherManager>.Instance().HaveTeacherInfos();
 		for(int i = 0; i < teacherInfos.Count; i++)
 		{
-			ZhuJieMian.UI_list_teacher list = _fui.m_com.m_List_lsyy.AddItemFromPool() as ZhuJieMian.UI_list_teacher;
-			list.m_icon.icon = UIPackage.GetItemURL("主界面", teacherInfos[i].icon);
-			list.m_Text_list_5.text = teacherInfos[i].name;
+			ZhuJieMian.UI_list_teacher row = _fui.m_com.m_List_lsyy.AddItemFromPool() as ZhuJieMian.UI_list_teacher;
+			row.m_icon.icon = UIPackage.GetItemURL("主界面", teacherInfos[i].icon);
+			row.m_Text_list_5.text = teacherInfos[i].name;
 		}
 		// The hint and count appear only when the remaining level count is positive; zero or less
 		// hides both.

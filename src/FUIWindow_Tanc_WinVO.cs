@@ -44,12 +44,12 @@ public class FUIWindow_Tanc_WinVO : FUIWindowBase
 			return;
 		}
 
-		List<string> l = this.param as List<string>;
+		List<string> idioms = this.param as List<string>;
 
-		for(int i = 0;i<l.Count;i++)
+		for(int i = 0;i<idioms.Count;i++)
 		{
 			ZhuJieMian.UI_jiesuan_list com_list = _fui.m_list_chengyu.AddItemFromPool() as ZhuJieMian.UI_jiesuan_list;
-			com_list.m_title.text = l[i];
+			com_list.m_title.text = idioms[i];
 		}
 
         // Adding the handler on every restart stacks another copy each time the popup is shown.

@@ -33,12 +33,12 @@ public class FUIWindow_jiesuanVO : FUIWindowBase
 			return;
 		}
 
-		List<string> l = this.param as List<string>;
+		List<string> idioms = this.param as List<string>;
 
-		for(int i = 0;i<l.Count;i++)
+		for(int i = 0;i<idioms.Count;i++)
 		{
 			ZhuJieMian.UI_jiesuan_list com_list = _fui.m_list_chengyu.AddItemFromPool() as ZhuJieMian.UI_jiesuan_list;
-			com_list.m_title.text = l[i];
+			com_list.m_title.text = idioms[i];
 		}
 
         _fui.m_list_chengyu.onClickItem.Add(ShowIdiom);
