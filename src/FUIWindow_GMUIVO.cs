@@ -138,8 +138,8 @@ public class FUIWindow_GMUIVO : FUIWindowBase
                 for (int i = 0; i < _levelData.word.Count; i++)
                 {
                     int index = IndexByWorldPos(i);
-                    var tempItem = _fui.m_EditorUI.m_topicMap.GetChildAt(index) as AllGlobal.UI_word_item;
-                    if (tempItem.m_item.m_word.text =="")
+                    var item = _fui.m_EditorUI.m_topicMap.GetChildAt(index) as AllGlobal.UI_word_item;
+                    if (item.m_item.m_word.text =="")
                     {
                         _levelData.answer.Add(i);
                     }
@@ -268,47 +268,47 @@ public class FUIWindow_GMUIVO : FUIWindowBase
     {
         // "goto=5\n" splits into "goto" and "5\n"; the number is parsed before the newline is
         // stripped from its piece.
-        string[] strs = str.Split('=');
-        List<int> ints = new List<int>();
-        for (int i = 0; i < strs.Length; i++)
+        string[] parts = str.Split('=');
+        List<int> numbers = new List<int>();
+        for (int i = 0; i < parts.Length; i++)
         {
-            int a = 0;
-            if (int.TryParse(strs[i], out a))
+            int number = 0;
+            if (int.TryParse(parts[i], out number))
             {
-                ints.Add(a);
+                numbers.Add(number);
             }
 
-            if (strs[i].Contains("\n"))
+            if (parts[i].Contains("\n"))
             {
-                string[] ss = strs[i].Split('\n');
-                for (int j = 0; j < ss.Length; j++)
+                string[] lines = parts[i].Split('\n');
+                for (int j = 0; j < lines.Length; j++)
                 {
-                    if (!ss[j].Contains("\n") && ss[j] != "")
+                    if (!lines[j].Contains("\n") && lines[j] != "")
                     {
-                        strs[i] = ss[j];
+                        parts[i] = lines[j];
                     }
                 }
             }
         }
-        if (strs.Length > 0 && ints.Count > 0)
+        if (parts.Length > 0 && numbers.Count > 0)
         {
-            if (strs[0] == ("goto"))
+            if (parts[0] == ("goto"))
             {
-                int level = ints[0];
+                int level = numbers[0];
                 UserDataManager.User.level = (level);
                 UIUtils.MainToBattle();
             }
-            else if (strs[0] == ("gold"))
+            else if (parts[0] == ("gold"))
             {
                 // A positive amount adds gold, a negative one subtracts its absolute value, and
                 // zero does nothing.
-                if (ints[0] > 0)
+                if (numbers[0] > 0)
                 {
-                    UserDataManager.AddCurrency(CurrencyType.gold, ints[0]);
+                    UserDataManager.AddCurrency(CurrencyType.gold, numbers[0]);
                 }
-                else if (ints[0] < 0)
+                else if (numbers[0] < 0)
                 {
-                    UserDataManager.SubCurrency(CurrencyType.gold, -ints[0]);
+                    UserDataManager.SubCurrency(CurrencyType.gold, -numbers[0]);
                 }
             }
         }
