@@ -160,16 +160,16 @@ public class FUIWindow_CoverUIVO : FUIWindowBase
 		// Payload is an ArrayList: [0] is a float progress 0..100 and the optional [1] is the
 		// status text. A boxed non-float in [0] throws on unboxing.
 		ArrayList arrayList = (ArrayList)notif.Object;
-		float num = (float)arrayList[0];
+		float progress = (float)arrayList[0];
 		// The end points are set at once so a reset or completion is not shown mid-tween. Values
 		// in between tween over 0.4 s.
-		if (num == 0f || num == 100f)
+		if (progress == 0f || progress == 100f)
 		{
-			_fui.m_progressbar.value = num;
+			_fui.m_progressbar.value = progress;
 		}
 		else
 		{
-			_fui.m_progressbar.TweenValue(num, 0.4f);
+			_fui.m_progressbar.TweenValue(progress, 0.4f);
 		}
 		if (arrayList.Count > 1)
 		{

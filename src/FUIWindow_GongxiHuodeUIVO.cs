@@ -18,8 +18,8 @@ public class FUIWindow_GongxiHuodeUIVO : FUIWindowBase
 
     public override void ReStart()
     {
-        ArrayList pp = (ArrayList)base.param;
-        _fui.m_com.m_Text_sl.text = SingleBase<RedPackManager>.Instance().CoverMoney((float)pp[1]) + "元";
+        ArrayList args = (ArrayList)base.param;
+        _fui.m_com.m_Text_sl.text = SingleBase<RedPackManager>.Instance().CoverMoney((float)args[1]) + "元";
         _fui.m_com.m_guide.visible = TutorialUtils.IsTutorial();
     }
 

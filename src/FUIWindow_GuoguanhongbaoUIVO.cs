@@ -42,10 +42,10 @@ public class FUIWindow_GuoguanhongbaoUIVO : FUIWindowBase
         // param must be an ArrayList of [GameRedPacket, Action onSuccess, Action onCancel], plus
         // an int player id at index 3 for family, world and kinGroup envelopes; a shorter list
         // throws on those types.
-        ArrayList pp = (ArrayList)base.param;
-        var t = (RedPackManager.GameRedPacket)pp[0];
-        openSuccess = (Action)pp[1];
-        cancel = (Action)pp[2];
+        ArrayList args = (ArrayList)base.param;
+        var t = (RedPackManager.GameRedPacket)args[0];
+        openSuccess = (Action)args[1];
+        cancel = (Action)args[2];
         _type = t;
         this._fui.m_com.m_title_text.text = "";
         switch (_type)
@@ -58,7 +58,7 @@ public class FUIWindow_GuoguanhongbaoUIVO : FUIWindowBase
             case RedPackManager.GameRedPacket.world:
             case RedPackManager.GameRedPacket.kinGroup:
                 this._fui.m_com.m_title.url = "";
-                int playerId = (int)pp[3];
+                int playerId = (int)args[3];
                 // A player id of zero or below leaves the title text empty.
                 if (playerId > 0)
                 {

@@ -161,8 +161,8 @@ public class FUIWindow_HomeUIVO : FUIWindowBase
         _fui.m_com_school.m_loader.text = _curHeroInfo.name;
 
         _fui.m_Img_body.m_graph.asGraph.SetNativeObject(m_role.m_wrapper);
-        GameObject h1 = Global.UILoadSpine(m_role.m_wrapper, _curHeroInfo.resId, new Vector2(_fui.m_Img_body.m_graph.width, _fui.m_Img_body.m_graph.height));
-        m_role.SetRoleObj(h1);
+        GameObject roleObj = Global.UILoadSpine(m_role.m_wrapper, _curHeroInfo.resId, new Vector2(_fui.m_Img_body.m_graph.width, _fui.m_Img_body.m_graph.height));
+        m_role.SetRoleObj(roleObj);
         m_role.SetSpeak(_fui.m_com_text, _curHeroInfo.time, _curHeroInfo.interval, _curHeroInfo.speakData);
     }
 
@@ -204,8 +204,8 @@ public class FUIWindow_HomeUIVO : FUIWindowBase
 
             m_randomRole.Add(role);
             item.m_Img_effect.asGraph.SetNativeObject(role.m_wrapper);
-            GameObject h1 = Global.UILoadSpine(role.m_wrapper, teachers[i].resId, new Vector2(item.m_Img_effect.width, item.m_Img_effect.height));
-            role.SetRoleObj(h1);
+            GameObject roleObj = Global.UILoadSpine(role.m_wrapper, teachers[i].resId, new Vector2(item.m_Img_effect.width, item.m_Img_effect.height));
+            role.SetRoleObj(roleObj);
 
             role.SetSpeak(item.m_text_speak, teachers[i].time, teachers[i].interval, teachers[i].speakData);
         }
@@ -236,8 +236,8 @@ public class FUIWindow_HomeUIVO : FUIWindowBase
 
     void GotoBuild()
     {
-        HouseInfoPO find = SingleBase<HouseManager>.Instance().UpHouseInfo();
-        if (find == null)
+        HouseInfoPO nextHouse = SingleBase<HouseManager>.Instance().UpHouseInfo();
+        if (nextHouse == null)
         {
             return;
         }
@@ -248,7 +248,7 @@ public class FUIWindow_HomeUIVO : FUIWindowBase
         Global.ShowUISpine(_fui.m_Img_school.m_effect, Global.SPINE_EFFECT_BUILD);
 
         AudioManager.PlaySound(SoundId.game_uplv_sound);
-        SingleMonoBase<CoroutineManger>.GetInstance().StartCoroutine(BuildUpLevel(find));
+        SingleMonoBase<CoroutineManger>.GetInstance().StartCoroutine(BuildUpLevel(nextHouse));
 
         Statistics.ClickBtn(Statistics.ClickHomeBtnType.home_build);
     }
@@ -297,15 +297,15 @@ public class FUIWindow_HomeUIVO : FUIWindowBase
         // hero.
         yield return new WaitForSeconds(2.5f);
         _fui.m_Letter_effect.visible = false;
-        var temp = SingleBase<HeroManager>.Instance().UpHeroInfo();
-        if (temp == null)
+        var nextHero = SingleBase<HeroManager>.Instance().UpHeroInfo();
+        if (nextHero == null)
         {
             yield break;
         }
 
         _fui.m_Img_body.m_effect.visible = true;
         Global.ShowUISpine(_fui.m_Img_body.m_effect, Global.SPINE_EFFECT_ROLE_UPLV);
-        SingleMonoBase<CoroutineManger>.GetInstance().StartCoroutine(RoleUpLv(temp));
+        SingleMonoBase<CoroutineManger>.GetInstance().StartCoroutine(RoleUpLv(nextHero));
     }
 
 
@@ -338,11 +338,11 @@ public class FUIWindow_HomeUIVO : FUIWindowBase
         {
             // Range's upper bound is Count - 1; whether the last teacher can be picked depends on
             // BXRandomUtil.Range.
-            var temp = m_randomRole[BXRandomUtil.Range(0, m_randomRole.Count - 1)];
-            randomInterval = temp.SpeakInterval();
-            if (!temp.IsSpeakOpen())
+            var role = m_randomRole[BXRandomUtil.Range(0, m_randomRole.Count - 1)];
+            randomInterval = role.SpeakInterval();
+            if (!role.IsSpeakOpen())
             {
-                temp.SpeakOpen(true);
+                role.SpeakOpen(true);
             }
         }
     }

@@ -17,7 +17,7 @@ public class FUIWindow_MyWalletUIVO : FUIWindowBase
     /// 结算协议是否默认为同意
     /// </summary>
     private bool isReadAgreement = true;
-    private List<UI_Btn_mine_list> list = new List<UI_Btn_mine_list>();
+    private List<UI_Btn_mine_list> items = new List<UI_Btn_mine_list>();
     private UI_Btn_mine_list _selectItem;
     /// <summary>
     /// Static, so the chosen option index carries over between openings of the wallet; -1 means
@@ -42,7 +42,7 @@ public class FUIWindow_MyWalletUIVO : FUIWindowBase
         {
             UI_Btn_mine_list item = context.data as UI_Btn_mine_list;
             // Selection is matched by Po.id so exactly one list item stays selected.
-            list.ForEach(xitem =>
+            items.ForEach(xitem =>
             {
                 if (xitem.Po.id == item.Po.id)
                 {
@@ -108,7 +108,7 @@ public class FUIWindow_MyWalletUIVO : FUIWindowBase
     {
         _selectItem = null;
         _fui.m_com.m_list.RemoveChildren();
-        list.Clear();
+        items.Clear();
         if (TeldanexRedPacketManager.Instance != null && TeldanexRedPacketManager.Instance.WithdrawListData != null)
         {
             // The loop index xx is kept as the item index even when entries are skipped, so
@@ -129,7 +129,7 @@ public class FUIWindow_MyWalletUIVO : FUIWindowBase
 
                 UI_Btn_mine_list item = _fui.m_com.m_list.AddItemFromPool() as UI_Btn_mine_list;
                 item.SetItem(po, xx);
-                list.Add(item);
+                items.Add(item);
                 // An item matching the remembered index or carrying tagtype 1 is selected; when
                 // several match, the last one processed ends up as _selectItem, though earlier
                 // ones still look selected.
@@ -199,11 +199,11 @@ public class FUIWindow_MyWalletUIVO : FUIWindowBase
         {
             url = TeldanexRedPacketManager.Instance.User.headimgurl;
             // Runs on the shared coroutine runner rather than on this window.
-            SingleMonoBase<CoroutineManger>.GetInstance().StartCoroutine(GetText(url));
+            SingleMonoBase<CoroutineManger>.GetInstance().StartCoroutine(LoadHeadTexture(url));
         }
     }
 
-    IEnumerator GetText(string url)
+    IEnumerator LoadHeadTexture(string url)
     {
         using (UnityWebRequest uwr = UnityWebRequestTexture.GetTexture(url))
         {
@@ -215,8 +215,8 @@ public class FUIWindow_MyWalletUIVO : FUIWindowBase
             }
             else
             {
-                var text = DownloadHandlerTexture.GetContent(uwr);
-                this._fui.m_com.m_touxiang.m_head.m_loader.texture = new NTexture(text);
+                var texture = DownloadHandlerTexture.GetContent(uwr);
+                this._fui.m_com.m_touxiang.m_head.m_loader.texture = new NTexture(texture);
                 this._fui.m_com.m_touxiang.m_head.m_loader.fill = FillType.Scale;
             }
         }
