@@ -381,11 +381,11 @@ public class FUIPopupManager : SingleBase<FUIPopupManager>
     {
         for (int i = 0; i < _popupStack.Count; i++)
         {
-            var temporder = _popupStack[0];
+            var bottom = _popupStack[0];
             var win = _popupStack[i];
             // Every popup is offset from the bottom popup's configured sortingOrder, not its own.
             // Example: bottom order 100 and _startOrder 10 give three popups 110, 111 and 112.
-            win.SetSortingOrder(temporder.WindowPO.sortingOrder + _startOrder + i);
+            win.SetSortingOrder(bottom.WindowPO.sortingOrder + _startOrder + i);
         }
     }
 }

@@ -271,12 +271,12 @@ public class FUIWindowBase
         if (_initNotch.Contains(t)) return;
         _initNotch.Add(t);
 
-        var temp = Global.GetNotchHeight();
+        var notchHeight = Global.GetNotchHeight();
         // Only a notch height above zero changes the "notch_" values, passed along with the design
         // screen height.
-        if (temp > 0)
+        if (notchHeight > 0)
         {
-            t.AddValueXY("notch_", temp, Global.DESIGN_SCREEN_PIX_HEIGHT);
+            t.AddValueXY("notch_", notchHeight, Global.DESIGN_SCREEN_PIX_HEIGHT);
         }
     }
     /// <summary>

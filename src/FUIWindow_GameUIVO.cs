@@ -606,9 +606,9 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 			return;
 		}
 		// Walks backwards so that for a cell in several idioms the last listed idiom wins.
-		for (int num = _levelData.idiom.Count - 1; num >= 0; num--)
+		for (int idiomIndex = _levelData.idiom.Count - 1; idiomIndex >= 0; idiomIndex--)
 		{
-			_idiomItems.TryGetValue(_levelData.idiom[num], out var value);
+			_idiomItems.TryGetValue(_levelData.idiom[idiomIndex], out var value);
 			if (value == null)
 			{
 				continue;

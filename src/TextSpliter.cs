@@ -59,9 +59,9 @@ public class TextSpliter
         tf.htmlText = UBBParser.inst.Parse(renderText);
 
         List<int> split = new List<int>();
-        foreach (TextField.LineInfo i in tf.lines)
+        foreach (TextField.LineInfo line in tf.lines)
         {
-            split.Add(i.charCount);
+            split.Add(line.charCount);
         }
 
         return Parse(text, split, raw);
@@ -146,11 +146,11 @@ public class TextSpliter
             _readPos = pos2 + 1;
             attr = null;
             // "color=#ff0000" splits into tag "color" and attribute "#ff0000".
-            int maoPos = tag.IndexOf('=');
-            if (maoPos != -1)
+            int equalsPos = tag.IndexOf('=');
+            if (equalsPos != -1)
             {
-                attr = tag.Substring(maoPos + 1);
-                tag = tag.Substring(0, maoPos);
+                attr = tag.Substring(equalsPos + 1);
+                tag = tag.Substring(0, equalsPos);
             }
 
             tag = tag.ToLower();
