@@ -547,18 +547,18 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 	{
 		for (int i = 0; i < _levelData.idiom.Count; i++)
 		{
-			_idiomItems.TryGetValue(_levelData.idiom[i], out var value);
-			if (value == null)
+			_idiomItems.TryGetValue(_levelData.idiom[i], out var cells);
+			if (cells == null)
 			{
 				continue;
 			}
-			for (int j = 0; j < value.Count; j++)
+			for (int j = 0; j < cells.Count; j++)
 			{
 				for (int k = 0; k < _curIdiom.Count; k++)
 				{
-					if (_curIdiom[k] == value[j])
+					if (_curIdiom[k] == cells[j])
 					{
-						_curIdiom = value;
+						_curIdiom = cells;
 						return true;
 					}
 				}
@@ -608,16 +608,16 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 		// Walks backwards so that for a cell in several idioms the last listed idiom wins.
 		for (int idiomIndex = _levelData.idiom.Count - 1; idiomIndex >= 0; idiomIndex--)
 		{
-			_idiomItems.TryGetValue(_levelData.idiom[idiomIndex], out var value);
-			if (value == null)
+			_idiomItems.TryGetValue(_levelData.idiom[idiomIndex], out var cells);
+			if (cells == null)
 			{
 				continue;
 			}
-			for (int i = 0; i < value.Count; i++)
+			for (int i = 0; i < cells.Count; i++)
 			{
-				if (_wordItems[_curSelect] == value[i])
+				if (_wordItems[_curSelect] == cells[i])
 				{
-					_curIdiom = value;
+					_curIdiom = cells;
 					return;
 				}
 			}
@@ -669,27 +669,27 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 		return result || solved.Count > 0;
 	}
 
-	private IEnumerator FailPlay(List<UI_word_item> temp)
+	private IEnumerator FailPlay(List<UI_word_item> cells)
 	{
         AudioManager.PlaySound(SoundId.battle_error_sound, 0);
-		for (int i = 0; i < temp.Count; i++)
+		for (int i = 0; i < cells.Count; i++)
 		{
-			temp[i].t_error.Play();
+			cells[i].t_error.Play();
 			yield return new WaitForSeconds(0.1f);
 		}
 	}
 
-	private IEnumerator SuccessPlay(List<UI_word_item> temp)
+	private IEnumerator SuccessPlay(List<UI_word_item> cells)
 	{
         AudioManager.PlaySound(SoundId.battle_sure_sound, 0);
-		for (int i = 0; i < temp.Count; i++)
+		for (int i = 0; i < cells.Count; i++)
 		{
 			// Solved cells get an empty click handler so they can no longer be cleared.
-			temp[i].onClick.Set(delegate ()
+			cells[i].onClick.Set(delegate ()
 			{
 			});
-			temp[i].m_item.t_succeed.Play();
-			temp[i].t_succeed.Play();
+			cells[i].m_item.t_succeed.Play();
+			cells[i].t_succeed.Play();
 			yield return new WaitForSeconds(0.1f);
 		}
 	}
@@ -699,8 +699,8 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 		_fui.m_Btn_home.enabled = false;
 		for (int i = _levelData.idiom.Count - 1; i >= 0; i--)
 		{
-			_idiomItems.TryGetValue(_levelData.idiom[i], out var value);
-			SingleMonoBase<CoroutineManger>.GetInstance().StartCoroutine(StartPlay(value));
+			_idiomItems.TryGetValue(_levelData.idiom[i], out var cells);
+			SingleMonoBase<CoroutineManger>.GetInstance().StartCoroutine(StartPlay(cells));
 			yield return new WaitForSeconds(0.1f);
 		}
 		if (_tutorial)
@@ -715,15 +715,15 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 		}
 	}
 
-	private IEnumerator StartPlay(List<UI_word_item> temp)
+	private IEnumerator StartPlay(List<UI_word_item> cells)
 	{
-		if (temp == null)
+		if (cells == null)
 		{
 			yield break;
 		}
-		for (int i = 0; i < temp.Count; i++)
+		for (int i = 0; i < cells.Count; i++)
 		{
-			temp[i].t_succeed.Play();
+			cells[i].t_succeed.Play();
 			yield return new WaitForSeconds(0.1f);
 		}
 	}
