@@ -17,7 +17,7 @@ public class FUIWindow_ChatFamilyVO : FUIWindowBase
     public override void InitOnAwake()
     {
         type = (GroupType)param;
-        Msg = SingleBase<ChatManager>.Instance().GetGroup(type);
+        Details = SingleBase<ChatManager>.Instance().GetGroup(type);
 
         _fui.m_btn_back.onClick.Set(() =>
         {
@@ -28,7 +28,7 @@ public class FUIWindow_ChatFamilyVO : FUIWindowBase
         int level = 1;
         _fui.m_title.text = "家族详情Lv." + level + "(" + level + "/" + 20 + ")";
 
-        int owner = Msg.familyOwner;
+        int owner = Details.familyOwner;
         // Only the family owner is listed, so the loop always adds exactly one head item.
         List<int> Elders = new List<int>();
         Elders.Add(owner);
@@ -64,7 +64,7 @@ public class FUIWindow_ChatFamilyVO : FUIWindowBase
         }
 
         _fui.m_f_name.c_type.SetSelectedIndex(0);
-        _fui.m_f_name.m_name.text = ChatGroupHelper.LongTitle(Msg);
+        _fui.m_f_name.m_name.text = ChatGroupHelper.LongTitle(Details);
         _fui.m_f_name.m_btn.onClick.Set(() =>
         {
         });
@@ -114,6 +114,6 @@ public class FUIWindow_ChatFamilyVO : FUIWindowBase
     }
 
     private GroupType type;
-    private ChatGroupDetails Msg;
+    private ChatGroupDetails Details;
     protected UI_ChatFamily _fui;
 }
