@@ -28,8 +28,8 @@ namespace ZhuJieMian
             m_input = (GTextInput)GetChildAt(2);
             // Children 3 and 4 are types from the Game namespace, so this layout depends on that
             // package's bindings.
-            m_btn_editor = (Game.UI_Btn_blue_3)(GetChildAt(3));
-            m_EditorUI = (Game.UI_EditorGameUI)(GetChildAt(4));
+            m_btn_editor = (Game.UI_Btn_blue_3)GetChildAt(3);
+            m_EditorUI = (Game.UI_EditorGameUI)GetChildAt(4);
             t_IN = GetTransitionAt(0);
         }
 
