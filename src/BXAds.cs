@@ -420,7 +420,7 @@ public class BXAds : MonoBehaviour
 
         if (_sdkAdState != BXSDKADState.normal)
         {
-            action(66, "正在播放");
+            action(CALLBACK_CODE.processed, "正在播放");
             return;
         }
         isForcePlayVideo = false;
@@ -434,7 +434,7 @@ public class BXAds : MonoBehaviour
 
         if (_sdkAdState != BXSDKADState.normal)
         {
-            action(66, "正在播放");
+            action(CALLBACK_CODE.processed, "正在播放");
             return;
         }
         isForcePlayVideo = true;

@@ -24,10 +24,10 @@ public class BXAliyunManager : MonoBehaviour
 	{
 		if (!_access.IsAvailable ()) {
 			OnBXSDKDelegate access = delegate(int type, string desc) {
-				if (type == 1) {
+				if (type == CALLBACK_CODE.success) {
 					Upload (callback, fileName, serverPath);
 				} else {
-					callback (0, desc);
+					callback (CALLBACK_CODE.fail, desc);
 				}
 			};
 			GetAccess (access, uid);
@@ -41,10 +41,10 @@ public class BXAliyunManager : MonoBehaviour
 	{
 		if (!_access.IsAvailable ()) {
 			OnBXSDKDelegate access = delegate(int type, string desc) {
-				if (type == 1) {
+				if (type == CALLBACK_CODE.success) {
 					DownLoad (callback, fileNames, serverPath);
 				} else {
-					callback (0, desc, "", "");
+					callback (CALLBACK_CODE.fail, desc, "", "");
 				}
 			};
 			GetAccess (access, uid);
@@ -73,18 +73,18 @@ public class BXAliyunManager : MonoBehaviour
 	{
 		ChannelConfig serverId = BXChannelManager.Config;
 		if (serverId == null) {
-			accessCallback (0, ("渠道配置文件错误!"));
+			accessCallback (CALLBACK_CODE.fail, ("渠道配置文件错误!"));
 			BXSDKLogUtil.DebugForceLog ("GetAccess: 渠道配置文件错误!");
 			return;
 		}
 		OnRequestFinishedDelegate orderBean = delegate(HTTPRequest request, HTTPResponse response) {
 			if (request == null || response == null) {
-				accessCallback (0, ("账号获取失败 无法连接服务器"));
+				accessCallback (CALLBACK_CODE.fail, ("账号获取失败 无法连接服务器"));
 				BXSDKLogUtil.DebugForceLog ("GetOrderInfo:账号获取失败 无法连接服务器 ");
 				return;
 			}
 			if (request.Exception != null || response.DataAsText.Equals ("")) {
-				accessCallback (0, ("账号服务器错误!"));
+				accessCallback (CALLBACK_CODE.fail, ("账号服务器错误!"));
 				BXSDKLogUtil.DebugForceLog ("GetOrderInfo:账号服务器错误! ");
 				return;
 			}
@@ -92,13 +92,13 @@ public class BXAliyunManager : MonoBehaviour
 			try {
 				access = JsonMapper.ToObject<GetAccessRp> (response.DataAsText);
 			} catch (Exception e) {
-				accessCallback (0, ("账号服务错误!"));
+				accessCallback (CALLBACK_CODE.fail, ("账号服务错误!"));
 				BXSDKLogUtil.DebugForceLog ("GetOrderInfo dataAsText error : " + response.DataAsText);
 				BXSDKLogUtil.DebugForceLog ("GetOrderInfo dataAsText e:" + e.ToString ());
 				return;
 			}
 			if (string.IsNullOrEmpty (access.result) || access.result.Equals ("false")) {
-				accessCallback (0, ("账号获取失败! 错误码:" + access.reason));
+				accessCallback (CALLBACK_CODE.fail, ("账号获取失败! 错误码:" + access.reason));
 				BXSDKLogUtil.DebugForceLog ("账号获取失败! 错误码:" + access.reason + " data:" + response.DataAsText);
 				return;
 			}
@@ -109,7 +109,7 @@ public class BXAliyunManager : MonoBehaviour
 			_access.securityToken = access.securityToken;
 			_access.tokenExpireTime = string.IsNullOrEmpty (access.tokenExpireTime) ? 0 : long.Parse (access.tokenExpireTime);
 			_access.time = Time.time;
-			accessCallback (1, ("账号获取失败! 错误码:" + access.reason));
+			accessCallback (CALLBACK_CODE.success, ("账号获取失败! 错误码:" + access.reason));
 		};
 		
 		Hashtable migtable = new Hashtable ();

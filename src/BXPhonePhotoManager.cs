@@ -38,19 +38,19 @@ public class BXPhonePhotoManager : MonoBehaviour
 	
 	private void ErrorCallBack (string desc)
 	{
-		_tempPhoto.callback (0, desc);
+		_tempPhoto.callback (CALLBACK_CODE.fail, desc);
 		_state = BXSDKState.normal;
 	}
 	
 	private void SuccessCallBack (string desc)
 	{
-		_tempPhoto.callback (1, desc);
+		_tempPhoto.callback (CALLBACK_CODE.success, desc);
 		_state = BXSDKState.normal;
 	}
 	
 	private void ProcessedCallback (OnBXSDKDelegate callback, string desc)
 	{
-		callback (66, desc);
+		callback (CALLBACK_CODE.processed, desc);
 	}
 
 	public void SavePhonePhoto (OnBXSDKDelegate callback, int width, int height, string saveName)

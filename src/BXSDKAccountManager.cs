@@ -24,7 +24,7 @@ public class BXSDKAccountManager : MonoBehaviour
 
     private void UserProcessedCallback(OnBXSDKAccountDelegate callback, String desc)
     {
-        callback(66, desc, null);
+        callback(CALLBACK_CODE.processed, desc, null);
     }
     private class BXSDKAccountRegisterRq
     {
@@ -60,13 +60,13 @@ public class BXSDKAccountManager : MonoBehaviour
 
     private void UserErrorCallBack(String desc)
     {
-        _delegate(0, desc, null);
+        _delegate(CALLBACK_CODE.fail, desc, null);
         _state = BXSDKState.normal;
     }
 
     private void UserSuccessCallback(String desc, BXUserInfo userInf)
     {
-        _delegate(1, desc,userInf);
+        _delegate(CALLBACK_CODE.success, desc,userInf);
         _state = BXSDKState.normal;
     }
 

@@ -18,17 +18,17 @@ using LitJson;
 
     private void GiftFailCallback(string desc)
     {
-      GiftCallBack(0, desc);
+      GiftCallBack(CALLBACK_CODE.fail, desc);
     }
 
     private void GiftProcessed(OnBXSDKGiftCodeDelegate callback, string desc)
     {
-      callback(66, desc, null);
+      callback(CALLBACK_CODE.processed, desc, null);
     }
 
     private void GiftSuccessCallback(string desc, List<BXSDKCodeGift> awards)
     {
-      GiftCallBack(1, desc, awards);
+      GiftCallBack(CALLBACK_CODE.success, desc, awards);
     }
     
     private void GiftCallBack(int tye, string desc, List<BXSDKCodeGift> awards = null)

@@ -78,7 +78,7 @@ public class BXSDKWechatManager : MonoBehaviour
 			{
 				return;
 			}
-			if (type == 1)
+			if (type == CALLBACK_CODE.success)
 			{
 				BXSDKUserManager.Instance.SdkUserInf.uid = resp.openid;
 				BXSDKUserManager.Instance.SdkUserInf.param.Clear();
@@ -102,7 +102,7 @@ public class BXSDKWechatManager : MonoBehaviour
 	/// </summary>
 	private void UserErrorCallBack(string desc)
 	{
-		this._temp.callback(0, desc, null);
+		this._temp.callback(CALLBACK_CODE.fail, desc, null);
 		this._state = BXSDKState.normal;
 		this._temp.callback = null;
 		this._isStartWaitSdkReturn = false;
@@ -110,7 +110,7 @@ public class BXSDKWechatManager : MonoBehaviour
 
 	private void UserSuccessCallback(string desc, BXUserInfo info)
 	{
-		this._temp.callback(1, desc, info);
+		this._temp.callback(CALLBACK_CODE.success, desc, info);
 		this._state = BXSDKState.normal;
 		this._temp.callback = null;
 	}
@@ -120,7 +120,7 @@ public class BXSDKWechatManager : MonoBehaviour
 	/// </summary>
 	private void UserProcessedCallback(OnBXSDKLoginDelegate callback, string desc)
 	{
-		callback(66, desc, null);
+		callback(CALLBACK_CODE.processed, desc, null);
 	}
 
 	/// <summary>
@@ -233,12 +233,12 @@ public class BXSDKWechatManager : MonoBehaviour
 
 	private void ErrorCallBack(string desc)
 	{
-		this._teldanexWxcallBack(0, desc, null);
+		this._teldanexWxcallBack(CALLBACK_CODE.fail, desc, null);
 	}
 
 	private void FinishCallBack(WxParameterResponse response)
 	{
-		this._teldanexWxcallBack(1, "", response);
+		this._teldanexWxcallBack(CALLBACK_CODE.success, "", response);
 	}
 
 	private BXSDKUserManager.BXSDKUserLoginTemp _temp = new BXSDKUserManager.BXSDKUserLoginTemp();
