@@ -71,8 +71,8 @@ public class BXAds : MonoBehaviour
         }
 
 
-        NotificationCenter.DefaultCenter().AddObserver(this, NotifAdShowResult, "23001");
-        NotificationCenter.DefaultCenter().AddObserver(this, NotifPrepareResult, "23002");
+        NotificationCenter.DefaultCenter().AddObserver(this, NotifAdShowResult, BXNotifyConfig.NOTIFY_DATA_ID_PLUGIN_AD_SHOW);
+        NotificationCenter.DefaultCenter().AddObserver(this, NotifPrepareResult, BXNotifyConfig.NOTIFY_DATA_ID_PLUGIN_AD_PREPARE);
         int idx = 0;
         if (BXGameConfigManager.IsBePlugin("bxOppoAd"))
         {
@@ -140,7 +140,7 @@ public class BXAds : MonoBehaviour
             string handlerName = BXSDKTools.GetDicString(param, "handlerName");
             string desc = BXSDKTools.GetDicString(param, "desc");
 
-            if (data.type == 1 && !isForcePlayVideo)
+            if (data.type == BXNotifyConfig.UNIFIED_SUCCESS && !isForcePlayVideo)
             {
                 ADHandler h = GetHandlerState(handlerName);
                 h.playCount++;
@@ -160,7 +160,7 @@ public class BXAds : MonoBehaviour
         var param = data.param;
         string handlerName = BXSDKTools.GetDicString(param, "handlerName");
 
-        if (data.type == 1)
+        if (data.type == BXNotifyConfig.UNIFIED_SUCCESS)
         {
             _sdkAdState = BXSDKADState.normal;
             ADHandler h = GetHandlerState(handlerName);

@@ -15,7 +15,7 @@ public class BXPhonePhotoManager : MonoBehaviour
 	void Awake ()
 	{
 		_instance = this;
-		BXSDKTools.AddObserver (this, NotifyGetPhoto, "21001");
+		BXSDKTools.AddObserver (this, NotifyGetPhoto, BXNotifyConfig.NOTIFY_DATA_ID_PLUGIN_OSS_PHOTO);
 	}
 	
 	private void NotifyGetPhoto (Notification notify)
@@ -24,7 +24,7 @@ public class BXPhonePhotoManager : MonoBehaviour
 		string desc = BXSDKTools.GetDicString (bean.param, "desc");
 		int type = bean.type;
 		
-		if (type == 1) {
+		if (type == BXNotifyConfig.UNIFIED_SUCCESS) {
 			SuccessCallBack (desc);
 		} else {
 			ErrorCallBack (desc);

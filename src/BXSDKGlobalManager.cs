@@ -31,8 +31,8 @@ public class BXSDKGlobalManager : MonoBehaviour {
 	
 	void Awake () {
 		_instance = this;
-		BXSDKTools.AddObserver(this,new NotificationCenter.NotificationHandler(NotifyAlertDialog),"22001");
-		BXSDKTools.AddObserver(this,new NotificationCenter.NotificationHandler(NotifExit),"1003");
+		BXSDKTools.AddObserver(this,new NotificationCenter.NotificationHandler(NotifyAlertDialog),BXNotifyConfig.NOTIFY_DATA_ID_PLUGIN_GLBOAL_ALERTDIALOG);
+		BXSDKTools.AddObserver(this,new NotificationCenter.NotificationHandler(NotifExit),BXNotifyConfig.NOTIFY_DATA_ID_EXIT);
 
 	}
 	

@@ -77,7 +77,7 @@ public class BXSDKUserManager : MonoBehaviour
 
         Debug.Log("BXSDKUserManagerInit!");
 
-        BXSDKTools.AddObserver(this, NotifyResult, "1001");
+        BXSDKTools.AddObserver(this, NotifyResult, BXNotifyConfig.NOTIFY_DATA_ID_LOGIN);
     }
 
     public void ForceUser(BXUserInfo sdkUserInf)
@@ -97,7 +97,7 @@ public class BXSDKUserManager : MonoBehaviour
         String desc = BXSDKTools.GetDicString(param, "desc");
         switch (dataBean.type)
         {
-            case 1:
+            case BXNotifyConfig.UNIFIED_SUCCESS:
                 // param:["user"] = "{uid:"",param:{key:"",key:""}}"
                 String userJson = BXSDKTools.GetDicString(param, "user");
                 BXSDKLogUtil.DebugForceLog("userJson:" + userJson);

@@ -30,7 +30,7 @@ public class BXSDKWechatManager : MonoBehaviour
 	private void Awake()
 	{
 		BXSDKWechatManager._instance = this;
-		BXSDKTools.AddObserver(this, new NotificationCenter.NotificationHandler(this.NotifyResult), "1001");
+		BXSDKTools.AddObserver(this, new NotificationCenter.NotificationHandler(this.NotifyResult), BXNotifyConfig.NOTIFY_DATA_ID_LOGIN);
 	}
 
 	/// <summary>
@@ -46,7 +46,7 @@ public class BXSDKWechatManager : MonoBehaviour
 		BXNotifyDataBean notifyDataBean = (BXNotifyDataBean)notify.Object;
 		Dictionary<string, string> param = notifyDataBean.param;
 		string dicString = BXSDKTools.GetDicString(param, "desc");
-		if (notifyDataBean.type == 1)
+		if (notifyDataBean.type == BXNotifyConfig.UNIFIED_SUCCESS)
 		{
 			string dicString2 = BXSDKTools.GetDicString(param, "user");
 			this.PraseUserJson(dicString2);
