@@ -71,13 +71,13 @@ public class BXAliyunManager : MonoBehaviour
 	//服务器阿里云token
 	void GetAccess (OnBXSDKDelegate accessCallback, string uid)
 	{
-		ChannelConfig serverId = BXChannelManager.Config;
-		if (serverId == null) {
+		ChannelConfig config = BXChannelManager.Config;
+		if (config == null) {
 			accessCallback (CALLBACK_CODE.fail, ("渠道配置文件错误!"));
 			BXSDKLogUtil.DebugForceLog ("GetAccess: 渠道配置文件错误!");
 			return;
 		}
-		OnRequestFinishedDelegate orderBean = delegate(HTTPRequest request, HTTPResponse response) {
+		OnRequestFinishedDelegate onRequestFinished = delegate(HTTPRequest request, HTTPResponse response) {
 			if (request == null || response == null) {
 				accessCallback (CALLBACK_CODE.fail, ("账号获取失败 无法连接服务器"));
 				BXSDKLogUtil.DebugForceLog ("GetOrderInfo:账号获取失败 无法连接服务器 ");
@@ -112,12 +112,12 @@ public class BXAliyunManager : MonoBehaviour
 			accessCallback (CALLBACK_CODE.success, ("账号获取失败! 错误码:" + access.reason));
 		};
 		
-		Hashtable migtable = new Hashtable ();
-		migtable.Add ("gid", serverId.payGameId);
-		migtable.Add ("cid", serverId.channel);
-		migtable.Add ("uid", uid);
+		Hashtable param = new Hashtable ();
+		param.Add ("gid", config.payGameId);
+		param.Add ("cid", config.channel);
+		param.Add ("uid", uid);
 		string url = "http://statistics.sdk-host.example:8080/gm/aliyun_os/api_oss_sts";
-		BXHttpUtils.getInstance ().UrlGet (url, migtable, orderBean);
+		BXHttpUtils.getInstance ().UrlGet (url, param, onRequestFinished);
 	}
 
 	private class GetAccessRp

@@ -31,9 +31,9 @@ using LitJson;
       GiftCallBack(CALLBACK_CODE.success, desc, awards);
     }
     
-    private void GiftCallBack(int tye, string desc, List<BXSDKCodeGift> awards = null)
+    private void GiftCallBack(int type, string desc, List<BXSDKCodeGift> awards = null)
     {
-      _callback(tye, desc, awards);
+      _callback(type, desc, awards);
       _state = BXSDKState.normal;
     }
     
@@ -72,10 +72,10 @@ using LitJson;
           UnityEngine.Debug.LogError("GetOrderInfo:礼包服务器错误! ");
           return;
         }
-        BXSDKGetCodeGiftRp rq;
+        BXSDKGetCodeGiftRp rp;
         try
         {
-          rq = JsonMapper.ToObject<BXSDKGetCodeGiftRp>(response.DataAsText);
+          rp = JsonMapper.ToObject<BXSDKGetCodeGiftRp>(response.DataAsText);
         }
         catch (Exception e)
         {
@@ -84,22 +84,22 @@ using LitJson;
           UnityEngine.Debug.LogError("GetCodeGift dataAsText e:" + e.ToString());
           return;
         }
-        if (!rq.result.Equals("true"))
+        if (!rp.result.Equals("true"))
         {
-          GiftFailCallback(rq.reason);
-          UnityEngine.Debug.LogError("GetCodeGift" + rq.result + ":" + rq.reason);
+          GiftFailCallback(rp.reason);
+          UnityEngine.Debug.LogError("GetCodeGift" + rp.result + ":" + rp.reason);
           return;
         }
 
 
-        GiftSuccessCallback("领取成功", rq.reward);
+        GiftSuccessCallback("领取成功", rp.reward);
       };
-      BXSDKGetCodeGiftRq rq1 = new BXSDKGetCodeGiftRq();
-      rq1.game = BXChannelManager.Config.gameId;
-      rq1.channel = BXChannelManager.Config.channel;
-      rq1.uid = info.uid;
-      rq1.code = code;
-      string jsonStr = JsonMapper.ToJson(rq1);
+      BXSDKGetCodeGiftRq rq = new BXSDKGetCodeGiftRq();
+      rq.game = BXChannelManager.Config.gameId;
+      rq.channel = BXChannelManager.Config.channel;
+      rq.uid = info.uid;
+      rq.code = code;
+      string jsonStr = JsonMapper.ToJson(rq);
       string url = "http://accounts.example:8080/gm/statistics_exchange/api_reward?data=" + Uri.EscapeDataString(jsonStr);
       BXHttpUtils.getInstance().UrlGet(url, callbackFunction);
     }

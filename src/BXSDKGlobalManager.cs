@@ -61,13 +61,13 @@ public class BXSDKGlobalManager : MonoBehaviour {
 		BXSDKManager.NotifyChannelSdk("sdkExit", "");		
 	}
 
-	static private void NotifyPhotoSdk(string sdkMethod , string param = ""){
+	static private void NotifyGlobalSdk(string sdkMethod , string param = ""){
 		BXSDKManager.NotifySdkUnified("bxGlobal",sdkMethod,param);
 	}
 	
 	
 	public void MakeText(string showText){
-		NotifyPhotoSdk("toast" , showText);
+		NotifyGlobalSdk("toast" , showText);
 	}
 
 	

@@ -89,10 +89,10 @@ public class BXSDKManager : MonoBehaviour
 		this.AddNotify();
 		yield return base.StartCoroutine(this.LoadPayConfig());
 		// A non-empty TELDANEX_CHANNEL replaces the channel before statistics start.
-		string dicString = BXSDKTools.GetDicString(BXGameConfigManager.Config.param, "TELDANEX_CHANNEL");
-		if (!dicString.Equals(""))
+		string configChannel = BXSDKTools.GetDicString(BXGameConfigManager.Config.param, "TELDANEX_CHANNEL");
+		if (!configChannel.Equals(""))
 		{
-			BXChannelManager.Config.channel = dicString;
+			BXChannelManager.Config.channel = configChannel;
 		}
 		BXStatisticsManage.Instance.init(BXChannelManager.Config.gameId, BXChannelManager.Config.channel, "", true);
 		// Tells the Android activity through "startFinish" that startup is done. It runs even when

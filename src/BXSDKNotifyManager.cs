@@ -17,7 +17,7 @@ public class BXSDKNotifyManager : MonoBehaviour
 	/// Regex metacharacters are escaped before a word is compiled. The backslash must stay first,
 	/// or the backslashes added for later characters would be escaped again.
 	/// </summary>
-	private static string[] fbsArr = new string[]
+	private static string[] regexMetaChars = new string[]
 	{
 		"\\",
 		"$",
@@ -60,11 +60,11 @@ public class BXSDKNotifyManager : MonoBehaviour
 	public void SensitiveWords(string words)
 	{
 		UnityEngine.Debug.Log("BX -- " + words);
-		for (int i = 0; i < BXSDKNotifyManager.fbsArr.Length; i++)
+		for (int i = 0; i < BXSDKNotifyManager.regexMetaChars.Length; i++)
 		{
-			if (words.Contains(BXSDKNotifyManager.fbsArr[i]))
+			if (words.Contains(BXSDKNotifyManager.regexMetaChars[i]))
 			{
-				words = words.Replace(BXSDKNotifyManager.fbsArr[i], "\\" + BXSDKNotifyManager.fbsArr[i]);
+				words = words.Replace(BXSDKNotifyManager.regexMetaChars[i], "\\" + BXSDKNotifyManager.regexMetaChars[i]);
 			}
 		}
 

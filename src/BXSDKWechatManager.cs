@@ -43,17 +43,17 @@ public class BXSDKWechatManager : MonoBehaviour
 		{
 			return;
 		}
-		BXNotifyDataBean notifyDataBean = (BXNotifyDataBean)notify.Object;
-		Dictionary<string, string> param = notifyDataBean.param;
-		string dicString = BXSDKTools.GetDicString(param, "desc");
-		if (notifyDataBean.type == BXNotifyConfig.UNIFIED_SUCCESS)
+		BXNotifyDataBean bean = (BXNotifyDataBean)notify.Object;
+		Dictionary<string, string> param = bean.param;
+		string desc = BXSDKTools.GetDicString(param, "desc");
+		if (bean.type == BXNotifyConfig.UNIFIED_SUCCESS)
 		{
-			string dicString2 = BXSDKTools.GetDicString(param, "user");
-			this.PraseUserJson(dicString2);
+			string userJson = BXSDKTools.GetDicString(param, "user");
+			this.PraseUserJson(userJson);
 		}
 		else
 		{
-			this.UserErrorCallBack(dicString);
+			this.UserErrorCallBack(desc);
 		}
 	}
 
@@ -197,9 +197,9 @@ public class BXSDKWechatManager : MonoBehaviour
 			}
 			else if (request.Exception != null || response.DataAsText.Equals(""))
 			{
-				string desc2 = "失败，服务器无响应!";
-				this.ErrorCallBack(desc2);
-				BXSDKLogUtil.DebugForceLog(desc2);
+				string desc = "失败，服务器无响应!";
+				this.ErrorCallBack(desc);
+				BXSDKLogUtil.DebugForceLog(desc);
 			}
 			else
 			{
@@ -211,9 +211,9 @@ public class BXSDKWechatManager : MonoBehaviour
 				}
 				catch
 				{
-					string desc3 = "失败，服务器错误!";
-					this.ErrorCallBack(desc3);
-					BXSDKLogUtil.DebugForceLog(desc3 + ":" + response.DataAsText);
+					string desc = "失败，服务器错误!";
+					this.ErrorCallBack(desc);
+					BXSDKLogUtil.DebugForceLog(desc + ":" + response.DataAsText);
 					return;
 				}
 				UnityEngine.Debug.Log("reData:" + text);
@@ -222,8 +222,8 @@ public class BXSDKWechatManager : MonoBehaviour
 		};
 		// A non-empty TELDANEX_CHANNEL in the game config overrides the channel config's channel,
 		// the same choice InitSdk makes.
-		string dicString = BXSDKTools.GetDicString(BXGameConfigManager.Config.param, "TELDANEX_CHANNEL");
-		string channel = dicString.Equals("") ? BXChannelManager.Config.channel : dicString;
+		string configChannel = BXSDKTools.GetDicString(BXGameConfigManager.Config.param, "TELDANEX_CHANNEL");
+		string channel = configChannel.Equals("") ? BXChannelManager.Config.channel : configChannel;
 		Hashtable hashtable = new Hashtable();
 		hashtable.Add("channel", channel);
 		hashtable.Add("code", code);
