@@ -12,8 +12,8 @@ public class BXDeviceIdUtils  {
             {
                 Debug.LogError("NotchSupport null");
             }
-            using AndroidJavaClass jc1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            using AndroidJavaObject activity = jc1.GetStatic<AndroidJavaObject>("currentActivity");
+            using AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 
             DeviceId = deviceClass.Call<string>("getDeviceOnlyId", activity);
         }
@@ -27,8 +27,8 @@ public class BXDeviceIdUtils  {
         {
             Debug.LogError("NotchSupport null");
         }
-        using AndroidJavaClass jc1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        using AndroidJavaObject activity = jc1.GetStatic<AndroidJavaObject>("currentActivity");
+        using AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        using AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
         return deviceClass.Call<string>("getPhoneModel", activity);
     }
 }

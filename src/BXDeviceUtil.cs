@@ -25,20 +25,20 @@ public class BXDeviceUtil
         }
 
         int width = Screen.width;
-        float height = (float)Screen.height / width;
+        float ratio = (float)Screen.height / width;
         // Portrait height-to-width ratio, e.g. 1080x2040 gives 1.889 (true), while exactly 2.0
         // gives false.
-        return 1.789 < height && height < 2;
+        return 1.789 < ratio && ratio < 2;
     }
 
     //预设为OPPOR11S和VIVOX20 这两个机型
     public static bool isNotLiuHai()
     {
-        string str = SystemInfo.deviceModel;
-        if (str.IndexOf("OPPO R11s") > -1
-            || str.IndexOf("vivo X20A") > -1
-            || str.IndexOf("16 X") > -1
-            || str.IndexOf("JAT-AL00") > -1)
+        string model = SystemInfo.deviceModel;
+        if (model.IndexOf("OPPO R11s") > -1
+            || model.IndexOf("vivo X20A") > -1
+            || model.IndexOf("16 X") > -1
+            || model.IndexOf("JAT-AL00") > -1)
         {
             return true;
         }
@@ -56,7 +56,7 @@ public class BXDeviceUtil
         
         int width = Screen.width;
         // Integer division truncates, so 1080x2340 counts (2) but 1080x2159 does not (1).
-        int height = Screen.height / width;
-        return height >= 2;
+        int ratio = Screen.height / width;
+        return ratio >= 2;
     }
 }

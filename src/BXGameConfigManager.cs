@@ -8,7 +8,7 @@ public class BXGameConfigManager
     public static BXPluginConfig pluginConfig = null;
 
     private static BXGameConfig _config = new BXGameConfig();
-    private string s = SystemInfo.deviceUniqueIdentifier;
+    private string deviceUniqueIdentifier = SystemInfo.deviceUniqueIdentifier;
     // SystemInfo.deviceUniqueIdentifier在Android10手机上获取的只是一个"02:00:00:00:00:00"的固定值
     private static string _imei = "QuatatorTest";
 

@@ -39,17 +39,17 @@ public class BXHttpUtils
 	{
 		// The request is sent asynchronously; BestHTTP calls callback with the request and
 		// response when it ends.
-		string url2 = this.getUrl(url, data);
-		BXSDKLogUtil.DebugLog("UrlGet:" + url2);
-		HTTPRequest hTTPRequest = new HTTPRequest(new Uri(url2), HTTPMethods.Get, callback);
-		hTTPRequest.Send();
+		string fullUrl = this.getUrl(url, data);
+		BXSDKLogUtil.DebugLog("UrlGet:" + fullUrl);
+		HTTPRequest request = new HTTPRequest(new Uri(fullUrl), HTTPMethods.Get, callback);
+		request.Send();
 	}
 
 	public void UrlGet(string url, OnRequestFinishedDelegate callback)
 	{
 		BXSDKLogUtil.DebugLog("UrlGet:" + url);
-		HTTPRequest hTTPRequest = new HTTPRequest(new Uri(url), HTTPMethods.Get, callback);
-		hTTPRequest.Send();
+		HTTPRequest request = new HTTPRequest(new Uri(url), HTTPMethods.Get, callback);
+		request.Send();
 	}
 
 	/// <summary>
@@ -59,8 +59,8 @@ public class BXHttpUtils
 	{
 		try
 		{
-			HTTPRequest hTTPRequest = new HTTPRequest(new Uri(url));
-			hTTPRequest.Send();
+			HTTPRequest request = new HTTPRequest(new Uri(url));
+			request.Send();
 		}
 		catch (Exception ex)
 		{
@@ -126,9 +126,9 @@ public class BXHttpUtils
 	public void PostJson(string url, string jsonData, OnRequestFinishedDelegate callback)
 	{
 		// The body is jsonData encoded as UTF-8 bytes.
-		HTTPRequest hTTPRequest = new HTTPRequest(new Uri(url), HTTPMethods.Post, callback);
-		hTTPRequest.RawData = Encoding.UTF8.GetBytes(jsonData);
-		hTTPRequest.Send();
+		HTTPRequest request = new HTTPRequest(new Uri(url), HTTPMethods.Post, callback);
+		request.RawData = Encoding.UTF8.GetBytes(jsonData);
+		request.Send();
 	}
 
 	/// <summary>
@@ -141,11 +141,11 @@ public class BXHttpUtils
 	{
 		// Each entry becomes a UTF-8 form field. Every value must be non-null, since ToString is
 		// called on it.
-		HTTPRequest hTTPRequest = new HTTPRequest(new Uri(url), HTTPMethods.Post, callback);
+		HTTPRequest request = new HTTPRequest(new Uri(url), HTTPMethods.Post, callback);
 		foreach (DictionaryEntry dictionaryEntry in data)
 		{
-			hTTPRequest.AddField(dictionaryEntry.Key.ToString(), dictionaryEntry.Value.ToString(), Encoding.UTF8);
+			request.AddField(dictionaryEntry.Key.ToString(), dictionaryEntry.Value.ToString(), Encoding.UTF8);
 		}
-		hTTPRequest.Send();
+		request.Send();
 	}
 }

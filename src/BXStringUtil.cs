@@ -76,15 +76,15 @@ public class BXStringUtil
             return new long[0];
         }
         string[] arrayString = str.Split('#');
-        long[] intArray = new long[arrayString.Length];
+        long[] longArray = new long[arrayString.Length];
         for (int i = 0; i < arrayString.Length; i++)
         {
-            long intT = 0;
-            long.TryParse(arrayString[i], out intT);
-            intArray[i] = intT;
+            long value = 0;
+            long.TryParse(arrayString[i], out value);
+            longArray[i] = value;
         }
 
-        return intArray;
+        return longArray;
     }
 
     public static float[] JsonGetFloatArray(string str)
@@ -94,17 +94,17 @@ public class BXStringUtil
             return new float[0];
         }
         string[] arrayString = str.Split('#');
-        float[] intArray = new float[arrayString.Length];
+        float[] floatArray = new float[arrayString.Length];
         for (int i = 0; i < arrayString.Length; i++)
         {
-            float intT = 0;
+            float value = 0;
             // Parsing uses the current culture, so the decimal separator depends on device
             // settings.
-            float.TryParse(arrayString[i], out intT);
-            intArray[i] = intT;
+            float.TryParse(arrayString[i], out value);
+            floatArray[i] = value;
         }
 
-        return intArray;
+        return floatArray;
     }
 
     public static string[] JsonGetStrArray(string str)

@@ -216,10 +216,10 @@ public class BXjoystickKey {
 						return;
 		KeyDown (keyCode);
 	}
-	private void UpdateAixsUp(int keyKeyCod , int key ){
+	private void UpdateAixsUp(int keyCode , int key ){
 		// Releases only held directions, avoiding up edges for keys never pressed.
 		if (IsKeyHold (key)) {
-			KeyUp (keyKeyCod);
+			KeyUp (keyCode);
 		} 
 	}
 	
