@@ -328,18 +328,18 @@ public class BXStatisticsManage
     /// <param name="price">支付金额（元）</param>
     public void BeginPay(string payName, string price, string function = "")
     {
-        Dictionary<string, string> date = new Dictionary<string, string>();
-        date.Add("price", price);
-        date.Add("item_name", payName);
+        Dictionary<string, string> data = new Dictionary<string, string>();
+        data.Add("price", price);
+        data.Add("item_name", payName);
         // function_name is added only when it is non-empty.
         if (!function.Equals(""))
         {
-            date.Add("function_name", function);
+            data.Add("function_name", function);
         }
 
         string eventId = EVENT_PAY_START;
 
-        Event(eventId, date);
+        Event(eventId, data);
     }
 
     /// <summary>
@@ -350,13 +350,13 @@ public class BXStatisticsManage
     /// <param name="price">价钱</param>
     public void PayData(int type, string payName, string price, string order, string function = "")
     {
-        Dictionary<string, string> date = new Dictionary<string, string>();
-        date.Add("price", price);
-        date.Add("item_name", payName);
-        date.Add("order_info", order);
+        Dictionary<string, string> data = new Dictionary<string, string>();
+        data.Add("price", price);
+        data.Add("item_name", payName);
+        data.Add("order_info", order);
         if (!function.Equals(""))
         {
-            date.Add("function_name", function);
+            data.Add("function_name", function);
         }
 
         string eventId;
@@ -374,7 +374,7 @@ public class BXStatisticsManage
                 break;
         }
 
-        Event(eventId, date);
+        Event(eventId, data);
     }
 
     /// <summary>
@@ -384,12 +384,12 @@ public class BXStatisticsManage
     /// <param name="desc">描述</param>
     public void PlayAdEvent(int adId, int type, string desc)
     {
-        Dictionary<string, string> date = new Dictionary<string, string>();
+        Dictionary<string, string> data = new Dictionary<string, string>();
         // The numbers are sent as decimal strings. A null desc is sent as an empty string.
-        date.Add("type", "" + type);
-        date.Add("adId", "" + adId);
-        date.Add("desc", desc ?? "");
-        Event(EVENT_PLAY_AD_STATE, date);
+        data.Add("type", "" + type);
+        data.Add("adId", "" + adId);
+        data.Add("desc", desc ?? "");
+        Event(EVENT_PLAY_AD_STATE, data);
     }
 
     private void OnRequestFinished(BestHTTP.HTTPRequest request, BestHTTP.HTTPResponse response)
