@@ -235,8 +235,7 @@ public class BXAds : MonoBehaviour
         {
             return;
         }
-        string newParam = param;
-        BXSDKManager.NotifySdkUnified(handlerName, methodName, newParam);
+        BXSDKManager.NotifySdkUnified(handlerName, methodName, param);
     }
 
 

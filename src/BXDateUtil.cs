@@ -68,7 +68,7 @@ public class BXDateUtil
         {
             throw new ArgumentException("DateTime value may not be before the epoch", "dateTime");
         }
-        TimeSpan span = ((DateTime)dateTime).Subtract(UnixEpoch);
+        TimeSpan span = dateTime.Subtract(UnixEpoch);
         // There are 10,000 ticks per millisecond, and the division truncates, e.g. 15,000 ticks
         // gives 1 ms.
         return span.Ticks / 10000;
@@ -105,7 +105,7 @@ public class BXDateUtil
         {
             throw new ArgumentException("DateTime value may not be before the epoch", "dateTime");
         }
-        TimeSpan span = ((DateTime)dateTime).Subtract(UnixEpoch);
+        TimeSpan span = dateTime.Subtract(UnixEpoch);
         return span.Ticks / 10000;
     }
 

@@ -20,8 +20,7 @@ public class BXExcelUtil
         using (MemoryStream ms = new MemoryStream())
         {
             Serializer.Serialize(ms, cls);
-            byte[] datas = ms.ToArray();
-            return BXZipUtil.Encode(datas);
+            return BXZipUtil.Encode(ms.ToArray());
         }
     }
 

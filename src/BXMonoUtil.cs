@@ -39,9 +39,8 @@ public static class BXMonoUtil
     public static void GizmosDrawLine(Vector3 left, Vector3 right, Vector3 topleft, Vector3 topright,float width, Color color)
     {
         Gizmos.color = color;
-        float widthTemp = width;
         // Widths up to 0.03 draw plain lines; wider ones draw boxes of that thickness.
-        if (widthTemp <= 0.03)
+        if (width <= 0.03)
         {
             Gizmos.DrawLine(left, right);
             Gizmos.DrawLine(left, topleft);
@@ -53,16 +52,16 @@ public static class BXMonoUtil
 
         //left -> right
         float dis = Vector3.Distance(left, right);
-        Gizmos.DrawCube(new Vector3(left.x + dis / 2, left.y - widthTemp / 2, left.z), new Vector3(dis, widthTemp, widthTemp));
+        Gizmos.DrawCube(new Vector3(left.x + dis / 2, left.y - width / 2, left.z), new Vector3(dis, width, width));
 
         dis = Vector3.Distance(left, topleft);
-        Gizmos.DrawCube(new Vector3(left.x - widthTemp / 2, left.y + dis/2, left.z), new Vector3(widthTemp, dis, widthTemp));
+        Gizmos.DrawCube(new Vector3(left.x - width / 2, left.y + dis/2, left.z), new Vector3(width, dis, width));
 
         dis = Vector3.Distance(right, topright);
-        Gizmos.DrawCube(new Vector3(right.x + widthTemp / 2, right.y + dis / 2, right.z), new Vector3(widthTemp, dis, widthTemp));
+        Gizmos.DrawCube(new Vector3(right.x + width / 2, right.y + dis / 2, right.z), new Vector3(width, dis, width));
 
         dis = Vector3.Distance(topleft, topright);
-        Gizmos.DrawCube(new Vector3(topleft.x + dis / 2, topleft.y - widthTemp / 2, topleft.z), new Vector3(dis, widthTemp, widthTemp));
+        Gizmos.DrawCube(new Vector3(topleft.x + dis / 2, topleft.y - width / 2, topleft.z), new Vector3(dis, width, width));
     }
 
     public static void IgnoreLayerCollision(string layerName1, string layerName2, bool isIgnore)
@@ -130,7 +129,6 @@ public static class BXMonoUtil
         // Iterate over the copy while removing from the original list.
         T[] Ts = new T[list.Count];
         list.CopyTo(Ts, 0);
-        List<T> mlist = new List<T>(Ts);
-        return mlist;
+        return new List<T>(Ts);
     }
 }

@@ -237,8 +237,7 @@ public class BXSDKAccountManager : MonoBehaviour
             return null;
         try
         {
-            BXSDKAccountCacheInfo result = JsonMapper.ToObject<BXSDKAccountCacheInfo>(info);
-            return result;
+            return JsonMapper.ToObject<BXSDKAccountCacheInfo>(info);
         }
         catch (System.Exception e)
         {

@@ -162,7 +162,6 @@ public class BXSDKUserManager : MonoBehaviour
         _temp.version = version;
         _temp.callback = callback;
 
-        string imei = BXGameConfigManager.Imei;
         if (BXChannelManager.Config.sdkLogin)
         {
             LoginSDK(callback);

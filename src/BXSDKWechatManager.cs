@@ -172,7 +172,6 @@ public class BXSDKWechatManager : MonoBehaviour
 		this._state = BXSDKState.login;
 		this._temp.version = version;
 		this._temp.callback = callback;
-		string imei = BXGameConfigManager.Imei;
 		this.LoginSDK(callback);
 	}
 
@@ -203,7 +202,6 @@ public class BXSDKWechatManager : MonoBehaviour
 			}
 			else
 			{
-				string text = "";
 				WxParameterResponse resp;
 				try
 				{
@@ -216,7 +214,7 @@ public class BXSDKWechatManager : MonoBehaviour
 					BXSDKLogUtil.DebugForceLog(desc + ":" + response.DataAsText);
 					return;
 				}
-				UnityEngine.Debug.Log("reData:" + text);
+				UnityEngine.Debug.Log("reData:");
 				this.FinishCallBack(resp);
 			}
 		};

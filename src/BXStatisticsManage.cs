@@ -337,9 +337,7 @@ public class BXStatisticsManage
             data.Add("function_name", function);
         }
 
-        string eventId = EVENT_PAY_START;
-
-        Event(eventId, data);
+        Event(EVENT_PAY_START, data);
     }
 
     /// <summary>

@@ -113,8 +113,7 @@ public class BXStringUtil
         {
             return new string[0];
         }
-        string[] arrayString = str.Split('#');
-        return arrayString;
+        return str.Split('#');
     }
 
 
@@ -130,7 +129,6 @@ public class BXStringUtil
 
     public static string CreateGUID()
     {
-        Guid guid = Guid.NewGuid();
         return Guid.NewGuid().ToString();
     }
 

@@ -17,8 +17,7 @@ public class BXZipUtil
         // Close writes the gzip trailer into mStream, and ToArray still works on a closed
         // MemoryStream.
         zipStream.Close();
-        byte[] nDatas = mStream.ToArray();
-        return nDatas;
+        return mStream.ToArray();
     }
 
     /// <summary>
