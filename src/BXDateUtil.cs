@@ -71,7 +71,7 @@ public class BXDateUtil
         TimeSpan span = dateTime.Subtract(UnixEpoch);
         // There are 10,000 ticks per millisecond, and the division truncates, e.g. 15,000 ticks
         // gives 1 ms.
-        return span.Ticks / 10000;
+        return span.Ticks / TimeSpan.TicksPerMillisecond;
     }
 
     /// <summary>
@@ -82,7 +82,7 @@ public class BXDateUtil
     public static DateTime UnixMsToDateTime(long unixMs)
     {
         // Inverse of DateTimeToUnixMs to the millisecond; the result has Kind Unspecified.
-        return (new DateTime((unixMs * 10000) + UnixEpoch.Ticks));
+        return (new DateTime((unixMs * TimeSpan.TicksPerMillisecond) + UnixEpoch.Ticks));
     }
 
     /// <summary>
@@ -106,7 +106,7 @@ public class BXDateUtil
             throw new ArgumentException("DateTime value may not be before the epoch", "dateTime");
         }
         TimeSpan span = dateTime.Subtract(UnixEpoch);
-        return span.Ticks / 10000;
+        return span.Ticks / TimeSpan.TicksPerMillisecond;
     }
 
     /// <summary>
@@ -116,7 +116,7 @@ public class BXDateUtil
     /// <returns></returns>
     public static DateTime MsToDateTime(long Ms)
     {
-        return (new DateTime((Ms * 10000) + UnixEpoch.Ticks));
+        return (new DateTime((Ms * TimeSpan.TicksPerMillisecond) + UnixEpoch.Ticks));
     }
 
     /// <summary>
@@ -139,7 +139,7 @@ public class BXDateUtil
     {
         DateTime desDate = new DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
         // Unlike MsToDateTime, the input is read as UTC and then shifted to local time.
-        return desDate.Add(new TimeSpan(time * 10000)).ToLocalTime();//得到本地时间  
+        return desDate.Add(new TimeSpan(time * TimeSpan.TicksPerMillisecond)).ToLocalTime();//得到本地时间  
     }
 
     public static string ToDayAppraise = "todayappraise";

@@ -13,8 +13,8 @@ public static class BXDebugUtil
     {
         // waitTime is a DateTime.Now.Ticks value. Dividing by 10,000 turns ticks into
         // milliseconds, so the limit is 10,000 ms.
-        Debug.Log(log + "-等待执行毫秒:" + (System.DateTime.Now.Ticks - waitTime) / 10000);
-        if ((System.DateTime.Now.Ticks - waitTime) / 10000 > 10000)//10秒则抛出异常
+        Debug.Log(log + "-等待执行毫秒:" + (System.DateTime.Now.Ticks - waitTime) / System.TimeSpan.TicksPerMillisecond);
+        if ((System.DateTime.Now.Ticks - waitTime) / System.TimeSpan.TicksPerMillisecond > 10000)//10秒则抛出异常
         {
             Debug.LogError(log + "-超过10秒");
             return true;
@@ -39,7 +39,7 @@ public static class BXDebugUtil
         {
             return;
         }
-        Debug.Log(debugStr + "时间:" + (System.DateTime.Now.Ticks - cacheTime[debugId]) / 10000 + "毫秒");
+        Debug.Log(debugStr + "时间:" + (System.DateTime.Now.Ticks - cacheTime[debugId]) / System.TimeSpan.TicksPerMillisecond + "毫秒");
         // Restarts the slot, so repeated calls report the time since the previous one.
         cacheTime[debugId] = System.DateTime.Now.Ticks;
     }

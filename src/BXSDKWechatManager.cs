@@ -148,7 +148,7 @@ public class BXSDKWechatManager : MonoBehaviour
 		}
 		// Ticks are 100 ns, so dividing by 10000 gives milliseconds. For example, 160,000,000
 		// ticks is 16000 ms, past the 15000 ms limit.
-		if (this._isStartWaitSdkReturn && this._temp.callback != null && (DateTime.Now.Ticks - this._pauseTime) / 10000L > 15000L)
+		if (this._isStartWaitSdkReturn && this._temp.callback != null && (DateTime.Now.Ticks - this._pauseTime) / TimeSpan.TicksPerMillisecond > 15000L)
 		{
 			this._isStartWaitSdkReturn = false;
 			this.UserErrorCallBack("等待超时!");
