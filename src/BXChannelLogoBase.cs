@@ -77,8 +77,8 @@ public class BXChannelLogoBase : MonoBehaviour
     }
     public bool IsHandEnter()
     {
-        return Input.GetKeyUp(KeyCode.Return) || BXJoystick.GetButtonDown((int)BXJoystick.JoyStick.BE_IN, 0) 
-         || BXJoystick.GetButtonDown((int)BXJoystick.JoyStick.BE_IN, 1) || BXJoystick.GetButtonDown((int)BXJoystick.JoyStick.BE_A, 0) || BXJoystick.GetButtonDown((int)BXJoystick.JoyStick.BE_A, 1);
+        return Input.GetKeyUp(KeyCode.Return) || BXJoystick.GetButtonDown((int)BXJoystick.JoyStick.BE_IN, BXJoystick.PLAYER_1) 
+         || BXJoystick.GetButtonDown((int)BXJoystick.JoyStick.BE_IN, BXJoystick.PLAYER_2) || BXJoystick.GetButtonDown((int)BXJoystick.JoyStick.BE_A, BXJoystick.PLAYER_1) || BXJoystick.GetButtonDown((int)BXJoystick.JoyStick.BE_A, BXJoystick.PLAYER_2);
     }
     void InGame()
     {
