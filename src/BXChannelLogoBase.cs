@@ -215,12 +215,12 @@ public class BXChannelLogoBase : MonoBehaviour
         string filePath = string.Format(BXSDKConst.LOCAL_STREAMING_PATH_ROOT + "{0}/{1}.inf", gamePath, "bxlogo");
 
         {
-            WWW effectwww = new WWW(filePath);
-            yield return effectwww;
+            WWW www = new WWW(filePath);
+            yield return www;
             // 解析配置文件数据
             try
             {
-                BXChannelLogoInfo info = JsonMapper.ToObject<BXChannelLogoInfo>(BXSDKTools.DecodeClientECB(effectwww.text));
+                BXChannelLogoInfo info = JsonMapper.ToObject<BXChannelLogoInfo>(BXSDKTools.DecodeClientECB(www.text));
                 _info = info;
             }
             catch (System.Exception ex)
@@ -228,7 +228,7 @@ public class BXChannelLogoBase : MonoBehaviour
                 Debug.LogError(ex.ToString());
             }
 
-            effectwww.Dispose();
+            www.Dispose();
         }
     }
     public static GameObject CreateSprite(string resName, int pixel)

@@ -179,11 +179,11 @@ public class BXSDKManager : MonoBehaviour
 	{
 		string sdkConfigPath = BXSDKManager.CONFIG_PATH;
 		string configUrl = string.Format(BXSDKConst.LOCAL_STREAMING_PATH_ROOT + "{0}/{1}.data", sdkConfigPath, "bxsdkplugin");
-		WWW effectwww = new WWW(configUrl);
-		yield return effectwww;
+		WWW www = new WWW(configUrl);
+		yield return www;
 		try
 		{
-			BXPluginConfig config = JsonMapper.ToObject<BXPluginConfig>(BXSDKTools.DecodeClientECB(effectwww.text));
+			BXPluginConfig config = JsonMapper.ToObject<BXPluginConfig>(BXSDKTools.DecodeClientECB(www.text));
 			config.Init();
 			BXGameConfigManager.pluginConfig = config;
 		}
@@ -191,7 +191,7 @@ public class BXSDKManager : MonoBehaviour
 		{
 			UnityEngine.Debug.LogError(ex.ToString());
 		}
-		effectwww.Dispose();
+		www.Dispose();
 		yield break;
 	}
 
@@ -203,11 +203,11 @@ public class BXSDKManager : MonoBehaviour
 	{
 		string sdkConfigPath = BXSDKManager.CONFIG_PATH;
 		string configUrl = string.Format(BXSDKConst.LOCAL_STREAMING_PATH_ROOT + "{0}/{1}.inf", sdkConfigPath, "bxgameconfig");
-		WWW effectwww = new WWW(configUrl);
-		yield return effectwww;
+		WWW www = new WWW(configUrl);
+		yield return www;
 		try
 		{
-			BXGameConfig config = JsonMapper.ToObject<BXGameConfig>(BXSDKTools.DecodeClientECB(effectwww.text));
+			BXGameConfig config = JsonMapper.ToObject<BXGameConfig>(BXSDKTools.DecodeClientECB(www.text));
 			BXGameConfigManager.Config = config;
 			BXSDKLogUtil.debug = config.debug;
 			BXSDKManager.isSkipJKGZ = BXSDKTools.GetDicString(BXGameConfigManager.Config.param, "SKIP_JKGZ").Equals("true");
@@ -217,7 +217,7 @@ public class BXSDKManager : MonoBehaviour
 		{
 			UnityEngine.Debug.LogError(ex.ToString());
 		}
-		effectwww.Dispose();
+		www.Dispose();
 		yield break;
 	}
 
@@ -225,18 +225,18 @@ public class BXSDKManager : MonoBehaviour
 	{
 		string sdkConfigPath = BXSDKManager.CONFIG_PATH;
 		string configUrl = string.Format(BXSDKConst.LOCAL_STREAMING_PATH_ROOT + "{0}/{1}.data", sdkConfigPath, "bxapcfg");
-		WWW effectwww = new WWW(configUrl);
-		yield return effectwww;
+		WWW www = new WWW(configUrl);
+		yield return www;
 		try
 		{
-			BXGamePayConfig config = JsonMapper.ToObject<BXGamePayConfig>(BXSDKTools.DecodeClientECB(effectwww.text));
+			BXGamePayConfig config = JsonMapper.ToObject<BXGamePayConfig>(BXSDKTools.DecodeClientECB(www.text));
 			BXSDKPayManager.Instance.PayConfig.Config = config;
 		}
 		catch (Exception ex)
 		{
 			UnityEngine.Debug.LogError(ex.ToString());
 		}
-		effectwww.Dispose();
+		www.Dispose();
 		yield break;
 	}
 
@@ -244,17 +244,17 @@ public class BXSDKManager : MonoBehaviour
 	{
 		string sdkConfigPath = BXSDKManager.CONFIG_PATH;
 		string configUrl = string.Format(BXSDKConst.LOCAL_STREAMING_PATH_ROOT + "{0}/{1}.inf", sdkConfigPath, "baxachannelinf");
-		WWW effectwww = new WWW(configUrl);
-		yield return effectwww;
+		WWW www = new WWW(configUrl);
+		yield return www;
 		try
 		{
-			BXChannelManager.Config = JsonMapper.ToObject<ChannelConfig>(BXSDKTools.DecodeClientECB(effectwww.text));
+			BXChannelManager.Config = JsonMapper.ToObject<ChannelConfig>(BXSDKTools.DecodeClientECB(www.text));
 		}
 		catch (Exception ex)
 		{
 			UnityEngine.Debug.LogError(ex.ToString());
 		}
-		effectwww.Dispose();
+		www.Dispose();
 		yield break;
 	}
 
