@@ -117,35 +117,35 @@ public class BXSDKManager : MonoBehaviour
 
 	private void AddBXNotify()
 	{
-		GameObject gameObject = new GameObject("Notify_Sdk");
+		GameObject gameObject = new GameObject(NOTIFY_SDK);
 		gameObject.transform.parent = this._thisTransform;
 		gameObject.AddComponent<BXSDKNotifyManager>();
 	}
 
 	private void AddBXJoystick()
 	{
-		GameObject gameObject = new GameObject("Notify_Joystick");
+		GameObject gameObject = new GameObject(NOTIFY_JOYSTICK);
 		gameObject.transform.parent = this._thisTransform;
 		gameObject.AddComponent<BXNotifyJoystick>();
 	}
 
 	private void AddPayManager()
 	{
-		GameObject gameObject = new GameObject("sdkPayManager");
+		GameObject gameObject = new GameObject(SDK_PAY_MANAGER);
 		gameObject.transform.parent = this._thisTransform;
 		gameObject.AddComponent<BXSDKPayManager>();
 	}
 
 	private void AddUserManager()
 	{
-		GameObject gameObject = new GameObject("sdkUserManager");
+		GameObject gameObject = new GameObject(SDK_USER_MANAGER);
 		gameObject.transform.parent = this._thisTransform;
 		gameObject.AddComponent<BXSDKUserManager>();
 	}
 
 	private void AddAccountManager()
 	{
-		GameObject gameObject = new GameObject("sdkUserManager");
+		GameObject gameObject = new GameObject(SDK_USER_MANAGER);
 		gameObject.transform.parent = this._thisTransform;
 		gameObject.AddComponent<BXSDKAccountManager>();
 	}
@@ -156,7 +156,7 @@ public class BXSDKManager : MonoBehaviour
 	/// </summary>
 	private void AddExpandManager()
 	{
-		GameObject gameObject = new GameObject("sdkExpandManager");
+		GameObject gameObject = new GameObject(SDK_EXPAND_MANAGER);
 		gameObject.transform.parent = this._thisTransform;
 		gameObject.AddComponent<BXSDKGiftManager>();
 		gameObject.AddComponent<BXPhonePhotoManager>();
