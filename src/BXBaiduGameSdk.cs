@@ -22,13 +22,13 @@ public class BXBaiduGameSdk{
 			return;
 		}
 
-		BXStatisticsInitParams _Params = new BXStatisticsInitParams();
-		_Params.appkey = appkey;
-		_Params.channel = channel;
+		BXStatisticsInitParams initParams = new BXStatisticsInitParams();
+		initParams.appkey = appkey;
+		initParams.channel = channel;
 
-		string sJosnParams = JsonMapper.ToJson(_Params);
+		string param = JsonMapper.ToJson(initParams);
 
-		BXSDKManager.NotifySdkUnified(PLUGIN_NAME, "Init",sJosnParams);
+		BXSDKManager.NotifySdkUnified(PLUGIN_NAME, "Init",param);
 	}
 
     public static void Event(string eventId, Dictionary<string, string> data)
@@ -37,12 +37,12 @@ public class BXBaiduGameSdk{
 			return;
 		}
 		
-		BXStatisticsEventParam _param = new BXStatisticsEventParam();
-		_param.eventID = eventId;
-		_param.param = data;
+		BXStatisticsEventParam eventParam = new BXStatisticsEventParam();
+		eventParam.eventID = eventId;
+		eventParam.param = data;
 		
-		string sJosnParams = JsonMapper.ToJson(_param);
+		string param = JsonMapper.ToJson(eventParam);
 		
-		BXSDKManager.NotifySdkUnified(PLUGIN_NAME, "Event", sJosnParams);
+		BXSDKManager.NotifySdkUnified(PLUGIN_NAME, "Event", param);
     }
 }
