@@ -41,15 +41,15 @@ public class ChatGroupHelper {
 		}
 		switch (chat.type) {
 		case ChatType.Text:
-			ChatMessageText tmpText = chat.msg as ChatMessageText;
-			msg = name + StringUtil.WrapGrey(ChatMsgHelper.GetChatTextTitle(tmpText));
+			ChatMessageText textMsg = chat.msg as ChatMessageText;
+			msg = name + StringUtil.WrapGrey(ChatMsgHelper.GetChatTextTitle(textMsg));
 			break;
 		case ChatType.Image:
 			msg = name + StringUtil.WrapGreyImage();
 			break;
 		case ChatType.Emoji:
-			var tmpEmoji = chat.msg as ChatMessageEmoji;
-			string emoji = ChatMsgHelper.EmojiPoName(tmpEmoji.id);
+			var emojiMsg = chat.msg as ChatMessageEmoji;
+			string emoji = ChatMsgHelper.EmojiPoName(emojiMsg.id);
 			msg = name + StringUtil.WrapGrey(emoji);
 			break;
 		case ChatType.Hongbao:
@@ -60,8 +60,8 @@ public class ChatGroupHelper {
 			}
 			break;
 		case ChatType.Link:
-			ChatMessageLink tmpURL = chat.msg as ChatMessageLink;
-			msg = name + StringUtil.WrapGrey(tmpURL.title);
+			ChatMessageLink linkMsg = chat.msg as ChatMessageLink;
+			msg = name + StringUtil.WrapGrey(linkMsg.title);
 			break;
 		case ChatType.System:
 			msg = StringUtil.WrapGrey(ChatMsgHelper.ChatSystemGetType(chat.msg as ChatMessageSystem));

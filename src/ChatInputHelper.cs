@@ -100,28 +100,28 @@ public class ChatInputHelper {
 		}
 		var group = ChatManager.Instance().CurrentDetails;
 		var chat = group.chats[index];
-		ChatMessageHongbao tmp = chat.msg as ChatMessageHongbao;
-		if (!tmp.getted) {
+		ChatMessageHongbao hongbao = chat.msg as ChatMessageHongbao;
+		if (!hongbao.getted) {
 			if (group.type == GroupType.Chat) {
 				// Only the latest envelope in the main chat can be opened, so older ones stay
 				// unclaimed.
 				if (index == ChatGroupHelper.LatestIndex(group)) {
 					UIUtils.OpenRedpacket(RedPackManager.GameRedPacket.family, () => {
 						AudioManager.PlaySound(SoundId.chat_zxhb_sound);
-						tmp.getted = true;
+						hongbao.getted = true;
 						ChatSaveHelper.Main_SetGetted();
 					}, () => { }, chat.user);
 				}
 			} else if (group.type == GroupType.Family) {
 				UIUtils.OpenRedpacket(RedPackManager.GameRedPacket.kinGroup, () => {
 					AudioManager.PlaySound(SoundId.chat_qhb_sound);
-					tmp.getted = true;
+					hongbao.getted = true;
 					ChatSaveHelper.Family_SetGetted(index);
 				}, () => { }, chat.user);
 			} else if (group.type == GroupType.World) {
 				UIUtils.OpenRedpacket(RedPackManager.GameRedPacket.world, () => {
 					AudioManager.PlaySound(SoundId.chat_qhb_sound);
-					tmp.getted = true;
+					hongbao.getted = true;
 					ChatSaveHelper.World_SetGetted(index);
 				}, () => { }, chat.user);
 			}
@@ -133,25 +133,25 @@ public class ChatInputHelper {
 		}
 		var group = ChatManager.Instance().CurrentDetails;
 		var chat = group.chats[index];
-		ChatMessageLink tmp = chat.msg as ChatMessageLink;
-		if (!tmp.getted && group.type == GroupType.Chat && index == ChatGroupHelper.LatestIndex(group)) {
+		ChatMessageLink link = chat.msg as ChatMessageLink;
+		if (!link.getted && group.type == GroupType.Chat && index == ChatGroupHelper.LatestIndex(group)) {
 			ChatSaveHelper.Main_LevelEnter();
 		}
 	}
 	public static void ClickSystem(int index,bool treble = false) {
 		var group = ChatManager.Instance().CurrentDetails;
 		var chat = group.chats[index];
-		ChatMessageSystem tmp = chat.msg as ChatMessageSystem;
-		if (!tmp.getted && group.type == GroupType.System) {
+		ChatMessageSystem notice = chat.msg as ChatMessageSystem;
+		if (!notice.getted && group.type == GroupType.System) {
 			// The tripled reward is marked claimed only after the video callback; leaving early
 			// keeps the notice unclaimed.
 			if (treble) {
 				UIUtils.OpenRewardVideo(Statistics.Video_Point_Name.online_triple, () => {
-					tmp.getted = true;
+					notice.getted = true;
 					ChatSaveHelper.System_UpdateGetted(index);
 				}, ()=> { });
 			}else{
-				tmp.getted = true;
+				notice.getted = true;
 				ChatSaveHelper.System_UpdateGetted(index);
 			}
 

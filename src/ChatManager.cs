@@ -95,11 +95,11 @@ public class ChatManager : SingleBase<ChatManager> {
 		if (CurrentGroup != GroupType.Chat) {
 			return false;
 		}
-		FUIWindowBase tmpWindow = SingleBase<FUIPopupManager>.Instance().GetTopControlWindow();
-		if (tmpWindow == null) {
+		FUIWindowBase topWindow = SingleBase<FUIPopupManager>.Instance().GetTopControlWindow();
+		if (topWindow == null) {
 			return false;
 		}
-		if (tmpWindow.Id!=FUIWindowId.ChatUI) {
+		if (topWindow.Id!=FUIWindowId.ChatUI) {
 			return false;
 		}
 

@@ -21,23 +21,23 @@ namespace Chat
 
 		public const string URL = "ui://sevmwa33t7xjs";
 
-		public void SetMsg(ChatGroupDetails msg)
+		public void SetMsg(ChatGroupDetails group)
 		{
-			m_head.SetHeads(msg.heads);
+			m_head.SetHeads(group.heads);
 
 			// Badge is hidden for zero or negative counts; its title is only updated when shown,
 			// so a hidden badge keeps old text.
-			int count = ChatGroupHelper.Red( msg );
+			int count = ChatGroupHelper.Red( group );
 			m_red.visible = count > 0;
 			if( count > 0 )
 			{
 				m_red.title = count.ToString();
 			}
 
-			m_group.text = ChatGroupHelper.ShortTitle( msg );
+			m_group.text = ChatGroupHelper.ShortTitle( group );
 			// Sign 0 means no icon: the transition plays instead, and the loader url is left as it
 			// was.
-			if( msg.sign == 0 )
+			if( group.sign == 0 )
 			{
 				t_noSign.Play();
 			}
@@ -45,17 +45,17 @@ namespace Chat
 			{
 				// Icon name is built from the sign number, e.g. sign 3 gives "Group_sign03";
 				// values of 10 or more give "Group_sign010".
-				m_type.url = ChatMsgHelper.URL( "Group_sign0" + ( int )msg.sign );
+				m_type.url = ChatMsgHelper.URL( "Group_sign0" + ( int )group.sign );
 			}
 
 			m_counting.text = "";
-			m_desc.text = ChatGroupHelper.LatestMessage( msg );
-			m_time.text = ChatGroupHelper.LatestTime( msg );
+			m_desc.text = ChatGroupHelper.LatestMessage( group );
+			m_time.text = ChatGroupHelper.LatestTime( group );
 
 			// Set rather than Add replaces any earlier handler, so reusing the row for another
 			// group does not stack clicks.
 			onClick.Set( () => {
-				FUIPopupManager.Show( FUIWindowId.ChatUI , msg.type );
+				FUIPopupManager.Show( FUIWindowId.ChatUI , group.type );
 			} );
 		}
 		
