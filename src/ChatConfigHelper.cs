@@ -60,13 +60,13 @@ public class ChatConfigHelper {
 	/// <summary>
 	/// Fisher-Yates shuffle; Unity's int Range excludes the max, so r falls in [i, n-1].
 	/// </summary>
-	static void Shuffle<T>(List<T> array) {
-		int n = array.Count;
+	static void Shuffle<T>(List<T> list) {
+		int n = list.Count;
 		for (int i = 0; i < n; i++) {
 			int r = i + UnityEngine.Random.Range(0, n - i);
-			T t = array[r];
-			array[r] = array[i];
-			array[i] = t;
+			T t = list[r];
+			list[r] = list[i];
+			list[i] = t;
 		}
 	}
 
@@ -167,16 +167,16 @@ public class ChatConfigHelper {
 	/// </summary>
 	static void LoopInit() {
 		// Assumes message ids run from 1 to the row count with no gaps.
-		int configCount = PropertyManager.GetDic<ChatMsgPO>().Count;
+		int msgCount = PropertyManager.GetDic<ChatMsgPO>().Count;
 		Family_Hongbao_List.Clear();
 		Family_Text_List.Clear();
-		Main_Left = configCount;
+		Main_Left = msgCount;
 		Main_Right = 1;
-		int leftText = configCount;
+		int leftText = msgCount;
 		int rightText = 1;
-		int leftHongbao = configCount;
+		int leftHongbao = msgCount;
 		int rightHongbao = 1;
-		for (int i = 1; i <= configCount; i++) {
+		for (int i = 1; i <= msgCount; i++) {
 			var po = PropertyManager.GetValue<ChatMsgPO>(i);
 			if (po.group == 5) {
 				switch (po.user) {
@@ -283,11 +283,11 @@ public class ChatConfigHelper {
 			sums = sums + seeds[i];
 		}
 		int current = UnityEngine.Random.Range(0, sums);
-		int temp = 0;
+		int bound = 0;
 		for (int i = 0; i < seeds.Length; i++) {
-			temp = temp + seeds[i];
+			bound = bound + seeds[i];
 
-			if (current < temp) {
+			if (current < bound) {
 				return i;
 			}
 		}
