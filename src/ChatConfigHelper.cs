@@ -193,9 +193,9 @@ public class ChatConfigHelper {
 			} else if (po.group == 4) {
 				switch (po.user) {
 				case 0:
-					if (po.type == 4) {
+					if (po.type == (int)ChatType.Hongbao) {
 						Family_Hongbao_List.Add(po.id);
-					} else if (po.type == 1) {
+					} else if (po.type == (int)ChatType.Text) {
 						Family_Text_List.Add(po.id);
 					}
 					break;
@@ -207,14 +207,14 @@ public class ChatConfigHelper {
 					break;
 				}
 			} else if (po.group == 2) {
-				if (po.type == 4) {
+				if (po.type == (int)ChatType.Hongbao) {
 					if (po.id < leftHongbao) {
 						leftHongbao = po.id;
 					}
 					if (po.id > rightHongbao) {
 						rightHongbao = po.id;
 					}
-				} else if (po.type == 1) {
+				} else if (po.type == (int)ChatType.Text) {
 					if (po.id < leftText) {
 						leftText = po.id;
 					}

@@ -25,7 +25,7 @@ public class ChatManager : SingleBase<ChatManager> {
 	/// the enum value.
 	/// </summary>
 	public void Init() {
-		for (int i = 0; i < 5; i++) {
+		for (int i = 0; i < (int)GroupType.Count; i++) {
 			m_Groups.Add(new ChatGroupDetails(ChatMsgHelper.GroupPoAt(i)));
 		}
 		// Config must load before the main sender starts, since the sender reads Main_Right and

@@ -37,7 +37,7 @@ namespace Chat
 			m_group.text = ChatGroupHelper.ShortTitle( group );
 			// Sign 0 means no icon: the transition plays instead, and the loader url is left as it
 			// was.
-			if( group.sign == 0 )
+			if( group.sign == GroupSign.None )
 			{
 				t_noSign.Play();
 			}
