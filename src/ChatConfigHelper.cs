@@ -269,8 +269,7 @@ public class ChatConfigHelper {
 		ChatType[] types = { ChatType.Text, ChatType.Hongbao };
 		int[] seeds = { World_Send_Weight_Msg, World_Send_Weight_Hongbao };
 
-		int orginIndex = RandomWidget(seeds);
-		return types[orginIndex];
+		return types[RandomWidget(seeds)];
 	}
 
 	/// <summary>

@@ -354,7 +354,7 @@ public class ChatMsgHelper {
 
         string gold = ChatSystemGetGold(msg, true);
         // "G" in the subtitle is replaced by the gold for the next step, not the current one.
-        return time.Replace("G", "" + gold);
+        return time.Replace("G", gold);
     }
 
     public static string ChatSystemCenter(ChatMessageSystem msg) {
