@@ -98,13 +98,13 @@ public class MelbeTroService
         };
         var json = JsonMapper.ToJson(requestData);
         var requestJson = new JsonData {["method"] = methodId, ["params"] = JsonMapper.ToObject(json)};
-        var requestData2 = JsonMapper.ToJson(requestJson);
-        BXSDKLogUtil.DebugLog("request:"+requestData2);
-        var request3 = AesEncrypt(requestData2, key, offset);
-        var key2 = AesEncrypt(BXMD5Util.GetMD5(request3 + md5Key, false), key, offset);
+        var requestText = JsonMapper.ToJson(requestJson);
+        BXSDKLogUtil.DebugLog("request:"+requestText);
+        var content = AesEncrypt(requestText, key, offset);
+        var sign = AesEncrypt(BXMD5Util.GetMD5(content + md5Key, false), key, offset);
         var data = new Hashtable();
-        data.Add("content", request3);
-        data.Add("sign", key2);
+        data.Add("content", content);
+        data.Add("sign", sign);
         BXHttpUtils.getInstance().UrlGet(servicePath,
             data, threadRequest);
     }
@@ -195,11 +195,11 @@ public class MelbeTroService
         };
         var json = JsonMapper.ToJson(requestData);
         BXSDKLogUtil.DebugLog("request:"+json);
-        var request3 = BXBase64Util.Base64Encode(json);
-        var key2 = BXMD5Util.GetMD5(request3 + md5Key, false);
+        var content = BXBase64Util.Base64Encode(json);
+        var sign = BXMD5Util.GetMD5(content + md5Key, false);
         var data = new Hashtable();
-        data.Add("content", request3);
-        data.Add("sign", key2);
+        data.Add("content", content);
+        data.Add("sign", sign);
         BXHttpUtils.getInstance().UrlGet(servicePath,
             data, threadRequest);
     }
@@ -269,13 +269,13 @@ public class MelbeTroService
         };
         var json = JsonMapper.ToJson(requestData);
         var requestJson = new JsonData {["method"] = methodId, ["params"] = JsonMapper.ToObject(json)};
-        var requestData2 = JsonMapper.ToJson(requestJson);
-        BXSDKLogUtil.DebugLog("request:"+requestData2);
-        var request3 = AesEncrypt(requestData2, key, offset);
-        var key2 = AesEncrypt(BXMD5Util.GetMD5(request3 + md5Key, false), key, offset);
+        var requestText = JsonMapper.ToJson(requestJson);
+        BXSDKLogUtil.DebugLog("request:"+requestText);
+        var content = AesEncrypt(requestText, key, offset);
+        var sign = AesEncrypt(BXMD5Util.GetMD5(content + md5Key, false), key, offset);
         var data = new Hashtable();
-        data.Add("content", request3);
-        data.Add("sign", key2);
+        data.Add("content", content);
+        data.Add("sign", sign);
         BXHttpUtils.getInstance().UrlGet(servicePath,
             data, threadRequest);
     }
@@ -371,13 +371,13 @@ public class MelbeTroService
         };
         var json = JsonMapper.ToJson(requestData);
         var requestJson = new JsonData {["method"] = methodId, ["params"] = JsonMapper.ToObject(json)};
-        var requestData2 = JsonMapper.ToJson(requestJson);
-        BXSDKLogUtil.DebugLog("request:"+requestData2);
-        var request3 = AesEncrypt(requestData2, key, offset);
-        var key2 = AesEncrypt(BXMD5Util.GetMD5(request3 + md5Key, false), key, offset);
+        var requestText = JsonMapper.ToJson(requestJson);
+        BXSDKLogUtil.DebugLog("request:"+requestText);
+        var content = AesEncrypt(requestText, key, offset);
+        var sign = AesEncrypt(BXMD5Util.GetMD5(content + md5Key, false), key, offset);
         var data = new Hashtable();
-        data.Add("content", request3);
-        data.Add("sign", key2);
+        data.Add("content", content);
+        data.Add("sign", sign);
         BXHttpUtils.getInstance().UrlGet(servicePath,
             data, threadRequest);
     }
@@ -447,11 +447,11 @@ public class MelbeTroService
         var json = JsonMapper.ToJson(requestData);
         BXSDKLogUtil.DebugLog("request:" + json);
 
-        var request3 = BXBase64Util.Base64Encode(json);
-        var key2 = BXMD5Util.GetMD5(request3 + md5Key, false);
+        var content = BXBase64Util.Base64Encode(json);
+        var sign = BXMD5Util.GetMD5(content + md5Key, false);
         var data = new Hashtable();
-        data.Add("content", request3);
-        data.Add("sign", key2);
+        data.Add("content", content);
+        data.Add("sign", sign);
         BXHttpUtils.getInstance().UrlGet(servicePath,
             data, threadRequest);
     }
