@@ -516,15 +516,15 @@ public class TeldanexRedPacketManager : MonoBehaviour {
     #endregion 应用SDK中 静态方法
 
     /// <summary>
-    /// Unity passes true when the app is paused; the parameter name does not match that meaning.
+    /// Unity passes true when the app is paused and false when it resumes.
     /// </summary>
-    private void OnApplicationPause(bool focus)
+    private void OnApplicationPause(bool pauseStatus)
     {
         if (_state != BXSDKState.login)
         {
             return;
         }
-        if (!focus)
+        if (!pauseStatus)
         {
             // The time of the return is recorded only while a WeChat login is in progress, so
             // returning from the auth screen starts the 15-second timeout checked in Update.
