@@ -94,9 +94,8 @@ public class RedPackManager : SingleBase<RedPackManager>
             TeldanexRedPacketManager.Instance.User.clockin != null &&
             TeldanexRedPacketManager.Instance.User.clockin.bank != null)
         {
-            // Uses the service time, so this is today's entry, despite the local variable name.
-            DateTime yesterDay = TeldanexManager.Instance.GetServiceTime();
-            string currentDate = yesterDay.ToString("yyyy-MM-dd");
+            DateTime today = TeldanexManager.Instance.GetServiceTime();
+            string currentDate = today.ToString("yyyy-MM-dd");
 
 
             string canMyString = "0";
