@@ -285,28 +285,28 @@ public class RedPackManager : SingleBase<RedPackManager>
     private RedCompleteLevel _redCompleteLevel;
     public void CompleteLevelRedPage(int level, int page)
     {
-        HashSet<int> temp;
-        if (!_redCompleteLevel.data.TryGetValue(level, out temp))
+        HashSet<int> pages;
+        if (!_redCompleteLevel.data.TryGetValue(level, out pages))
         {
-            temp = new HashSet<int>();
-            _redCompleteLevel.data.Add(level, temp);
+            pages = new HashSet<int>();
+            _redCompleteLevel.data.Add(level, pages);
         }
         // Saves only when the page is newly added, so repeated calls do not rewrite PlayerPrefs.
-        if (!temp.Contains(page))
+        if (!pages.Contains(page))
         {
-            temp.Add(page);
+            pages.Add(page);
             DataSave<RedCompleteLevel>(_redCompleteLevel);
         }
 
     }
     public bool isCompleteRedLevelPage(int level, int page)
     {
-        HashSet<int> temp;
-        if (!_redCompleteLevel.data.TryGetValue(level, out temp))
+        HashSet<int> pages;
+        if (!_redCompleteLevel.data.TryGetValue(level, out pages))
         {
             return false;
         }
-        if (!temp.Contains(page))
+        if (!pages.Contains(page))
         {
             return false;
         }

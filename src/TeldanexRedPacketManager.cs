@@ -847,10 +847,10 @@ public class TeldanexRedPacketManager : MonoBehaviour {
         {
             for (int i = 0; i < clockInList.Count; i++)
             {
-                ClockInListRespose temp = clockInList[i];
-                if (temp.dkdaysmin <= day && day <= temp.dkdaysmax)
+                ClockInListRespose tier = clockInList[i];
+                if (tier.dkdaysmin <= day && day <= tier.dkdaysmax)
                 {
-                    callback(temp);
+                    callback(tier);
                     break;
                 }
 
@@ -858,7 +858,7 @@ public class TeldanexRedPacketManager : MonoBehaviour {
                 // dkdaysmax is the one with the largest upper bound.
                 if (i == clockInList.Count - 1)
                 {
-                    callback(temp);
+                    callback(tier);
                 }
             }
         }
