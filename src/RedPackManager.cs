@@ -475,11 +475,11 @@ public class RedPackManager : SingleBase<RedPackManager>
         string monetStr = "";
         if (money % 10000 != 0)
         {
-            monetStr = Convert.ToDouble(moneyValue).ToString("0.0");
+            monetStr = moneyValue.ToString("0.0");
         }
         else
         {
-            monetStr = Convert.ToDouble(moneyValue).ToString("0");
+            monetStr = moneyValue.ToString("0");
         }
 
         ChatSaveHelper.System_AddCash(float.Parse(monetStr));

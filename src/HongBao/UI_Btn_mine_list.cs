@@ -72,18 +72,18 @@ namespace HongBao
             _po = po;
             var money = int.Parse(po.money);
             // Example: 15000 gives 1.5 and shows "1.5元"; 20000 gives 2 and shows "2元".
-            double mon = ((float)money) / 10000f;
+            double mon = money / 10000f;
   
             // Whole-yuan amounts drop the decimal; other amounts keep one place here, so 12345 is
             // rounded to "1.2元".
             if (money % 10000 !=0)
             {
-                this.m_Text_1.text = Convert.ToDouble(mon).ToString("0.0") + "元";
+                this.m_Text_1.text = mon.ToString("0.0") + "元";
              
             }
             else
             {
-                this.m_Text_1.text = Convert.ToDouble(mon).ToString("0") + "元";
+                this.m_Text_1.text = mon.ToString("0") + "元";
                 
             }
             // Both text fields carry the same amount label.

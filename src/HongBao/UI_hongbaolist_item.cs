@@ -56,14 +56,14 @@ namespace HongBao
             _po = po;
             // Amount in 1/10000 yuan; example 12345 shows "1.23元", while 30000 shows "3元".
             var money = int.Parse(po.money);
-            double mon = ((float)money ) / 10000f;
+            double mon = money / 10000f;
             if (money % 10000 !=0)
             {
-                this.m_se.text = Convert.ToDouble(mon).ToString("0.00") + "元";
+                this.m_se.text = mon.ToString("0.00") + "元";
             }
             else
             {
-                this.m_se.text = Convert.ToDouble(mon).ToString("0") + "元";
+                this.m_se.text = mon.ToString("0") + "元";
             }
            
             // The loader is hidden first so reused items don't keep a previous tag; tagtype 3
