@@ -670,8 +670,7 @@ public class TeldanexRedPacketManager : MonoBehaviour {
                         {
                             // The server amount is parsed as int and stored in the long
                             // User.amount; values beyond int range would throw here.
-                            int am = int.Parse(msg["amount"].ToString());
-                            User.amount = am;
+                            User.amount = int.Parse(msg["amount"].ToString());
                         }
                         callback(type, "提现成功");
                     }
