@@ -23,7 +23,7 @@ public class MelbeTroService
         string methodId, string md5Key, Hashtable requestData,
         Action<int, string, T> callBack) where T : class
     {
-        OnRequestFinishedDelegate threadRequest = (request, response) =>
+        OnRequestFinishedDelegate onRequestFinished = (request, response) =>
         {
             if (request == null || response == null)
             {
@@ -106,7 +106,7 @@ public class MelbeTroService
         data.Add("content", content);
         data.Add("sign", sign);
         BXHttpUtils.getInstance().UrlGet(servicePath,
-            data, threadRequest);
+            data, onRequestFinished);
     }
 
     public static void GetServicePath<T>(string servicePath, string serviceName,
@@ -120,7 +120,7 @@ public class MelbeTroService
     private static void GetService<T>(string servicePath, string md5Key, Hashtable requestData,
         Action<int, string, T> callBack) where T : class
     {
-        OnRequestFinishedDelegate threadRequest = (request, response) =>
+        OnRequestFinishedDelegate onRequestFinished = (request, response) =>
         {
             if (request == null || response == null)
             {
@@ -201,7 +201,7 @@ public class MelbeTroService
         data.Add("content", content);
         data.Add("sign", sign);
         BXHttpUtils.getInstance().UrlGet(servicePath,
-            data, threadRequest);
+            data, onRequestFinished);
     }
 
     public static void GetJsonDataServiceAES(string servicePath, string serviceName,
@@ -216,7 +216,7 @@ public class MelbeTroService
         string methodId, string md5Key, Hashtable requestData,
         Action<int, string, JsonData> callBack)
     {
-        OnRequestFinishedDelegate threadRequest = (request, response) =>
+        OnRequestFinishedDelegate onRequestFinished = (request, response) =>
         {
             if (request == null || response == null)
             {
@@ -277,7 +277,7 @@ public class MelbeTroService
         data.Add("content", content);
         data.Add("sign", sign);
         BXHttpUtils.getInstance().UrlGet(servicePath,
-            data, threadRequest);
+            data, onRequestFinished);
     }
 
     /// <summary>
@@ -303,7 +303,7 @@ public class MelbeTroService
         string methodId, string md5Key, Hashtable requestData,
         Action<int, string, bool> callBack)
     {
-        OnRequestFinishedDelegate threadRequest = (request, response) =>
+        OnRequestFinishedDelegate onRequestFinished = (request, response) =>
         {
             if (request == null || response == null)
             {
@@ -379,7 +379,7 @@ public class MelbeTroService
         data.Add("content", content);
         data.Add("sign", sign);
         BXHttpUtils.getInstance().UrlGet(servicePath,
-            data, threadRequest);
+            data, onRequestFinished);
     }
     public static void GetStringService(string servicePath, string serviceName,
         string md5Key, Hashtable requestData,
@@ -392,7 +392,7 @@ public class MelbeTroService
     private static void GetStringService(string servicePath, string md5Key, Hashtable requestData,
         Action<int, string, string> callBack)
     {
-        OnRequestFinishedDelegate threadRequest = (request, response) =>
+        OnRequestFinishedDelegate onRequestFinished = (request, response) =>
         {
             if (request == null || response == null)
             {
@@ -453,7 +453,7 @@ public class MelbeTroService
         data.Add("content", content);
         data.Add("sign", sign);
         BXHttpUtils.getInstance().UrlGet(servicePath,
-            data, threadRequest);
+            data, onRequestFinished);
     }
     //获取mac地址
     public static string GetMacAddress()
