@@ -63,7 +63,7 @@ public class TeldanexOLParameter : MonoBehaviour
 
     public void GetOlParameter(System.Action<int,string> callBack) {
         _callBack = callBack;
-        OnRequestFinishedDelegate callback = (HTTPRequest request, HTTPResponse response) => {
+        OnRequestFinishedDelegate onRequestFinished = (HTTPRequest request, HTTPResponse response) => {
             if (request == null || response == null)
             {
                 string desc = "失败，无法连接服务器!";
@@ -146,7 +146,7 @@ public class TeldanexOLParameter : MonoBehaviour
         data.Add("content", jsonBase64);
         data.Add("sign", sign);
 
-        BXHttpUtils.getInstance().UrlGet(TeldanexOLParameter.TELDANEX_PARAMETER_URL, data, callback);
+        BXHttpUtils.getInstance().UrlGet(TeldanexOLParameter.TELDANEX_PARAMETER_URL, data, onRequestFinished);
     }
 
     class AndroidParameterRequest

@@ -72,7 +72,7 @@ public class TeldanexServiceTime : MonoBehaviour {
     {
 
 
-        OnRequestFinishedDelegate callback = (HTTPRequest request, HTTPResponse response) => {
+        OnRequestFinishedDelegate onRequestFinished = (HTTPRequest request, HTTPResponse response) => {
             if (request == null || response == null)
             {
                 string desc = "失败，无法连接服务器!";
@@ -117,7 +117,7 @@ public class TeldanexServiceTime : MonoBehaviour {
         Hashtable data = new Hashtable();
         data.Add("content", jsonBase64);
         data.Add("sign", sign);
-        BXHttpUtils.getInstance().UrlGet(servicePath, data, callback);
+        BXHttpUtils.getInstance().UrlGet(servicePath, data, onRequestFinished);
     }
     
 }
