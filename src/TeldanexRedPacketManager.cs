@@ -483,7 +483,7 @@ public class TeldanexRedPacketManager : MonoBehaviour {
     {
         // The callback is invoked before the state is reset and cleared, so it must be set; a
         // second error call after this would throw on the null callback.
-        _temp.callback(0, desc, null);
+        _temp.callback(CALLBACK_CODE.fail, desc, null);
         _state = BXSDKState.normal;
         _temp.callback = null;
         _isStartWaitSdkReturn = false;
@@ -498,7 +498,7 @@ public class TeldanexRedPacketManager : MonoBehaviour {
     {
         // Same order as the error path: invoke, then return to normal and drop the callback so a
         // later notification cannot reach it.
-        _temp.callback(1, desc, info);
+        _temp.callback(CALLBACK_CODE.success, desc, info);
         _state = BXSDKState.normal;
         _temp.callback = null;
     }
@@ -510,7 +510,7 @@ public class TeldanexRedPacketManager : MonoBehaviour {
     {
         // Code 66 means a login is already running; it goes to the new caller, and the state and
         // the pending callback are left untouched.
-        callback(66, desc, null);
+        callback(CALLBACK_CODE.processed, desc, null);
     }
 
     #endregion 应用SDK中 静态方法
