@@ -13,50 +13,50 @@ public class OnlineRewardManager : SingleBase<OnlineRewardManager>
     }
     public OnlineInfoPO GetCurRewardInfo()
     {
-        OnlineInfoPO onlineInfoPO = null;
-        OnlineInfoPO onlineInfoPO2 = null;
+        OnlineInfoPO claimable = null;
+        OnlineInfoPO upcoming = null;
         // Online time is compared against each row's onlineTime, so rows must be sorted by that
         // time ascending.
-        int num = UserDataManager.OnlineRewardTime();
+        int onlineTime = UserDataManager.OnlineRewardTime();
         for (int i = 0; i < this.infos.Count; i++)
         {
-            OnlineInfoPO onlineInfoPO3 = this.infos[i];
+            OnlineInfoPO info = this.infos[i];
             // Rows already reached but claimed are skipped; the first row not yet reached stops
             // the scan.
-            if (onlineInfoPO3.onlineTime <= num)
+            if (info.onlineTime <= onlineTime)
             {
-                if (!UserDataManager.IsGetOnlineReward(onlineInfoPO3.id))
+                if (!UserDataManager.IsGetOnlineReward(info.id))
                 {
-                    onlineInfoPO = onlineInfoPO3;
+                    claimable = info;
                     break;
                 }
             }
             else
             {
-                onlineInfoPO2 = onlineInfoPO3;
+                upcoming = info;
                 break;
             }
         }
         // A claimable reward wins; otherwise the next upcoming one is returned, and null once all
         // are claimed.
-        if (onlineInfoPO != null)
+        if (claimable != null)
         {
-            return onlineInfoPO;
+            return claimable;
         }
-        return onlineInfoPO2;
+        return upcoming;
     }
     /// <summary>
     /// True when any reached row is still unclaimed.
     /// </summary>
     public bool IsGetReward()
     {
-        int num = UserDataManager.OnlineRewardTime();
+        int onlineTime = UserDataManager.OnlineRewardTime();
         for (int i = 0; i < this.infos.Count; i++)
         {
-            OnlineInfoPO onlineInfoPO = this.infos[i];
-            if (onlineInfoPO.onlineTime <= num)
+            OnlineInfoPO info = this.infos[i];
+            if (info.onlineTime <= onlineTime)
             {
-                if (!UserDataManager.IsGetOnlineReward(onlineInfoPO.id))
+                if (!UserDataManager.IsGetOnlineReward(info.id))
                 {
                     return true;
                 }
