@@ -71,11 +71,11 @@ public class DownloaderManager : SingleMonoBase<DownloaderManager>
                     using (MemoryStream memory = new MemoryStream(handler.data))
                     {
                         int index = 0;
-                        byte[] bufferxxxx = new byte[1024 * 1024];
+                        byte[] buffer = new byte[1024 * 1024];
                         string[] newStrs = new string[256];
-                        while ((index = memory.Read(bufferxxxx, 0, bufferxxxx.Length)) > 0)
+                        while ((index = memory.Read(buffer, 0, buffer.Length)) > 0)
                         {
-                            string current = System.Text.Encoding.UTF8.GetString(bufferxxxx, 0, index).Replace("\r", "");
+                            string current = System.Text.Encoding.UTF8.GetString(buffer, 0, index).Replace("\r", "");
                             newStrs = current.Split('\n');
                         }
                         if (!ISNEW)
@@ -154,9 +154,9 @@ public class DownloaderManager : SingleMonoBase<DownloaderManager>
                 }
                 if (local[0].Contains("lua"))
                 {
-                    string xserPath = urlPath + hotFix + "/" + local[0];
-                    string xloaclPath = ROOTPATH + hotFix + "/" + local[0];
-                    yield return SingleMonoBase<DownloaderManager>.GetInstance().StartCoroutine(DownloaderManager.PathDownloadAssetBundles(xserPath, xloaclPath, writeLine, newStrs));
+                    string serverPath = urlPath + hotFix + "/" + local[0];
+                    string localPath = ROOTPATH + hotFix + "/" + local[0];
+                    yield return SingleMonoBase<DownloaderManager>.GetInstance().StartCoroutine(DownloaderManager.PathDownloadAssetBundles(serverPath, localPath, writeLine, newStrs));
                     if (IsDownFail)
                     {
                         if (failCallBack != null)
@@ -168,9 +168,9 @@ public class DownloaderManager : SingleMonoBase<DownloaderManager>
                 }
                 else
                 {
-                    string xserPath = urlPath + assetBundles + "/" + local[0];
-                    string xloaclPath = ROOTPATH + assetBundles + "/" + local[0];
-                    yield return SingleMonoBase<DownloaderManager>.GetInstance().StartCoroutine(DownloaderManager.PathDownloadAssetBundles(xserPath, xloaclPath, writeLine, newStrs));
+                    string serverPath = urlPath + assetBundles + "/" + local[0];
+                    string localPath = ROOTPATH + assetBundles + "/" + local[0];
+                    yield return SingleMonoBase<DownloaderManager>.GetInstance().StartCoroutine(DownloaderManager.PathDownloadAssetBundles(serverPath, localPath, writeLine, newStrs));
                     if (IsDownFail)
                     {
                         if (failCallBack != null)
@@ -216,9 +216,9 @@ public class DownloaderManager : SingleMonoBase<DownloaderManager>
                 writeLine.Add(newStrs[i]);
                 if (newSt[0].Contains("lua"))
                 {
-                    string xserPath = urlPath + hotFix + "/" + newSt[0];
-                    string xloaclPath = ROOTPATH + hotFix + "/" + newSt[0];
-                    yield return SingleMonoBase<DownloaderManager>.GetInstance().StartCoroutine(DownloaderManager.NewPathDownloadAssetBundles(xserPath, xloaclPath, writeLine, newStrs));
+                    string serverPath = urlPath + hotFix + "/" + newSt[0];
+                    string localPath = ROOTPATH + hotFix + "/" + newSt[0];
+                    yield return SingleMonoBase<DownloaderManager>.GetInstance().StartCoroutine(DownloaderManager.NewPathDownloadAssetBundles(serverPath, localPath, writeLine, newStrs));
                     if (IsDownFail)
                     {
                         if (failCallBack != null)
@@ -230,9 +230,9 @@ public class DownloaderManager : SingleMonoBase<DownloaderManager>
                 }
                 else
                 {
-                    string xserPath = urlPath + assetBundles + "/" + newSt[0];
-                    string xloaclPath = ROOTPATH + assetBundles + "/" + newSt[0];
-                    yield return SingleMonoBase<DownloaderManager>.GetInstance().StartCoroutine(DownloaderManager.NewPathDownloadAssetBundles(xserPath, xloaclPath, writeLine, newStrs));
+                    string serverPath = urlPath + assetBundles + "/" + newSt[0];
+                    string localPath = ROOTPATH + assetBundles + "/" + newSt[0];
+                    yield return SingleMonoBase<DownloaderManager>.GetInstance().StartCoroutine(DownloaderManager.NewPathDownloadAssetBundles(serverPath, localPath, writeLine, newStrs));
                     if (IsDownFail)
                     {
                         if (failCallBack != null)
