@@ -8,10 +8,10 @@ public class GamePoolManager : SingleBase<GamePoolManager>
     
     public override void Dispose()
     {
-        foreach (var pts in _pools.Values)
+        foreach (var pool in _pools.Values)
         {
-            pts.DespawnAll();
-            pts.DestroyPool();
+            pool.DespawnAll();
+            pool.DestroyPool();
         }
         
         _pools.Clear();
@@ -104,9 +104,9 @@ public class GamePoolManager : SingleBase<GamePoolManager>
                     return;
                 }
                 form = GameObject.Instantiate(org.transform);
-                var resId2 = form.GetOrAddComponent<ResPrefabId>();
-                resId2.resId = resId;
-                resId2.obj = form.gameObject;
+                var cloneId = form.GetOrAddComponent<ResPrefabId>();
+                cloneId.resId = resId;
+                cloneId.obj = form.gameObject;
                 action(form);
             })));
             return;
@@ -115,9 +115,9 @@ public class GamePoolManager : SingleBase<GamePoolManager>
         form = _pools[pt].Spawn(info.prefabName);
 
         // The ResPrefabId tag stores the resId so UnSpawn can find the owning pool.
-        var resId1 = form.GetOrAddComponent<ResPrefabId>();
-        resId1.resId = resId;
-        resId1.obj = form.gameObject;
+        var prefabId = form.GetOrAddComponent<ResPrefabId>();
+        prefabId.resId = resId;
+        prefabId.obj = form.gameObject;
         action(form);
     }
     
@@ -152,9 +152,9 @@ public class GamePoolManager : SingleBase<GamePoolManager>
             form = _pools[pt].Spawn(info.prefabName);
         }
 
-        ResPrefabId resId1 = form.GetOrAddComponent<ResPrefabId>();
-        resId1.resId = resId;
-        resId1.obj = form.gameObject;
+        ResPrefabId prefabId = form.GetOrAddComponent<ResPrefabId>();
+        prefabId.resId = resId;
+        prefabId.obj = form.gameObject;
         
         return form;
     }
