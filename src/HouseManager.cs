@@ -44,23 +44,23 @@ public class HouseManager : SingleBase<HouseManager>
         }
         // If the current id is not found this stays 0, so the first house is returned as the next
         // one.
-        int forCurId = 0;
+        int nextIndex = 0;
         for (int i = 0; i < this.infos.Count; i++)
         {
             if (this.infos[i].id == UserDataManager.LastHouseInfoId())
             {
-                forCurId = i;
-                ++forCurId;
+                nextIndex = i;
+                ++nextIndex;
                 break;
             }
         }
 
-        if (forCurId >= infos.Count)
+        if (nextIndex >= infos.Count)
         {
             return null;
         }
 
-        return this.infos[forCurId];
+        return this.infos[nextIndex];
     }
     public int ForHouseLevelNum()
     {

@@ -13,13 +13,13 @@ public class IdiomLevelManager : SingleBase<IdiomLevelManager>
 	}
 	public LevelInfoPO CurLevelInfo()
 	{
-		LevelInfoPO valueOrNull = PropertyManager.GetValue<LevelInfoPO>(UserDataManager.User.level);
-		if (valueOrNull == null)
+		LevelInfoPO info = PropertyManager.GetValue<LevelInfoPO>(UserDataManager.User.level);
+		if (info == null)
 		{
 			// When the player's level has no row, a random row is used; Range with Count-1 as the
 			// upper bound is expected to include it, and an empty list throws.
-			valueOrNull = this.infos[BXRandomUtil.Range(0, this.infos.Count - 1)];
+			info = this.infos[BXRandomUtil.Range(0, this.infos.Count - 1)];
 		}
-		return valueOrNull;
+		return info;
 	}
 }

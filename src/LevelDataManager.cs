@@ -35,15 +35,15 @@ public class LevelDataManager : SingleBase<LevelDataManager>
     {
         string name = "level_" + id;
 
-        LevelData tmpData = GetJsomData<LevelData>(_path, name);
+        LevelData levelData = GetJsomData<LevelData>(_path, name);
 
-        if (sort && tmpData != null)
+        if (sort && levelData != null)
         {
             // Shuffles only the answer order; a missing file gives null to the caller.
-            tmpData.answer = RandomSortList(tmpData.answer);
+            levelData.answer = RandomSortList(levelData.answer);
         }
 
-        return tmpData;
+        return levelData;
     }
 
     public List<T> RandomSortList<T>(List<T> ListT)

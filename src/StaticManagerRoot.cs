@@ -15,12 +15,12 @@ public class StaticManagerRoot : MonoBehaviour {
 
                 if (_instance == null)
                 { 
-                    GameObject tmp_obj = new GameObject("StaticManagerRoot");
+                    GameObject rootObject = new GameObject("StaticManagerRoot");
 
-                    _instance = BXMonoUtil.GetOrAddComponent<StaticManagerRoot>(tmp_obj); 
+                    _instance = BXMonoUtil.GetOrAddComponent<StaticManagerRoot>(rootObject); 
                     // Added only to a root built here; a root found in the scene keeps whatever
                     // components it already has.
-                    BXMonoUtil.GetOrAddComponent<DontDestroyOnLoad>(tmp_obj);
+                    BXMonoUtil.GetOrAddComponent<DontDestroyOnLoad>(rootObject);
                 }
             }
 

@@ -21,17 +21,17 @@ public class StringUtil
         List<List<int>> ret = new List<List<int>>();
         if (!string.IsNullOrWhiteSpace(str))
         {
-            string[] str1 = str.Split('#');
-            for (int i = 0; i < str1.Length; i++)
+            string[] groups = str.Split('#');
+            for (int i = 0; i < groups.Length; i++)
             {
                 List<int> ints = new List<int>();
                 ret.Add(ints);
-                string[] str2 = str1[i].Split('=');
-                for (int j = 0; j < str2.Length; j++)
+                string[] values = groups[i].Split('=');
+                for (int j = 0; j < values.Length; j++)
                 {
                     // Any empty piece, including the one left by a trailing '=', makes int.Parse
                     // throw.
-                    int tmp = int.Parse(str2[j]);
+                    int tmp = int.Parse(values[j]);
                     ints.Add(tmp);
                 }
             }

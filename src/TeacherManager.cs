@@ -39,15 +39,15 @@ public class TeacherManager: SingleBase<TeacherManager>
     /// </summary>
     public List<TeacherInfoPO> HaveTeacherInfos()
     {
-        var forList = new List<TeacherInfoPO>();
+        var haveList = new List<TeacherInfoPO>();
         for (int i = 0; i < this.infos.Count; i++)
         {
             if (UserDataManager.IsOverTeacherList(this.infos[i].id))
             {
-                forList.Add(this.infos[i]);
+                haveList.Add(this.infos[i]);
             }
         }
-        return forList;
+        return haveList;
     }
     public TeacherInfoPO NextTeacherInfo()
     {
@@ -56,23 +56,23 @@ public class TeacherManager: SingleBase<TeacherManager>
             return null;
         }
         // An unmatched current id leaves this at 0, so the first teacher counts as next.
-        int forCurId = 0;
+        int nextIndex = 0;
         for (int i = 0; i < this.infos.Count; i++)
         {
             if (this.infos[i].id == UserDataManager.LastTeacherInfoId())
             {
-                forCurId = i;
-                ++forCurId;
+                nextIndex = i;
+                ++nextIndex;
                 break;
             }
         }
 
-        if (forCurId >= infos.Count)
+        if (nextIndex >= infos.Count)
         {
             return null;
         }
 
-        return this.infos[forCurId];
+        return this.infos[nextIndex];
     }
     public int ForTeacherLevelNum()
     {
