@@ -442,7 +442,7 @@ public static class ADDataManager {
         CheckOpenVivoLoopAd();
 
         IsPlayVideo = false;
-        NotificationCenter.DefaultCenter().PostNotification("REFRESH_VIDEO_FINSIH");
+        NotificationCenter.DefaultCenter().PostNotification(NotifName.REFRESH_VIDEO_FINSIH);
 
         // Only type 1 counts as rewarded. Any other value reaches the caller with a fixed message,
         // and the SDK text goes to analytics instead.

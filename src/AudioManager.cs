@@ -75,7 +75,7 @@ public class AudioManager : SingleMonoBase<AudioManager>
     private void _UpdateBGMOff()
     {
         IsBGMOn = !IsBGMOn;
-        NotificationCenter.DefaultCenter().PostNotification("AUDIO_UPDATE_OFF");
+        NotificationCenter.DefaultCenter().PostNotification(NotifName.AUDIO_UPDATE_OFF);
     }
 
     //触屏设置关闭
@@ -83,7 +83,7 @@ public class AudioManager : SingleMonoBase<AudioManager>
     {
         IsSoundOn = !IsSoundOn;
         UpdateFGUISound();
-        NotificationCenter.DefaultCenter().PostNotification("AUDIO_UPDATE_OFF");
+        NotificationCenter.DefaultCenter().PostNotification(NotifName.AUDIO_UPDATE_OFF);
     }
 
     private void UpdateFGUISound()

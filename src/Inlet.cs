@@ -8,8 +8,8 @@ public class Inlet : MonoBehaviour
 {
     void Awake()
     {
-        NotificationCenter.DefaultCenter().AddObserver(this, NotifLoadSceneAsyncFinish, "LOAD_SCENE_ASYNC_FINISH");
-        NotificationCenter.DefaultCenter().AddObserver(this,LoadHotFix, "LOAD_HOTFIX");
+        NotificationCenter.DefaultCenter().AddObserver(this, NotifLoadSceneAsyncFinish, BXChannelLogoBase.LOAD_SCENE_ASYNC_FINISH);
+        NotificationCenter.DefaultCenter().AddObserver(this,LoadHotFix, BXChannelLogoBase.LOAD_HOTFIX);
         // Turns off all Unity logging from this point on, including the LogError calls in the
         // managers.
         Debug.unityLogger.logEnabled = false;
@@ -45,7 +45,7 @@ public class Inlet : MonoBehaviour
         SingleMonoBase<CoroutineManger>.GetInstance().StartCoroutine(FUIPopupManager.Instance().Update());
         // Posted only after the UI packages are added and the UI update loops are running, so
         // listeners can open windows.
-        NotificationCenter.DefaultCenter().PostNotification("LOAD_SCENE_FINISH");
+        NotificationCenter.DefaultCenter().PostNotification(BXChannelLogoBase.LOAD_SCENE_FINISH);
         ADDataManager.SetUIDelgate();
         Statistics.LoadFirstResStart();
     }

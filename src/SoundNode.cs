@@ -33,7 +33,7 @@ public class SoundNode : MonoBehaviour
     {
         _thisTransform = transform;
         _source = GetComponent<AudioSource>();
-        NotificationCenter.DefaultCenter().AddObserver(this, NotifUpdateOff, "AUDIO_UPDATE_OFF");
+        NotificationCenter.DefaultCenter().AddObserver(this, NotifUpdateOff, NotifName.AUDIO_UPDATE_OFF);
     }
 
     public void SetSoundInf(SoundInfoPO info, int soleId = 0)

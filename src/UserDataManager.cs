@@ -207,7 +207,7 @@ public class UserDataManager : SingleBase<UserDataManager>
         // does not save, so call SaveCurrency to keep the change.
         Instance()._currency.value[index] += value;
         // 派发消息
-        NotificationCenter.DefaultCenter().PostNotification("update_currency");
+        NotificationCenter.DefaultCenter().PostNotification(NotifName.UI_UPDATE_CURRENCY);
     }
 
     public static int GetCurrency(CurrencyType type)
@@ -233,7 +233,7 @@ public class UserDataManager : SingleBase<UserDataManager>
         // negative.
         Instance()._currency.value[index] -= value;
         // 派发消息
-        NotificationCenter.DefaultCenter().PostNotification("update_currency");
+        NotificationCenter.DefaultCenter().PostNotification(NotifName.UI_UPDATE_CURRENCY);
     }
 
     public static void SubCurrency(int type, int value)
