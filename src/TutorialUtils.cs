@@ -6,7 +6,7 @@ public class TutorialUtils
     public static bool IsTutorial()
     {
         // Steps are numbered; any stored level below 7 means the tutorial is still running.
-        return (UserDataManager.GetTutorialData().level < 7);
+        return (UserDataManager.GetTutorialData().level < (int)TutorialType.Return_Main);
     }
 
     public static bool IsTutorialIn(TutorialType type)

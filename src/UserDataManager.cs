@@ -707,7 +707,7 @@ public class Currency
     /// <summary>
     /// 货币值队列 实际可以扩展
     /// </summary>
-    public int[] value = new int[6];
+    public int[] value = new int[(int)CurrencyType.Count];
 }
 
 public class OnlineReward
