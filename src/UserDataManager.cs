@@ -150,7 +150,7 @@ public class UserDataManager : SingleBase<UserDataManager>
     {
         // For level 1 the power term has base 0, so the value is just OfflineAwardC, provided
         // OfflineAwardB is positive.
-        return ConstantsInfoStatic.OfflineAwardA * Mathf.Pow((float)(level - 1), ConstantsInfoStatic.OfflineAwardB) + ConstantsInfoStatic.OfflineAwardC;
+        return ConstantsInfoStatic.OfflineAwardA * Mathf.Pow(level - 1, ConstantsInfoStatic.OfflineAwardB) + ConstantsInfoStatic.OfflineAwardC;
     }
 
     /// <summary>
@@ -161,7 +161,7 @@ public class UserDataManager : SingleBase<UserDataManager>
     {
         var level = User.earningsLevel;
         // Unlike GetEarnigs, this uses the level itself and not level - 1.
-        return (int)(ConstantsInfoStatic.OfflineAwardGoldA * Mathf.Pow((float)level,ConstantsInfoStatic.OfflineAwardGoldB) + ConstantsInfoStatic.OfflineAwardGoldC);
+        return (int)(ConstantsInfoStatic.OfflineAwardGoldA * Mathf.Pow(level,ConstantsInfoStatic.OfflineAwardGoldB) + ConstantsInfoStatic.OfflineAwardGoldC);
     }
 
     /// <summary>
