@@ -75,8 +75,7 @@ public class AssetBundlesManager : SingleBase<AssetBundlesManager>
     public T LoadAsset<T>(string abName, string assetName) where T : Object
     {
         AssetBundle ab = LoadAssetBundle(abName);
-        T obj = ab.LoadAsset<T>(assetName);
-        return obj;
+        return ab.LoadAsset<T>(assetName);
     }
     //静态加载
     public void LoadData()
@@ -131,8 +130,7 @@ public class AssetBundlesManager : SingleBase<AssetBundlesManager>
                 if (proTxt != null)
                 {
                     BXSDKLogUtil.DebugLog("找到 " + assetName + "资源");
-                    PropertyManager sigPropertyManager = SingleBase<PropertyManager>.Instance();
-                    sigPropertyManager.propertyData = BXExcelUtil.DeserializeClass<PropertyData>(proTxt.bytes);
+                    SingleBase<PropertyManager>.Instance().propertyData = BXExcelUtil.DeserializeClass<PropertyData>(proTxt.bytes);
                 }
                 else
                 {

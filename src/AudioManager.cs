@@ -245,8 +245,7 @@ public class AudioManager : SingleMonoBase<AudioManager>
 
     private Transform Spawn(GameObject memory, Vector3 pos)
     {
-        var trans = pool.Spawn(memory.transform);
-        return trans;
+        return pool.Spawn(memory.transform);
     }
 
     public void DesParent(Transform obj)

@@ -138,8 +138,7 @@ public class Global
         var tex = Resources.Load(path, typeof(Texture2D)) as Texture2D;
         if (tex != null)
         {
-            NTexture texture = new NTexture(tex);
-            return texture;
+            return new NTexture(tex);
         }
         return null;
     }

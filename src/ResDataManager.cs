@@ -141,8 +141,7 @@ public class ResPrefabManager : SingleBase<ResPrefabManager>
         }
         String memName = infoPO.bundleName;
         String path = infoPO.path + infoPO.prefabName;
-        GameObject memory = ResourceManagerCenter.GetInstance().LoadAssetToMemory<GameObject>(path, memName);
-        return memory;
+        return ResourceManagerCenter.GetInstance().LoadAssetToMemory<GameObject>(path, memName);
     }
     public GameObject GetToMemory(int resId)
     {

@@ -31,8 +31,7 @@ public class StringUtil
                 {
                     // Any empty piece, including the one left by a trailing '=', makes int.Parse
                     // throw.
-                    int tmp = int.Parse(values[j]);
-                    ints.Add(tmp);
+                    ints.Add(int.Parse(values[j]));
                 }
             }
         }

@@ -14,8 +14,7 @@ public class TimeUtil: MonoBehaviour
     /// </summary>
     public static int NowHour()
     {
-        DateTime now = DateTime.Now;
-        return now.Hour;
+        return DateTime.Now.Hour;
     }
 
     /// <summary>
@@ -25,8 +24,7 @@ public class TimeUtil: MonoBehaviour
     {
         // DateTimeOffset applies the local offset to DateTime.Now, so the result is the same
         // absolute Unix second whatever the time zone.
-        long ts = new DateTimeOffset(DateTime.Now).ToUnixTimeSeconds();
-        return ts;
+        return new DateTimeOffset(DateTime.Now).ToUnixTimeSeconds();
     }
 
     /// <summary>
@@ -34,8 +32,7 @@ public class TimeUtil: MonoBehaviour
     /// </summary>
     public static long UnixTimeSecond(DateTime dateTime)
     {
-        long ts = new DateTimeOffset(dateTime).ToUnixTimeSeconds();
-        return ts;
+        return new DateTimeOffset(dateTime).ToUnixTimeSeconds();
     }
 
     /// <summary>

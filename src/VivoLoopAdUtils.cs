@@ -132,8 +132,7 @@ public class VivoLoopAdUtils
         if (!_isOpenLoopAd)
             return 0;
         VivoLoopAdData data = _dic[type];
-        int index = data.sdkId[data.count];
-        return index;
+        return data.sdkId[data.count];
     }
 
 
