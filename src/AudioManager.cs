@@ -195,15 +195,15 @@ public class AudioManager : SingleMonoBase<AudioManager>
     {
         var i = (int)id;
 
-        SoundObjMemory iSoundObj;
+        SoundObjMemory soundObj;
 
         Transform trans;
         SoundInfoPO info;
 
-        if (soundPool.TryGetValue(i, out iSoundObj))
+        if (soundPool.TryGetValue(i, out soundObj))
         {
-            trans = Spawn(iSoundObj.memory, Vector3.zero);
-            info = iSoundObj.inf;
+            trans = Spawn(soundObj.memory, Vector3.zero);
+            info = soundObj.inf;
         }
         else
         {

@@ -55,9 +55,9 @@ public class EffectManager : SingleMonoBase<EffectManager>
         {
             // An effect that is not pooled is instantiated directly, but it is still passed to the
             // pool's Despawn later.
-            var temp = SingleBase<ResPrefabManager>.Instance().GetPrefab(key);
-            spawnObj = temp.transform;
-            temp.gameObject.GetOrAddComponent<DontDestroyOnLoad>();
+            var prefab = SingleBase<ResPrefabManager>.Instance().GetPrefab(key);
+            spawnObj = prefab.transform;
+            prefab.gameObject.GetOrAddComponent<DontDestroyOnLoad>();
         }
 
         spawnObj.position = pos;
@@ -93,9 +93,9 @@ public class EffectManager : SingleMonoBase<EffectManager>
 
     private Transform Spawn(GameObject memory, Vector3 pos)
     {
-        var formR = pool.Spawn(memory.transform);
-        formR.position = pos;
-        return formR;
+        var form = pool.Spawn(memory.transform);
+        form.position = pos;
+        return form;
     }
 
     public void DesParent(Transform obj)

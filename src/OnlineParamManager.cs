@@ -409,12 +409,12 @@ public class OnlineParamManager : SingleBase<OnlineParamManager>
     public bool IsOpenDataDefOn(string key)
     {
         // -1 means the parameter is absent, and absent reads as on. Any nonzero value is on.
-        int isOpenTemp = BXSDK.GetOLIntParameter(key);
-        if (isOpenTemp == -1)
+        int value = BXSDK.GetOLIntParameter(key);
+        if (value == -1)
         {
             return true;
         }
-        if (isOpenTemp == 0)
+        if (value == 0)
         {
             return false;
         }
@@ -430,12 +430,12 @@ public class OnlineParamManager : SingleBase<OnlineParamManager>
     {
         // Unlike IsOpenDataDefOn, an absent parameter reads as off. Only a nonzero value turns it
         // on.
-        int isOpenTemp = BXSDK.GetOLIntParameter(key);
-        if (isOpenTemp == -1)
+        int value = BXSDK.GetOLIntParameter(key);
+        if (value == -1)
         {
             return false;
         }
-        if (isOpenTemp == 0)
+        if (value == 0)
         {
             return false;
         }
@@ -446,12 +446,12 @@ public class OnlineParamManager : SingleBase<OnlineParamManager>
     {
         try
         {
-            int temp = BXSDK.GetOLIntParameter(key);
-            if (temp == -1)
+            int value = BXSDK.GetOLIntParameter(key);
+            if (value == -1)
             {
                 return def;
             }
-            return temp;
+            return value;
         }
         catch (Exception)
         {

@@ -51,8 +51,8 @@ public class SoundNode : MonoBehaviour
         {
             return;
         }
-        float iV = _source.volume;
-        DOTween.To(() => iV, r => _source.volume = r, 0f, time).SetEase(Ease.Linear);
+        float startVolume = _source.volume;
+        DOTween.To(() => startVolume, r => _source.volume = r, 0f, time).SetEase(Ease.Linear);
     }
 
     public void VolumeMax(float time)
@@ -61,8 +61,8 @@ public class SoundNode : MonoBehaviour
         {
             return;
         }
-        float iV = _source.volume;
-        DOTween.To(() => iV, r => _source.volume = r, _info.volume, time).SetEase(Ease.Linear);
+        float startVolume = _source.volume;
+        DOTween.To(() => startVolume, r => _source.volume = r, _info.volume, time).SetEase(Ease.Linear);
     }
 
     #region 点击声音开关
@@ -100,13 +100,13 @@ public class SoundNode : MonoBehaviour
         float time = 0.3f;
         if (_isOn)
         {
-            float iV = _source.volume;
-            DOTween.To(() => iV, r => _source.volume = r, _info.volume, time).SetEase(Ease.Linear);
+            float startVolume = _source.volume;
+            DOTween.To(() => startVolume, r => _source.volume = r, _info.volume, time).SetEase(Ease.Linear);
         }
         else
         {
-            float iV = _source.volume;
-            DOTween.To(() => iV, r => _source.volume = r, 0, time).SetEase(Ease.Linear);
+            float startVolume = _source.volume;
+            DOTween.To(() => startVolume, r => _source.volume = r, 0, time).SetEase(Ease.Linear);
         }
     }
 

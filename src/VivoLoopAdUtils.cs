@@ -90,8 +90,8 @@ public class VivoLoopAdUtils
                     List<int> list = new List<int>();
                     for (int i = 0; i < sdkId.Length; i++)
                     {
-                        int op = (int.Parse(sdkId.ToCharArray()[i] + ""))-1;
-                        list.Add(op);
+                        int index = (int.Parse(sdkId.ToCharArray()[i] + ""))-1;
+                        list.Add(index);
                     }
                     foreach (var data in _dic.Values)
                     {
