@@ -134,7 +134,7 @@ public class OnlineParamManager : SingleBase<OnlineParamManager>
     {
         return IsOpenDataDefOff(OPEN_FORCE_AUTO_VIDEO);
     }
-    public int AutoPlayerVideoLevel(int level)
+    public int AutoPlayVideoLoopCount(int level)
     {
         // The level argument is ignored. This is the loop length from AUTO_PLAY_VIDEO_LOOP,
         // default 2.
@@ -163,7 +163,7 @@ public class OnlineParamManager : SingleBase<OnlineParamManager>
         {
             return 10000;
         }
-        return AutoPlayerVideoLevel(UserDataManager.User.level);
+        return AutoPlayVideoLoopCount(UserDataManager.User.level);
     }
 
     public bool IsOpenGameTipVideo()
