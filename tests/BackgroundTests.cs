@@ -14,7 +14,7 @@ namespace Tests
     public class BackgroundTests
     {
         [Fact]
-        public void J36_window_changes_show_and_hide_ads_the_red_packet_popup_counts_to_an_interstitial_and_its_video_is_watched()
+        public void window_changes_show_and_hide_ads_the_red_packet_popup_counts_to_an_interstitial_and_its_video_is_watched()
         {
             using PlayerRun game = new PlayerRun();
             game.SkipTutorial();
@@ -31,7 +31,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J37_online_parameters_and_the_red_packet_account_load_at_start_and_a_changed_parameter_steers_the_next_start()
+        public void online_parameters_and_the_red_packet_account_load_at_start_and_a_changed_parameter_steers_the_next_start()
         {
             using PlayerRun game = new PlayerRun();
             game.SkipTutorial();
@@ -46,7 +46,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J39_statistics_events_reach_the_three_statistics_sdks()
+        public void statistics_events_reach_the_three_statistics_sdks()
         {
             using PlayerRun game = new PlayerRun();
             string output = game.Play("wait 8");

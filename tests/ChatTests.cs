@@ -11,11 +11,11 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The chat jobs (J16-J21, J24) played through the player after the tutorial.</summary>
+    /// <summary>The chat jobs played through the player after the tutorial.</summary>
     public class ChatTests
     {
         [Fact]
-        public void J16_messages_lists_the_groups_with_heads_last_message_unread_marks_and_family_countdown_and_opens_one()
+        public void messages_lists_the_groups_with_heads_last_message_unread_marks_and_family_countdown_and_opens_one()
         {
             using PlayerRun game = new PlayerRun();
             game.SkipTutorial();
@@ -38,7 +38,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J17_after_the_tutorial_the_main_chat_goes_on_with_its_script_and_its_red_packet_opens()
+        public void after_the_tutorial_the_main_chat_goes_on_with_its_script_and_its_red_packet_opens()
         {
             using PlayerRun game = new PlayerRun();
             game.SkipTutorial();
@@ -58,7 +58,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J18_a_help_link_opens_its_chat_level_and_winning_it_moves_the_chat_to_the_next_level()
+        public void a_help_link_opens_its_chat_level_and_winning_it_moves_the_chat_to_the_next_level()
         {
             using PlayerRun game = new PlayerRun();
             game.SkipTutorial();
@@ -80,7 +80,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J19_world_and_family_red_packets_open_through_the_server_titled_with_their_sender()
+        public void world_and_family_red_packets_open_through_the_server_titled_with_their_sender()
         {
             using PlayerRun game = new PlayerRun();
             game.SkipTutorial();
@@ -104,7 +104,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J20_family_welfare_packets_and_world_messages_arrive_on_their_own()
+        public void family_welfare_packets_and_world_messages_arrive_on_their_own()
         {
             using PlayerRun game = new PlayerRun();
             game.SkipTutorial();
@@ -119,7 +119,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J21_world_refuses_text_until_enough_videos_while_family_takes_text_and_emoji()
+        public void world_refuses_text_until_enough_videos_while_family_takes_text_and_emoji()
         {
             using PlayerRun game = new PlayerRun();
             game.SkipTutorial();
@@ -143,7 +143,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J24_the_rules_and_family_details_windows_open_from_the_group_title_and_close()
+        public void the_rules_and_family_details_windows_open_from_the_group_title_and_close()
         {
             using PlayerRun game = new PlayerRun();
             game.SkipTutorial();

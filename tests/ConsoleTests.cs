@@ -12,7 +12,7 @@ namespace Tests
     public class ConsoleTests
     {
         [Fact]
-        public void J33_the_console_on_home_recalls_commands_edits_and_saves_a_level_and_goes_to_a_level()
+        public void the_console_on_home_recalls_commands_edits_and_saves_a_level_and_goes_to_a_level()
         {
             using PlayerRun game = new PlayerRun();
             game.SkipTutorial();

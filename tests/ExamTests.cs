@@ -23,7 +23,7 @@ namespace Tests
         static string Prefs(PlayerRun game) => File.ReadAllText(Path.Combine(game.Data, "PlayerPrefs.json")).Replace("\\u0022", "\"");
 
         [Fact]
-        public void J9_the_exam_button_opens_the_notice_whose_confirm_starts_the_timed_exam_level()
+        public void the_exam_button_opens_the_notice_whose_confirm_starts_the_timed_exam_level()
         {
             using PlayerRun game = ExamDue();
             string output = game.Play("wait 6", "click BottomUI/btn02", "wait 1", "screen",
@@ -43,7 +43,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J10_a_solved_exam_adds_bulbs_and_its_home_button_plays_the_letter_and_upgrades_the_hero()
+        public void a_solved_exam_adds_bulbs_and_its_home_button_plays_the_letter_and_upgrades_the_hero()
         {
             using PlayerRun game = ExamDue();
             string output = game.Play(InExam(
@@ -66,7 +66,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J11_running_out_of_time_opens_the_fail_window_whose_retry_restarts_the_exam_and_home_goes_home()
+        public void running_out_of_time_opens_the_fail_window_whose_retry_restarts_the_exam_and_home_goes_home()
         {
             using PlayerRun game = ExamDue();
             string output = game.Play(InExam(

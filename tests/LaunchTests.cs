@@ -12,7 +12,7 @@ namespace Tests
     public class LaunchTests
     {
         [Fact]
-        public void J1_the_logo_and_the_cover_lead_a_new_player_to_the_tutorial_chat_and_a_returning_one_to_the_chat_screen()
+        public void the_logo_and_the_cover_lead_a_new_player_to_the_tutorial_chat_and_a_returning_one_to_the_chat_screen()
         {
             using PlayerRun game = new PlayerRun();
             string[] polls = Enumerable.Repeat(new[] { "wait 0.1", "screen" }, 40).SelectMany(c => c).ToArray();
@@ -34,7 +34,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J2_the_tutorial_runs_from_the_new_player_red_packet_through_the_guided_level_back_to_the_chat()
+        public void the_tutorial_runs_from_the_new_player_red_packet_through_the_guided_level_back_to_the_chat()
         {
             using PlayerRun game = new PlayerRun();
             string output = game.Play(
@@ -66,7 +66,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J1_a_new_player_whose_update_check_cannot_reach_the_cdn_still_reaches_the_tutorial_chat()
+        public void a_new_player_whose_update_check_cannot_reach_the_cdn_still_reaches_the_tutorial_chat()
         {
             using PlayerRun game = new PlayerRun();
             TcpListener closed = new TcpListener(IPAddress.Loopback, 0);

@@ -30,7 +30,7 @@ namespace Tests
         static string[] Then(string[] start, params string[] more) => start.Concat(more).ToArray();
 
         [Fact]
-        public void J15_the_bottom_bar_switches_between_Messages_and_Home()
+        public void the_bottom_bar_switches_between_Messages_and_Home()
         {
             using PlayerRun game = AtHome();
             var screens = PlayerRun.Screens(game.Play("wait 6", "screen", "click BottomUI/btn02", "wait 1", "screen", "click BottomUI/btn01", "wait 1", "screen"));
@@ -44,7 +44,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J3_a_level_shows_a_wrong_idiom_and_a_solved_one_and_the_win_saves_the_next_level()
+        public void a_level_shows_a_wrong_idiom_and_a_solved_one_and_the_win_saves_the_next_level()
         {
             using PlayerRun game = AtHome();
             var screens = PlayerRun.Screens(game.Play(Then(ToLevel, "screen",
@@ -76,7 +76,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J4_a_hint_spends_a_bulb_and_with_none_left_a_reward_video_gives_it()
+        public void a_hint_spends_a_bulb_and_with_none_left_a_reward_video_gives_it()
         {
             // Level 3: the hint fills the first blank, 兔 of 守株待兔 at cell 13.
             using PlayerRun game = AtHome(level: 3, bulbs: 1);
@@ -92,7 +92,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J5_the_home_button_leaves_the_level_for_Home()
+        public void the_home_button_leaves_the_level_for_Home()
         {
             using PlayerRun game = AtHome();
             var screens = PlayerRun.Screens(game.Play(Then(ToLevel, "screen", "click GameUI/Btn_home", "wait 1", "screen")));
@@ -103,7 +103,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J6_the_result_window_leads_to_the_next_level_and_home()
+        public void the_result_window_leads_to_the_next_level_and_home()
         {
             using PlayerRun game = AtHome(bulbs: 9);
             var screens = PlayerRun.Screens(game.Play(Then(WinLevel1, "click jiesuan/btn_dati", "wait 2", "screen",
@@ -123,7 +123,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J8_an_idiom_of_the_result_window_shows_its_explanation()
+        public void an_idiom_of_the_result_window_shows_its_explanation()
         {
             using PlayerRun game = AtHome();
             var screens = PlayerRun.Screens(game.Play(Then(WinLevel1, "click jiesuan/list_chengyu/0", "wait 1", "screen",
@@ -137,7 +137,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J12_the_build_button_raises_the_school()
+        public void the_build_button_raises_the_school()
         {
             // Level 3 with the first teacher: the second house (学堂, level 2) is due.
             using PlayerRun game = AtHome(level: 3, teachers: "1");
@@ -151,7 +151,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J13_the_recruit_button_adds_a_teacher_to_Home()
+        public void the_recruit_button_adds_a_teacher_to_Home()
         {
             using PlayerRun game = AtHome(level: 2);
             var screens = PlayerRun.Screens(game.Play(Then(ToHome, "click HomeUI/btn_jiazhang", "wait 1", "screen",
@@ -166,7 +166,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J14_the_school_hero_and_teacher_lists_open_from_Home_and_close()
+        public void the_school_hero_and_teacher_lists_open_from_Home_and_close()
         {
             using PlayerRun game = AtHome(level: 2, teachers: "1");
             var screens = PlayerRun.Screens(game.Play(Then(ToHome,

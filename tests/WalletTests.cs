@@ -44,7 +44,7 @@ namespace Tests
         static readonly string[] EarnAndOpenWallet = Steps(ToLevel, SolveLevel(3), OpenRedPacket, ToMessages, OpenWallet);
 
         [Fact]
-        public void J7_the_level_red_packet_pops_where_the_parameters_say_closes_after_its_delay_and_opens_into_the_balance()
+        public void the_level_red_packet_pops_where_the_parameters_say_closes_after_its_delay_and_opens_into_the_balance()
         {
             using PlayerRun game = new PlayerRun();
             game.SkipTutorial();
@@ -66,7 +66,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J26_the_withdraw_button_opens_the_wallet_where_a_ticked_agreement_and_a_bound_wechat_withdraw_the_chosen_amount()
+        public void the_withdraw_button_opens_the_wallet_where_a_ticked_agreement_and_a_bound_wechat_withdraw_the_chosen_amount()
         {
             using PlayerRun game = new PlayerRun();
             game.SkipTutorial();
@@ -104,7 +104,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J27_bind_wechat_authorises_through_the_sdk_and_the_server_names_the_player()
+        public void bind_wechat_authorises_through_the_sdk_and_the_server_names_the_player()
         {
             using PlayerRun game = new PlayerRun();
             game.SkipTutorial();
@@ -119,7 +119,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J28_the_withdraw_records_list_what_was_withdrawn()
+        public void the_withdraw_records_list_what_was_withdrawn()
         {
             using PlayerRun game = new PlayerRun();
             game.SkipTutorial();
@@ -134,7 +134,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J29_the_agreement_page_is_opened_through_the_sdk()
+        public void the_agreement_page_is_opened_through_the_sdk()
         {
             using PlayerRun game = new PlayerRun();
             game.SkipTutorial();
